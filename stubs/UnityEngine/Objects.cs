@@ -1,7 +1,6 @@
 // Stand-in for Unity 4's object model: Object, GameObject, Component, Behaviour, MonoBehaviour and
 // Transform. Objects live in the engine stand-in's world (Engine.cs), which sends their messages.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -165,7 +164,7 @@ namespace UnityEngine
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 	}
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		[NonSerialized] internal readonly List<Transform> children = new List<Transform>();
 		[NonSerialized] private Transform m_parent;
@@ -190,7 +189,6 @@ namespace UnityEngine
 		public Vector3 localScale { get { return m_scale; } set { m_scale = value; } }
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
-		public IEnumerator GetEnumerator() { return children.GetEnumerator(); }
 
 		internal Transform root { get { Transform t = this; while (!(t.m_parent is null)) t = t.m_parent; return t; } }
 
