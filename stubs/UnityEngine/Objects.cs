@@ -161,7 +161,7 @@ namespace UnityEngine
 		[NonSerialized] internal bool awoken, started;
 
 		/// <summary>Runs the routine at once up to its first yield; it then resumes in the engine's loop.</summary>
-		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
+		public Coroutine StartCoroutine(System.Collections.IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 	}
 
 	public class Transform : Component
