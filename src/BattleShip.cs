@@ -106,7 +106,7 @@ public class BattleShip : Root_Common {
 			if( Vec3_subSpawnTurretPos[i_changeMemberIndex,i] == Vector3.zero ) {
 				break;
 			}
-			CS_spawnMaster.Spawn ( ( int )MyTag.Turret, Vec3_subSpawnTurretPos[i_changeMemberIndex,i], ( float )i_myTypeIndex, this.transform );
+			CS_spawnMaster.Spawn ( ( int )EnemyType.ESub_Turret, Vec3_subSpawnTurretPos[i_changeMemberIndex,i], ( float )i_myTypeIndex, this.transform );
 		}
 
 		if( i_changeMemberIndex == 0 ) {
@@ -116,7 +116,7 @@ public class BattleShip : Root_Common {
 			if( i_myTypeIndex == 0 ) {
 				_i_motionIndex = 1;
 			}
-			CS_spawnMaster.Spawn ( ( int )MyTag.StopFoundObject, Vec3_subSpawnTurretPos[i_changeMemberIndex,i_max], ( float )_i_motionIndex, this.transform );
+			CS_spawnMaster.Spawn ( ( int )EnemyType.ItemsLand, Vec3_subSpawnTurretPos[i_changeMemberIndex,i_max], ( float )_i_motionIndex, this.transform );
 		} 
 	}
 #endregion SubSpawnTurret
@@ -138,7 +138,7 @@ public class BattleShip : Root_Common {
 	void OnTriggerEnter( Collider other ) {
 		if( other.CompareTag ( "Wall" ) ) {
 			if( other.name.Equals ( "Wall_Bottom" ) ) {
-				CS_spawnMaster.Rest( ( int )MyTag.BattleShip, this.gameObject );
+				CS_spawnMaster.Rest( ( int )EnemyType.BattleShip, this.gameObject );
 			}
 		}
 	}

@@ -57,7 +57,7 @@ public class BattleShip_SubHit : Root_Common {
 		}
 		
 
-		i_enemyHPMax 				= CS_spawnMaster.HP_TypeOfEnemy ( ( int )MyTag.BattleShip );
+		i_enemyHPMax 				= CS_spawnMaster.HP_TypeOfEnemy ( ( int )EnemyType.BattleShip );
 		i_enemyHP 					= i_enemyHPMax;
 		i_myIndex					= i_type;	
 	}
@@ -82,7 +82,7 @@ public class BattleShip_SubHit : Root_Common {
 			is_collider				= false;
 			UI_object.alpha			= 0;
 			
-			CS_soundMaster.SoundCenter ( ( int )MyTag.SE_battleship_boom );
+			CS_soundMaster.SoundCenter ( ( int )AudioState.EnemyDie_Chinook );
 
 			// Explosion and stop object are placed in the parent's space, so they follow the
 			// moving ship.
@@ -90,9 +90,9 @@ public class BattleShip_SubHit : Root_Common {
 			
 			CS_spawnMaster.Send_GetScore( CS_spawnMaster.Score_TypeOfEnemy ( 14 , 0 ) );
 			if( i_myIndex == 2 ) {
-				CS_spawnMaster.Spawn ( ( int )MyTag.StopFoundObject, this.transform.localPosition, ( float )SpawnCenter.DirectType.Left, this.transform.parent );
+				CS_spawnMaster.Spawn ( ( int )EnemyType.ItemsLand, this.transform.localPosition, ( float )SpawnCenter.DirectType.Left, this.transform.parent );
 			} else {
-				CS_spawnMaster.Spawn ( ( int )MyTag.StopFoundObject, new Vector3( 0, 50f, 0 ), ( float )SpawnCenter.DirectType.Left, this.transform.parent );
+				CS_spawnMaster.Spawn ( ( int )EnemyType.ItemsLand, new Vector3( 0, 50f, 0 ), ( float )SpawnCenter.DirectType.Left, this.transform.parent );
 			}
 		} else {
 			CS_spawnMaster.Send_GetScore( CS_spawnMaster.Score_TypeOfEnemy ( 14 , 17 ) );

@@ -74,6 +74,8 @@ public class BetweenStartAndFinish_Animation : Root_Common
         f_mapNum0_FinishY = -600f;
     }
 
+    public enum State { StageStart = 0 }
+
     // 0 : start , 1 : finish
     public void Order(int i_type) {
 

@@ -375,25 +375,25 @@ public class Boss : Root_Common
     /// </summary>
     void Stage5_SubTurretSpawn()
     {
-        CS_spawnMaster.Spawn((int)enemyObjectIndex.hardingLeft, new Vector3(-161, 945, 0), 3, Trans_this.parent);
-        CS_spawnMaster.Spawn((int)enemyObjectIndex.hardingLeft, new Vector3(-190, 945, 0), 3, Trans_this.parent);
-        CS_spawnMaster.Spawn((int)enemyObjectIndex.hardingLeft, new Vector3(-204, 885, 0), 3, Trans_this.parent);
-        CS_spawnMaster.Spawn((int)enemyObjectIndex.hardingLeft, new Vector3(-145, 885, 0), 3, Trans_this.parent);
-        CS_spawnMaster.Spawn((int)enemyObjectIndex.hardingLeft, new Vector3(33, 886, 0), 3, Trans_this.parent);
-        CS_spawnMaster.Spawn((int)enemyObjectIndex.hardingLeft, new Vector3(93, 886, 0), 3, Trans_this.parent);
-        CS_spawnMaster.Spawn((int)enemyObjectIndex.hardingLeft, new Vector3(78, 945, 0), 3, Trans_this.parent);
-        CS_spawnMaster.Spawn((int)enemyObjectIndex.hardingLeft, new Vector3(48, 945, 0), 3, Trans_this.parent);
+        CS_spawnMaster.Spawn((int)EnemyType.Turret, new Vector3(-161, 945, 0), 3, Trans_this.parent);
+        CS_spawnMaster.Spawn((int)EnemyType.Turret, new Vector3(-190, 945, 0), 3, Trans_this.parent);
+        CS_spawnMaster.Spawn((int)EnemyType.Turret, new Vector3(-204, 885, 0), 3, Trans_this.parent);
+        CS_spawnMaster.Spawn((int)EnemyType.Turret, new Vector3(-145, 885, 0), 3, Trans_this.parent);
+        CS_spawnMaster.Spawn((int)EnemyType.Turret, new Vector3(33, 886, 0), 3, Trans_this.parent);
+        CS_spawnMaster.Spawn((int)EnemyType.Turret, new Vector3(93, 886, 0), 3, Trans_this.parent);
+        CS_spawnMaster.Spawn((int)EnemyType.Turret, new Vector3(78, 945, 0), 3, Trans_this.parent);
+        CS_spawnMaster.Spawn((int)EnemyType.Turret, new Vector3(48, 945, 0), 3, Trans_this.parent);
 
-        CS_spawnMaster.Spawn((int)enemyObjectIndex.hardingLeft, new Vector3(64, 825, 0), 4, Trans_this.parent);
-        CS_spawnMaster.Spawn((int)enemyObjectIndex.hardingLeft, new Vector3(20, 825, 0), 4, Trans_this.parent);
-        CS_spawnMaster.Spawn((int)enemyObjectIndex.hardingLeft, new Vector3(-25, 810, 0), 4, Trans_this.parent);
-        CS_spawnMaster.Spawn((int)enemyObjectIndex.hardingLeft, new Vector3(-85, 810, 0), 4, Trans_this.parent);
-        CS_spawnMaster.Spawn((int)enemyObjectIndex.hardingLeft, new Vector3(-55, 765, 0), 4, Trans_this.parent);
+        CS_spawnMaster.Spawn((int)EnemyType.Turret, new Vector3(64, 825, 0), 4, Trans_this.parent);
+        CS_spawnMaster.Spawn((int)EnemyType.Turret, new Vector3(20, 825, 0), 4, Trans_this.parent);
+        CS_spawnMaster.Spawn((int)EnemyType.Turret, new Vector3(-25, 810, 0), 4, Trans_this.parent);
+        CS_spawnMaster.Spawn((int)EnemyType.Turret, new Vector3(-85, 810, 0), 4, Trans_this.parent);
+        CS_spawnMaster.Spawn((int)EnemyType.Turret, new Vector3(-55, 765, 0), 4, Trans_this.parent);
                  
-        CS_spawnMaster.Spawn((int)enemyObjectIndex.hardingLeft, new Vector3(-40, 855, 0), 4, Trans_this.parent);
-        CS_spawnMaster.Spawn((int)enemyObjectIndex.hardingLeft, new Vector3(-70, 855, 0), 4, Trans_this.parent);
-        CS_spawnMaster.Spawn((int)enemyObjectIndex.hardingLeft, new Vector3(-130, 825, 0), 4, Trans_this.parent);
-        CS_spawnMaster.Spawn((int)enemyObjectIndex.hardingLeft, new Vector3(-174, 825, 0), 4, Trans_this.parent);
+        CS_spawnMaster.Spawn((int)EnemyType.Turret, new Vector3(-40, 855, 0), 4, Trans_this.parent);
+        CS_spawnMaster.Spawn((int)EnemyType.Turret, new Vector3(-70, 855, 0), 4, Trans_this.parent);
+        CS_spawnMaster.Spawn((int)EnemyType.Turret, new Vector3(-130, 825, 0), 4, Trans_this.parent);
+        CS_spawnMaster.Spawn((int)EnemyType.Turret, new Vector3(-174, 825, 0), 4, Trans_this.parent);
     }
 
     void Stage_10_SubTurretSpawn()
@@ -402,24 +402,24 @@ public class Boss : Root_Common
         // position.
         Trans_this.localPosition = new Vector3(30.9f, 960, Trans_this.localPosition.z);
 
-        CS_spawnMaster.Spawn((int)enemyObjectIndex.hardingLeft, new Vector3(109, 816, 0), 3, Trans_this.parent);
-        CS_spawnMaster.Spawn((int)enemyObjectIndex.hardingLeft, new Vector3(138, 847, 0), 3, Trans_this.parent);
-        CS_spawnMaster.Spawn((int)enemyObjectIndex.hardingLeft, new Vector3(167, 877, 0), 3, Trans_this.parent);
-        CS_spawnMaster.Spawn((int)enemyObjectIndex.hardingLeft, new Vector3(20, 816, 0), 3, Trans_this.parent);
-        CS_spawnMaster.Spawn((int)enemyObjectIndex.hardingLeft, new Vector3(-10, 847, 0), 3, Trans_this.parent);
-        CS_spawnMaster.Spawn((int)enemyObjectIndex.hardingLeft, new Vector3(-42, 877, 0), 3, Trans_this.parent);
-        CS_spawnMaster.Spawn((int)enemyObjectIndex.hardingLeft, new Vector3(94, 907, 0), 3, Trans_this.parent);
-        CS_spawnMaster.Spawn((int)enemyObjectIndex.hardingLeft, new Vector3(64, 907, 0), 3, Trans_this.parent);
-        CS_spawnMaster.Spawn((int)enemyObjectIndex.hardingLeft, new Vector3(34, 907, 0), 3, Trans_this.parent);
+        CS_spawnMaster.Spawn((int)EnemyType.Turret, new Vector3(109, 816, 0), 3, Trans_this.parent);
+        CS_spawnMaster.Spawn((int)EnemyType.Turret, new Vector3(138, 847, 0), 3, Trans_this.parent);
+        CS_spawnMaster.Spawn((int)EnemyType.Turret, new Vector3(167, 877, 0), 3, Trans_this.parent);
+        CS_spawnMaster.Spawn((int)EnemyType.Turret, new Vector3(20, 816, 0), 3, Trans_this.parent);
+        CS_spawnMaster.Spawn((int)EnemyType.Turret, new Vector3(-10, 847, 0), 3, Trans_this.parent);
+        CS_spawnMaster.Spawn((int)EnemyType.Turret, new Vector3(-42, 877, 0), 3, Trans_this.parent);
+        CS_spawnMaster.Spawn((int)EnemyType.Turret, new Vector3(94, 907, 0), 3, Trans_this.parent);
+        CS_spawnMaster.Spawn((int)EnemyType.Turret, new Vector3(64, 907, 0), 3, Trans_this.parent);
+        CS_spawnMaster.Spawn((int)EnemyType.Turret, new Vector3(34, 907, 0), 3, Trans_this.parent);
 
-        CS_spawnMaster.Spawn((int)enemyObjectIndex.hardingLeft, new Vector3(-68, 665.5f, 0), 4, Trans_this.parent);
-        CS_spawnMaster.Spawn((int)enemyObjectIndex.hardingLeft, new Vector3(-39, 695.5f, 0), 4, Trans_this.parent);
-        CS_spawnMaster.Spawn((int)enemyObjectIndex.hardingLeft, new Vector3(6, 725, 0), 4, Trans_this.parent);
-        CS_spawnMaster.Spawn((int)enemyObjectIndex.hardingLeft, new Vector3(-24, 755.5f, 0), 4, Trans_this.parent);
-        CS_spawnMaster.Spawn((int)enemyObjectIndex.hardingLeft, new Vector3(-54, 784.5f, 0), 4, Trans_this.parent);
+        CS_spawnMaster.Spawn((int)EnemyType.Turret, new Vector3(-68, 665.5f, 0), 4, Trans_this.parent);
+        CS_spawnMaster.Spawn((int)EnemyType.Turret, new Vector3(-39, 695.5f, 0), 4, Trans_this.parent);
+        CS_spawnMaster.Spawn((int)EnemyType.Turret, new Vector3(6, 725, 0), 4, Trans_this.parent);
+        CS_spawnMaster.Spawn((int)EnemyType.Turret, new Vector3(-24, 755.5f, 0), 4, Trans_this.parent);
+        CS_spawnMaster.Spawn((int)EnemyType.Turret, new Vector3(-54, 784.5f, 0), 4, Trans_this.parent);
 
-        CS_spawnMaster.Spawn((int)enemyObjectIndex.hardingLeft, new Vector3(185, 784.5f, 0), 4, Trans_this.parent);
-        CS_spawnMaster.Spawn((int)enemyObjectIndex.hardingLeft, new Vector3(125, 725, 0), 4, Trans_this.parent);
+        CS_spawnMaster.Spawn((int)EnemyType.Turret, new Vector3(185, 784.5f, 0), 4, Trans_this.parent);
+        CS_spawnMaster.Spawn((int)EnemyType.Turret, new Vector3(125, 725, 0), 4, Trans_this.parent);
     }
 
     #endregion
@@ -548,22 +548,22 @@ public class Boss : Root_Common
         Trans_Rot.up = _Vec3_normal;
 
         float f_angle = Trans_Rot.eulerAngles.z;
-        CS_soundMaster.SoundCenter((int)SoundIndex_Boss.boss_attack);
+        CS_soundMaster.SoundCenter((int)AudioState.EnemyAttack);
 
-        CS_spawnMaster.Spawn((int)EnemyMissileIndex.normal, Vec3_startPos, f_angle, Trans_this.parent);
-        CS_spawnMaster.Spawn((int)EnemyMissileIndex.normal, Vec3_startPos, f_angle - 45, Trans_this.parent);
-        CS_spawnMaster.Spawn((int)EnemyMissileIndex.normal, Vec3_startPos, f_angle + 45, Trans_this.parent);
+        CS_spawnMaster.Spawn((int)EnemyType.EnemyMissile, Vec3_startPos, f_angle, Trans_this.parent);
+        CS_spawnMaster.Spawn((int)EnemyType.EnemyMissile, Vec3_startPos, f_angle - 45, Trans_this.parent);
+        CS_spawnMaster.Spawn((int)EnemyType.EnemyMissile, Vec3_startPos, f_angle + 45, Trans_this.parent);
 
         // Attack counts 4 to 7 also fire the three shots at 180, 135 and 225 degrees from the base
         // angle.
         if (i_attackPattern >= 4)
         {
-            CS_spawnMaster.Spawn((int)EnemyMissileIndex.normal, Vec3_startPos, f_angle + 180, Trans_this.parent);
-            CS_spawnMaster.Spawn((int)EnemyMissileIndex.normal, Vec3_startPos, f_angle + 135, Trans_this.parent);
-            CS_spawnMaster.Spawn((int)EnemyMissileIndex.normal, Vec3_startPos, f_angle + 225, Trans_this.parent);
+            CS_spawnMaster.Spawn((int)EnemyType.EnemyMissile, Vec3_startPos, f_angle + 180, Trans_this.parent);
+            CS_spawnMaster.Spawn((int)EnemyType.EnemyMissile, Vec3_startPos, f_angle + 135, Trans_this.parent);
+            CS_spawnMaster.Spawn((int)EnemyType.EnemyMissile, Vec3_startPos, f_angle + 225, Trans_this.parent);
         }
 
-        CS_spawnMaster.Spawn((int)BattleEffect.fireLaser, Vec3_startPos, f_angle, Trans_this.parent);
+        CS_spawnMaster.Spawn((int)EnemyType.EnemyMissileTwinkle, Vec3_startPos, f_angle, Trans_this.parent);
     }
 
     IEnumerator AI_Attack_1()
@@ -654,11 +654,11 @@ public class Boss : Root_Common
                 _i_value = (i - _i_count) * -30;
             }
 
-            CS_spawnMaster.Spawn((int)EnemyMissileIndex.normal, Trans_firePoint.position, _i_value + _f_angle, Trans_this.parent);
+            CS_spawnMaster.Spawn((int)EnemyType.EnemyMissile, Trans_firePoint.position, _i_value + _f_angle, Trans_this.parent);
         }
 
-        CS_soundMaster.SoundCenter((int)SoundIndex_Boss.boss_attack);
-        CS_spawnMaster.Spawn((int)BattleEffect.fireLaser, Trans_firePoint.position, 0, Trans_this.parent);
+        CS_soundMaster.SoundCenter((int)AudioState.EnemyAttack);
+        CS_spawnMaster.Spawn((int)EnemyType.EnemyMissileTwinkle, Trans_firePoint.position, 0, Trans_this.parent);
     }
 
     /// <summary>
@@ -795,9 +795,9 @@ public class Boss : Root_Common
 
         if (_f_angle > 180) { _f_angle -= 360; }
 
-        CS_soundMaster.SoundCenter((int)SoundIndex_Boss.boss_attack);
-        CS_spawnMaster.Spawn((int)EnemyMissileIndex.normal, Trans_firePoint.position, _f_angle, Trans_this.parent);
-        CS_spawnMaster.Spawn((int)BattleEffect.fireLaser, Trans_firePoint.position, 0, Trans_this.parent);
+        CS_soundMaster.SoundCenter((int)AudioState.EnemyAttack);
+        CS_spawnMaster.Spawn((int)EnemyType.EnemyMissile, Trans_firePoint.position, _f_angle, Trans_this.parent);
+        CS_spawnMaster.Spawn((int)EnemyType.EnemyMissileTwinkle, Trans_firePoint.position, 0, Trans_this.parent);
     }
 
 
@@ -955,9 +955,9 @@ public class Boss : Root_Common
         if (_f_angle > 180) { _f_angle -= 360; }
         _f_angle += f_addAngle;
 
-        CS_soundMaster.SoundCenter((int)SoundIndex_Boss.boss_attack);
-        CS_spawnMaster.Spawn((int)EnemyMissileIndex.normal, Trans_firePoint.position, _f_angle, Trans_this.parent);
-        CS_spawnMaster.Spawn((int)BattleEffect.fireLaser, Trans_firePoint.position, 0, Trans_this.parent);
+        CS_soundMaster.SoundCenter((int)AudioState.EnemyAttack);
+        CS_spawnMaster.Spawn((int)EnemyType.EnemyMissile, Trans_firePoint.position, _f_angle, Trans_this.parent);
+        CS_spawnMaster.Spawn((int)EnemyType.EnemyMissileTwinkle, Trans_firePoint.position, 0, Trans_this.parent);
 
         yield return new WaitForSeconds(f_loadTime);
         yield return null;
@@ -1010,12 +1010,12 @@ public class Boss : Root_Common
         {
             for (int j = 0; j < f_angles.Length; j++)
             {
-                CS_spawnMaster.Spawn((int)EnemyMissileIndex.normal, Trans_firePoint.position, _f_angle + f_angles[j], Trans_this.parent);
+                CS_spawnMaster.Spawn((int)EnemyType.EnemyMissile, Trans_firePoint.position, _f_angle + f_angles[j], Trans_this.parent);
 
                 if (j == 0)
                 {
-                    CS_soundMaster.SoundCenter((int)SoundIndex_Boss.boss_attack);
-                    CS_spawnMaster.Spawn((int)BattleEffect.fireLaser, Trans_firePoint.position, 0, Trans_this.parent);
+                    CS_soundMaster.SoundCenter((int)AudioState.EnemyAttack);
+                    CS_spawnMaster.Spawn((int)EnemyType.EnemyMissileTwinkle, Trans_firePoint.position, 0, Trans_this.parent);
                 }
             }
 
@@ -1047,8 +1047,8 @@ public class Boss : Root_Common
             {
                 for (int i = 0; i < 6; i++)
                 {
-                    CS_spawnMaster.Spawn((int)EnemyMissileIndex.normal, Trans_firePoint[i].position, 0, Trans_this.parent);
-                    CS_spawnMaster.Spawn((int)BattleEffect.fireLaser, Trans_firePoint[i].position, 0, Trans_this.parent);
+                    CS_spawnMaster.Spawn((int)EnemyType.EnemyMissile, Trans_firePoint[i].position, 0, Trans_this.parent);
+                    CS_spawnMaster.Spawn((int)EnemyType.EnemyMissileTwinkle, Trans_firePoint[i].position, 0, Trans_this.parent);
                     yield return new WaitForSeconds(0.7f);
                 }
             }
@@ -1056,8 +1056,8 @@ public class Boss : Root_Common
             {
                 for (int i = 5; i >= 0; i--)
                 {
-                    CS_spawnMaster.Spawn((int)EnemyMissileIndex.normal, Trans_firePoint[i].position, 0, Trans_this.parent);
-                    CS_spawnMaster.Spawn((int)BattleEffect.fireLaser, Trans_firePoint[i].position, 0, Trans_this.parent);
+                    CS_spawnMaster.Spawn((int)EnemyType.EnemyMissile, Trans_firePoint[i].position, 0, Trans_this.parent);
+                    CS_spawnMaster.Spawn((int)EnemyType.EnemyMissileTwinkle, Trans_firePoint[i].position, 0, Trans_this.parent);
                     yield return new WaitForSeconds(0.7f);
                 }
             }
@@ -1092,7 +1092,7 @@ public class Boss : Root_Common
                 {
                     // Tanks in a group are staggered by 1.2 seconds each and made children of
                     // Trans_Rot, so the clear-up loop below can find them.
-                    CS_spawnMaster.Spawn((int)enemyObjectIndex.subTank, Root_Common.TankMovePattern.One_Loop_Action, _Vec3_arrivePos2, _Vec3_pos[1], Trans_Rot, i * 1.2f, 0f, 0);
+                    CS_spawnMaster.Spawn((int)EnemyType.Train_Tank, Root_Common.TankMovePattern.One_Loop_Action, _Vec3_arrivePos2, _Vec3_pos[1], Trans_Rot, i * 1.2f, 0f, 0);
                 }
 
                 // The arrival point is one array shared by every spawn call; it is changed here
@@ -1104,7 +1104,7 @@ public class Boss : Root_Common
             {
                 for (i = 0; i < i_stage5SubSpawnRCount; i++)
                 {
-                    CS_spawnMaster.Spawn((int)enemyObjectIndex.subTank, Root_Common.TankMovePattern.One_Loop_Action, _Vec3_arrivePos2, _Vec3_pos[0], Trans_Rot, i * 1.2f, 0f, 0);
+                    CS_spawnMaster.Spawn((int)EnemyType.Train_Tank, Root_Common.TankMovePattern.One_Loop_Action, _Vec3_arrivePos2, _Vec3_pos[0], Trans_Rot, i * 1.2f, 0f, 0);
                 }
 
                 _Vec3_arrivePos2[0] = _Vec3_pos[0];
@@ -1246,7 +1246,7 @@ public class Boss : Root_Common
             }
 
             _Trans_weaponType = _UISprite_temp.transform;
-            CS_spawnMaster.Spawn((int)BattleEffect.fireLaser, _Trans_weaponType.position, 0, Trans_this.parent);
+            CS_spawnMaster.Spawn((int)EnemyType.EnemyMissileTwinkle, _Trans_weaponType.position, 0, Trans_this.parent);
 
             for (i = 0; i < _i_fireCount; i++)
             {
@@ -1287,8 +1287,8 @@ public class Boss : Root_Common
 
     IEnumerator AI_Attack_5_1_FireCenter(int i_fireCount, Vector3 Vec3_startPos, float f_angle)
     {
-        CS_soundMaster.SoundCenter((int)SoundIndex_Boss.boss_attack);
-        CS_spawnMaster.Spawn((int)EnemyMissileIndex.normal, Vec3_startPos, f_angle, Trans_this.parent);
+        CS_soundMaster.SoundCenter((int)AudioState.EnemyAttack);
+        CS_spawnMaster.Spawn((int)EnemyType.EnemyMissile, Vec3_startPos, f_angle, Trans_this.parent);
 
         yield return new WaitForSeconds(Time.deltaTime);
         yield return null;
@@ -1345,15 +1345,15 @@ public class Boss : Root_Common
 
                     if (_f_angle > 180) { _f_angle -= 360; }
 
-                    CS_soundMaster.SoundCenter((int)SoundIndex_Boss.boss_attack);
-                    CS_spawnMaster.Spawn((int)BattleEffect.fireLaser, _Trans_weaponType.position, 0, Trans_this.parent);
-                    CS_spawnMaster.Spawn((int)EnemyMissileIndex.normal, _Trans_weaponType.position, _f_angle, Trans_this.parent);
+                    CS_soundMaster.SoundCenter((int)AudioState.EnemyAttack);
+                    CS_spawnMaster.Spawn((int)EnemyType.EnemyMissileTwinkle, _Trans_weaponType.position, 0, Trans_this.parent);
+                    CS_spawnMaster.Spawn((int)EnemyType.EnemyMissile, _Trans_weaponType.position, _f_angle, Trans_this.parent);
                 }
                 else
                 {
                     // Shots 1..6 use offsets 40, 80, 120, -40, -80, -120 from the angle fixed by
                     // shot 0, so _i_fireCount must not go above 7.
-                    CS_spawnMaster.Spawn((int)EnemyMissileIndex.normal, _Trans_weaponType.position, _f_angle + _f_addAngle[i - 1], Trans_this.parent);
+                    CS_spawnMaster.Spawn((int)EnemyType.EnemyMissile, _Trans_weaponType.position, _f_angle + _f_addAngle[i - 1], Trans_this.parent);
                 }
             }
 
@@ -1517,18 +1517,18 @@ public class Boss : Root_Common
 
         if (_f_angle > 180) { _f_angle -= 360; }
 
-        CS_soundMaster.SoundCenter((int)SoundIndex_Boss.boss_attack);
+        CS_soundMaster.SoundCenter((int)AudioState.EnemyAttack);
 
         int _i_attackPointLength = 4;
 
         for (int i = 0; i < _i_attackPointLength; i++)
         {
-            CS_spawnMaster.Spawn((int)EnemyMissileIndex.normal, Trans_firePoint[i].position, _f_angle + f_addAngle, Trans_this.parent);
+            CS_spawnMaster.Spawn((int)EnemyType.EnemyMissile, Trans_firePoint[i].position, _f_angle + f_addAngle, Trans_this.parent);
 
             // Only the negative offsets show the muzzle effect.
             if (f_addAngle < 0)
             {
-                CS_spawnMaster.Spawn((int)BattleEffect.fireLaser, Trans_firePoint[i].position, 0, Trans_this.parent);
+                CS_spawnMaster.Spawn((int)EnemyType.EnemyMissileTwinkle, Trans_firePoint[i].position, 0, Trans_this.parent);
             }
         }
     }
@@ -1614,7 +1614,7 @@ public class Boss : Root_Common
     {
         if (is_sound)
         {
-            CS_soundMaster.SoundCenter((int)SoundIndex_Boss.boss_attack);
+            CS_soundMaster.SoundCenter((int)AudioState.EnemyAttack);
         }
 
         if (i_attackPartIndex < 0)
@@ -1625,16 +1625,16 @@ public class Boss : Root_Common
 
             if (_f_angle > 180) { _f_angle -= 360; }
 
-            if (is_twinkle) { CS_spawnMaster.Spawn((int)BattleEffect.fireLaser, Trans_Point.position, 0, Trans_this.parent); }
-            CS_spawnMaster.Spawn((int)EnemyMissileIndex.normal, Trans_Point.position, _f_angle + f_addAngle, Trans_this.parent);
+            if (is_twinkle) { CS_spawnMaster.Spawn((int)EnemyType.EnemyMissileTwinkle, Trans_Point.position, 0, Trans_this.parent); }
+            CS_spawnMaster.Spawn((int)EnemyType.EnemyMissile, Trans_Point.position, _f_angle + f_addAngle, Trans_this.parent);
         }
         else
         {
             if (is_twinkle)
             {
-                CS_spawnMaster.Spawn((int)BattleEffect.fireLaser, Trans_firePoint[i_attackPartIndex].position, 0, Trans_this.parent);
+                CS_spawnMaster.Spawn((int)EnemyType.EnemyMissileTwinkle, Trans_firePoint[i_attackPartIndex].position, 0, Trans_this.parent);
             }
-            CS_spawnMaster.Spawn((int)EnemyMissileIndex.normal, Trans_firePoint[i_attackPartIndex].position, f_addAngle, Trans_this.parent);
+            CS_spawnMaster.Spawn((int)EnemyType.EnemyMissile, Trans_firePoint[i_attackPartIndex].position, f_addAngle, Trans_this.parent);
         }
     }
     #endregion
@@ -1785,7 +1785,7 @@ public class Boss : Root_Common
                 UI_BossPart[7].gameObject.SetActive(false);
             }
 
-            CS_spawnMaster.Send_GetScore(CS_spawnMaster.Score_TypeOfEnemy((int)SpawnCenter.ScoreType.Boss, (int)SpawnCenter.ScoreBossType.lastScore));
+            CS_spawnMaster.Send_GetScore(CS_spawnMaster.Score_TypeOfEnemy((int)EnemyType.Boss, (int)EnemyType.TypeScore_Die));
 
             // The stage 7 bridge is told which variant died, by hit point maximum.
             if (i_bossIndex == 6)
@@ -1805,7 +1805,7 @@ public class Boss : Root_Common
         }
         else
         {
-            CS_spawnMaster.Send_GetScore(CS_spawnMaster.Score_TypeOfEnemy((int)SpawnCenter.ScoreType.Boss, (int)SpawnCenter.ScoreBossType.hit));
+            CS_spawnMaster.Send_GetScore(CS_spawnMaster.Score_TypeOfEnemy((int)EnemyType.Boss, (int)EnemyType.TypeScore_Hit));
 
             // Below 40 percent hit points, a looping explosion effect starts once. Its delay is
             // the hit point fraction, so it speeds up as hit points fall: 0.4 gives 0.4 second
@@ -1842,7 +1842,7 @@ public class Boss : Root_Common
         {
             for (i = 0; i < Trans_damagePoints.Length; i++)
             {
-                CS_spawnMaster.EnemyBoomEffect((int)BattleEffect.boom1, Trans_damagePoints[i].position, Trans_this);
+                CS_spawnMaster.EnemyBoomEffect((int)BoomType.Damage_Enemy, Trans_damagePoints[i].position, Trans_this);
                 yield return new WaitForSeconds(f_damageEffectDelay);
             }
             yield return new WaitForSeconds(f_damageEffectDelay * 4);
@@ -1934,7 +1934,7 @@ public class Boss : Root_Common
 
     IEnumerator DieAnimation()
     {
-        CS_soundMaster.SoundCenter((int)SoundIndex_Boss.boss_die);
+        CS_soundMaster.SoundCenter((int)AudioState.EnemyDie_Boss);
         UI_BossPart[5].spriteName = Str_bossBoomName[0];
 
         for (int i = 0; i < Str_bossBoomName.Length; i++)
@@ -2015,4 +2015,6 @@ public class Boss : Root_Common
         GunL_, //6
         GunR_ //7
     }
+
+    enum EntiySpeedFixedNum { bossSpeed = 70 }
 }

@@ -347,12 +347,12 @@ public class Boss_Sub : Root_Common
 				UI_BossPart [(int)Boss1_Part.GunR_].gameObject.SetActive (false);
 
 			//GetScoreCount -> Send
-			CS_spawnMaster.Send_GetScore(CS_spawnMaster.Score_TypeOfEnemy((int)ObjType.Boss, (int)BossType.Boss_Sub_1));
+			CS_spawnMaster.Send_GetScore(CS_spawnMaster.Score_TypeOfEnemy((int)EnemyType.Boss, (int)EnemyType.TypeScore_Die));
 			StartCoroutine(DieAnimation());
 		}
 		else{
 			// Every non-lethal hit also awards hit score.
-			CS_spawnMaster.Send_GetScore(CS_spawnMaster.Score_TypeOfEnemy((int)ObjType.Boss, (int)BossType.Boss_Sub_1_Pb));
+			CS_spawnMaster.Send_GetScore(CS_spawnMaster.Score_TypeOfEnemy((int)EnemyType.Boss, (int)EnemyType.TypeScore_Hit));
 			float _f_damagePercentage = (float)i_enemyHP / (float)i_enemyHPMax;
 
 			// Damage effects start at 40% HP. At 20% or below, the delay stops updating, so it

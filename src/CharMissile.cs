@@ -199,8 +199,8 @@ public class CharMissile : Root_Common
         }
 
         switch (i_index) {
-            case (int)CharBullet.BulletType.SideType:
-                i_thisWeaponType = (int)CharBullet.BulletType.SideType;
+            case (int)CharWeaponType.Yellow:
+                i_thisWeaponType = (int)CharWeaponType.Yellow;
 
                 CS_sprite.spriteName = Str_Names[(int)CharWeaponTypeName.Weapon_Y];
 
@@ -226,15 +226,15 @@ public class CharMissile : Root_Common
                 StartCoroutine(MissileMove(i_radianIndex, Vec3_dir * 0.1f + Vec3_charPos, f_speed));
                 break;
 
-            case (int)CharBullet.BulletType.StraightLine_x3:
-                i_thisWeaponType = (int)CharBullet.BulletType.StraightLine_x3;
+            case (int)CharWeaponType.Blue:
+                i_thisWeaponType = (int)CharWeaponType.Blue;
 
                 CS_sprite.spriteName = Str_Names[(int)CharWeaponTypeName.Weapon_B];
 
                 // Here z carries the weapon level and is compared to CharWeaponType values.
-                if (Vec3_dir.z == (int)CharMove.CharWeaponType.WeaponDouble) {
+                if (Vec3_dir.z == WEAPONDOUBLE) {
                     // The double level draws the shot at 0.75 times that level's value.
-                    Trans_this.localScale = Vector3.one * (int)CharMove.CharWeaponType.WeaponDouble * 0.75f;
+                    Trans_this.localScale = Vector3.one * WEAPONDOUBLE * 0.75f;
                 }
 
                 f_speed = 0.45f;
@@ -242,10 +242,10 @@ public class CharMissile : Root_Common
                 StartCoroutine(MissileMove(Vec3_dir, Vec3_charPos, f_speed));
                 break;
 
-            case (int)CharBullet.BulletType.StraightLine_x5:
-                i_thisWeaponType = (int)CharBullet.BulletType.StraightLine_x5;
+            case (int)CharWeaponType.Green:
+                i_thisWeaponType = (int)CharWeaponType.Green;
 
-                if (Vec3_dir.z == (int)CharMove.CharWeaponType.WeaponDouble) {
+                if (Vec3_dir.z == WEAPONDOUBLE) {
                     CS_sprite.spriteName = Str_Names[(int)CharWeaponTypeName.Weapon_G_D];
                 } else {
                     CS_sprite.spriteName = Str_Names[(int)CharWeaponTypeName.Weapon_G_S];
@@ -258,12 +258,12 @@ public class CharMissile : Root_Common
                 StartCoroutine(MissileMove((int)Direction.Up, Vec3_dir * 0.1f + Vec3_charPos, f_speed));
                 break;
 
-            case (int)CharBullet.BulletType.Normal:
-                i_thisWeaponType = (int)CharBullet.BulletType.Normal;
+            case (int)CharWeaponType.Red:
+                i_thisWeaponType = (int)CharWeaponType.Red;
 
-                if (Vec3_dir.z == (int)CharMove.CharWeaponType.WeaponSingle) {
+                if (Vec3_dir.z == WEAPONSINGLE) {
                     CS_sprite.spriteName = Str_Names[(int)CharWeaponTypeName.Weapon_R_S];
-                } else if (Vec3_dir.z == (int)CharMove.CharWeaponType.WeaponDouble) {
+                } else if (Vec3_dir.z == WEAPONDOUBLE) {
                     CS_sprite.spriteName = Str_Names[(int)CharWeaponTypeName.Weapon_R_D];
                 } else {
                     CS_sprite.spriteName = Str_Names[(int)CharWeaponTypeName.Weapon_R_N];
@@ -299,7 +299,7 @@ public class CharMissile : Root_Common
 
         switch (i_curWeapon) {
 
-            case (int)CharBullet.BulletType.StraightLine_x3:
+            case (int)CharWeaponType.Blue:
                 CS_sprite.spriteName = Str_Names[(int)CharWeaponTypeName.Twinkle_B];
 
                 if (Vec3_dir.x != 0 && Vec3_dir.x > 0) {
@@ -311,7 +311,7 @@ public class CharMissile : Root_Common
                 }
                 break;
 
-            case (int)CharBullet.BulletType.StraightLine_x5:
+            case (int)CharWeaponType.Green:
                 CS_sprite.spriteName = Str_Names[(int)CharWeaponTypeName.Twinkle_G];
 
                 Vec3_dir = XY(Vec3_dir);
@@ -319,7 +319,7 @@ public class CharMissile : Root_Common
 
                 break;
 
-            case (int)CharBullet.BulletType.SideType:
+            case (int)CharWeaponType.Yellow:
                 CS_sprite.spriteName = Str_Names[(int)CharWeaponTypeName.Twinkle_Y];
 
                 Vec3_dir = XY(Vec3_dir);
@@ -365,7 +365,7 @@ public class CharMissile : Root_Common
     public int Check_AttackWeaponType() {
         Collider_this.enabled = false;
 
-        if (i_thisWeaponType == (int)CharBullet.BulletType.StraightLine_x5) {
+        if (i_thisWeaponType == (int)CharWeaponType.Green) {
             WeaponTypeGreen_AttackRule();
             return 2;
         }

@@ -735,7 +735,7 @@ public class CharMove : Root_Common
 		
 		CS_uiMaster.CharDie();
 
-		CS_spawnMaster.EnemyBoomEffect_Local(EnemyCategory.CategoryMonster.CharEffectDeath_1, Trans_this.localPosition, Trans_this.parent);
+		CS_spawnMaster.EnemyBoomEffect_Local((int)BoomType.Char, Trans_this.localPosition, Trans_this.parent);
 		
 		if( i_index > 0 )
 		{

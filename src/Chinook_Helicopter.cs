@@ -213,11 +213,11 @@ public class Chinook_Helicopter : Root_Common
 
                     CS_soundMaster.SoundCenter(24);
 
-                    CS_spawnMaster.Spawn((int)Enemy.E_Missile, Trans_this.position, _f_fireAngle, Trans_this.parent);
+                    CS_spawnMaster.Spawn((int)EnemyType.EnemyMissile, Trans_this.position, _f_fireAngle, Trans_this.parent);
 
-                    CS_spawnMaster.Spawn((int)Enemy.E_Missile, Trans_this.position, _f_fireAngle - 45f, Trans_this.parent);
+                    CS_spawnMaster.Spawn((int)EnemyType.EnemyMissile, Trans_this.position, _f_fireAngle - 45f, Trans_this.parent);
 
-                    CS_spawnMaster.Spawn((int)Enemy.E_Missile, Trans_this.position, _f_fireAngle + 45f, Trans_this.parent);
+                    CS_spawnMaster.Spawn((int)EnemyType.EnemyMissile, Trans_this.position, _f_fireAngle + 45f, Trans_this.parent);
 
                     _i_fireCount += 1;
                 }
@@ -282,7 +282,7 @@ public class Chinook_Helicopter : Root_Common
                     // when the player dies.
                     if (v.x != 0)
                     {
-                        CS_spawnMaster.Spawn((int)Enemy.E_Boom, Trans_this.position);
+                        CS_spawnMaster.Spawn((int)EnemyType.ItemsAir, Trans_this.position);
                     }
                     // Ramming the player also costs the boss 1 HP.
                     HP_Controller(1);
@@ -356,7 +356,7 @@ public class Chinook_Helicopter : Root_Common
         {
             for (i = 0; i < Trans_hitEffectPoint.Length; i++)
             {
-                CS_spawnMaster.EnemyBoomEffect_Local((int)Enemy_Boom.Boom.Small_1_Effect, Trans_this.localPosition + Trans_hitEffectPoint[i].localPosition, Trans_this.parent);
+                CS_spawnMaster.EnemyBoomEffect_Local((int)BoomType.Damage_Enemy, Trans_this.localPosition + Trans_hitEffectPoint[i].localPosition, Trans_this.parent);
                 yield return new WaitForSeconds(f_effectDelay);
             }
             yield return new WaitForSeconds(f_effectDelay * 4f);
@@ -399,8 +399,8 @@ public class Chinook_Helicopter : Root_Common
     {
         if (is_boomEffet)
         {
-            CS_spawnMaster.EnemyBoomEffect_Local((int)Enemy_Boom.Boom.Boss_1, Trans_this.localPosition, Trans_this.parent);
-            CS_spawnMaster.Spawn((int)Enemy.E_Boom, Trans_this.position);
+            CS_spawnMaster.EnemyBoomEffect_Local((int)BoomType.No4_Chinook, Trans_this.localPosition, Trans_this.parent);
+            CS_spawnMaster.Spawn((int)EnemyType.ItemsAir, Trans_this.position);
         }
 
         if (is_play)
@@ -408,7 +408,7 @@ public class Chinook_Helicopter : Root_Common
             is_play = false;
         }
 
-        CS_spawnMaster.Rest((int)Enemy.E_BossTypeGround, GObj_this);
+        CS_spawnMaster.Rest((int)EnemyType.ChinookHelicopter, GObj_this);
     }
     #endregion
 }

@@ -42,33 +42,33 @@ public class Enemy_Boom : Root_Common
         // animation still runs.
         switch (i_type)
         {
-            case (int)Boom.Small_1:
+            case (int)BoomType.No1_MiniHeli:
                 v = XYZ(38, 38, 1);
                 break;
-            case (int)Boom.Med_2:
+            case (int)BoomType.No2_Tank:
                 v = XYZ(36, 36, 1);
                 break;
-            case (int)Boom.Cobra_Long:
+            case (int)BoomType.Char:
                 v = XYZ(36, 36, 1);
                 break;
-            case (int)Boom.Boss_1:
+            case (int)BoomType.No4_Chinook:
                 v = XYZ(68, 66, 1);
                 break;
-            case (int)Boom.Small_1_Effect:
+            case (int)BoomType.Damage_Enemy:
                 _f_z = -6.1f * MapController.Map_ZBuffer * 0.001f;
                 Trans_this.position = XYZ(Trans_this.position.x, Trans_this.position.y, _f_z);
                 v = XYZ(16, 14, 1);
                 break;
-            case (int)Boom.Bullet_2:
+            case (int)BoomType.Damage_Object:
                 v = XYZ(54, 54, 1);
                 break;
-            case (int)Boom.Big_2:
+            case (int)BoomType.No5_Fighter:
                 v = XYZ(84, 84, 1);
                 break;
-            case (int)Boom.Monster_1:
+            case (int)BoomType.No6_MiniHeliOther:
                 v = XYZ(69, 69, 1);
                 break;
-            case (int)Boom.Water:
+            case (int)BoomType.No3_Ship:
                 v = XYZ(52, 52, 1);
                 break;
             default:
@@ -181,6 +181,6 @@ public class Enemy_Boom : Root_Common
             _i_index += 1;
             yield return new WaitForSeconds(Time.deltaTime * 5);
         }
-        CS_spawnMaster.Rest((int)Enemy.E_BoomEffect, GObj_this);
+        CS_spawnMaster.Rest((int)EnemyType.DieBoom, GObj_this);
     }
 }

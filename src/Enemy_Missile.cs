@@ -139,7 +139,7 @@ public class Enemy_Missile : Root_Common
         if (is_play)
         {
             is_play = false;
-            CS_spawnMaster.Rest((int)Enemy.E_Missile, GObj_this);
+            CS_spawnMaster.Rest((int)EnemyType.EnemyMissile, GObj_this);
         }
     }
 
@@ -160,7 +160,7 @@ public class Enemy_Missile : Root_Common
                 _CS_move.Player_Die();
                 if (v.x != 0)
                 {
-                    CS_spawnMaster.Spawn((int)Enemy.E_Boom, Trans_this.position);
+                    CS_spawnMaster.Spawn((int)EnemyType.ItemsAir, Trans_this.position);
                 } 
                 Rest();
             }
@@ -175,7 +175,7 @@ public class Enemy_Missile : Root_Common
         {
             is_play = false;
         }
-        CS_spawnMaster.Rest((int)Enemy.E_Missile, GObj_this);
+        CS_spawnMaster.Rest((int)EnemyType.EnemyMissile, GObj_this);
     }
     #endregion
 }

@@ -936,6 +936,7 @@ public class Root_Common : MonoBehaviour
 
     public enum AudioState
     {
+        None = 0,
         /// <summary>
         /// Numbering starts at 1, not 0, so the value cannot be used directly as a zero-based array
         /// index without subtracting 1.

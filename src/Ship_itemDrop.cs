@@ -352,7 +352,7 @@ public class Ship_itemDrop : Root_Common {
 			f_angle -= 360;
 		}
 
-		CS_soundMaster.SoundCenter(SoundMaster.Sound_Play.Ship_Fire);
+		CS_soundMaster.SoundCenter((int)AudioState.EnemyAttack);
 
 		// Ship 1 fires one bullet from the first gun and a three-way ±45° spread from the second.
 		// Ship 2 fires the spread from either gun.
@@ -605,7 +605,7 @@ public class Ship_itemDrop : Root_Common {
 
 			is_play				= false;
 
-			CS_soundMaster.SoundCenter(SoundMaster.Sound_Play.Ship_Dead);
+			CS_soundMaster.SoundCenter((int)AudioState.EnemyDie_Chinook);
 			CS_spawnMaster.Send_GetScore(CS_spawnMaster.Score_TypeOfEnemy(9, i_myShipIndex));
 			
 			if (i_myShipIndex == 1) {	// 2번째 배가 죽으면 큰 폭파

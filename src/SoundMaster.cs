@@ -17,18 +17,18 @@ public class SoundMaster : Root_Common {
 		// Listed values go to music and play even while muted (audio.mute silences them). Every
 		// other index is an effect, dropped while is_soundMute is set.
 		switch( i_audioIndex  ){
-		case (int) AudioState.BGM1:
-		case (int) AudioState.BGM2:
-		case (int) AudioState.BGM3:
-		case (int) AudioState.BGM4:
-		case (int) AudioState.BGM5:
-		case (int) AudioState.BossBGM1:
-		case (int) AudioState.BossBGM2:
-		case (int) AudioState.BossBGM3:
-		case (int) AudioState.test:
-		case (int) AudioState.Boss_Stage1:
-		case (int) AudioState.Boss_Stage2:
-		case (int) AudioState.VictoryTheme: BGMCenter( i_audioIndex); break;
+		case (int) AudioState.Stage_No1:
+		case (int) AudioState.Stage_No2:
+		case (int) AudioState.Stage_No3:
+		case (int) AudioState.Stage_No4:
+		case (int) AudioState.Stage_No5:
+		case (int) AudioState.Stage_No6:
+		case (int) AudioState.Stage_No7:
+		case (int) AudioState.Stage_No8:
+		case (int) AudioState.Stage_No9:
+		case (int) AudioState.Stage_No10:
+		case (int) AudioState.CalcInfo:
+		case (int) AudioState.TakeOff: BGMCenter( i_audioIndex); break;
 
 		default:
 			if( !is_soundMute )EffectCenter( i_audioIndex );

@@ -5,6 +5,7 @@ using UnityEngine;
 /// by integer type code, and the same code is used to return objects through Rest.
 /// </summary>
 public class SpawnCenter : Root_Common {
+	public enum DirectType { Left = 3 }
 	//메모리풀 배열 및 복구 배열
 
 	#region Transform initializaion

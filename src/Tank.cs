@@ -171,7 +171,7 @@ public class Tank : Root_Common
         is_dieState = false;
         is_hitAnimation = false;
         // HP always comes from the TankBoss1 entry, whatever i_type or pattern is given.
-        i_enemyHPMax = CS_spawnMaster.HP_TypeOfEnemy((int)EnemyInfo.TankBoss1);
+        i_enemyHPMax = CS_spawnMaster.HP_TypeOfEnemy((int)EnemyType.Tank);
         i_enemyHP = i_enemyHPMax;
 
         //---------------
@@ -430,25 +430,25 @@ public class Tank : Root_Common
 
         switch((int)TMPattern)
         {
-        case (int)Root_Common.TankMovePattern.Center:
+        case (int)Root_Common.TankMovePattern.Infinite_TwoAction:
             yield return StartCoroutine(Tank_AI_Move(0, 0f));
             break;
-        case (int)Root_Common.TankMovePattern.Pos2:
+        case (int)Root_Common.TankMovePattern.One_Loop_Action:
             yield return StartCoroutine(Tank_AI_Move(2, 3f));
             break;
-        case (int)Root_Common.TankMovePattern.L1R1:
+        case (int)Root_Common.TankMovePattern.Once_Loop_AddValueAction:
             // L1R1 and Wait use node offsets; Pos3 and Back1 use absolute nodes, as chosen in
             // Tank_AI_Move_2.
             yield return StartCoroutine(Tank_AI_Move_2(0f, (int)TMPattern));	
             break;
-        case (int)Root_Common.TankMovePattern.CtoD1:
+        case (int)Root_Common.TankMovePattern.Wait_AfterAction:
             yield return StartCoroutine(Tank_AI_Move_3());	
             break;
-        case (int)Root_Common.TankMovePattern.Pos3:
+        case (int)Root_Common.TankMovePattern.Once_LocalAllAction:
             yield return StartCoroutine(Tank_AI_Move_2(0f, (int)TMPattern));	
             break;
-        case (int)Root_Common.TankMovePattern.Back1:
-        case (int)Root_Common.TankMovePattern.Wait:
+        case (int)Root_Common.TankMovePattern.InputDelayOnce_LocalAllAction:
+        case (int)Root_Common.TankMovePattern.InputDelayOnce_AddValueAction:
             yield return StartCoroutine(Tank_AI_Move_2(f_waitTime, (int)TMPattern));        
             break;
         default :
@@ -554,10 +554,10 @@ public class Tank : Root_Common
             if(_i_moveIndex >= Vec3_node.Length)
                 break;
 
-            if(i_patternIndex == (int)Root_Common.TankMovePattern.L1R1 || i_patternIndex == (int)Root_Common.TankMovePattern.Wait)
+            if(i_patternIndex == (int)Root_Common.TankMovePattern.Once_Loop_AddValueAction || i_patternIndex == (int)Root_Common.TankMovePattern.InputDelayOnce_AddValueAction)
 				yield return StartCoroutine(CalcMove_2(_i_moveIndex, Trans_this));
             
-            else if(i_patternIndex == (int)Root_Common.TankMovePattern.Pos3 || i_patternIndex == (int)Root_Common.TankMovePattern.Back1)
+            else if(i_patternIndex == (int)Root_Common.TankMovePattern.Once_LocalAllAction || i_patternIndex == (int)Root_Common.TankMovePattern.InputDelayOnce_LocalAllAction)
 				yield return StartCoroutine(CalcMove_2_1(_i_moveIndex, Trans_this));
 		         
 			_i_moveIndex += 1;
@@ -713,9 +713,9 @@ public class Tank : Root_Common
             is_collider = false;            
             
             CS_soundMaster.SoundCenter(20);
-            CS_spawnMaster.EnemyBoomEffect_Local((int)BoomType.Normal, Trans_this.localPosition, Trans_this.parent);
+            CS_spawnMaster.EnemyBoomEffect_Local((int)BoomType.No2_Tank, Trans_this.localPosition, Trans_this.parent);
 
-            CS_spawnMaster.Send_GetScore(CS_spawnMaster.Score_TypeOfEnemy((int)EnemyInfo.TankBoss1, 0));
+            CS_spawnMaster.Send_GetScore(CS_spawnMaster.Score_TypeOfEnemy((int)EnemyType.Tank, 0));
             // Hides the live parts and shows the wreck; is_play turns false here, so the move,
             // rotate and attack loops end on their next check.
             Tank_InitAction(false);
@@ -723,7 +723,7 @@ public class Tank : Root_Common
         }        
         else
         {
-            CS_spawnMaster.Send_GetScore(CS_spawnMaster.Score_TypeOfEnemy((int)EnemyInfo.TankBoss1, (int)ScoreState.Hit));
+            CS_spawnMaster.Send_GetScore(CS_spawnMaster.Score_TypeOfEnemy((int)EnemyType.Tank, (int)EnemyType.TypeScore_Hit));
             
             if(!is_hitAnimation)            
                 StartCoroutine(Hit_Animation());
@@ -760,7 +760,7 @@ public class Tank : Root_Common
         is_hitBGObject = false;
         is_dieState = false;
 
-        CS_spawnMaster.Rest((int)EnemyInfo.TankBoss1, GObj_this);
+        CS_spawnMaster.Rest((int)EnemyType.Tank, GObj_this);
     }
 
 

@@ -239,8 +239,8 @@ public class Train_Tank : Root_Common {
 		if(f_delay!=0f) { yield return new WaitForSeconds(f_delay); }
 
 		switch(TMP_index) {
-		case TankMovePattern.Loop_InfinityLoop: yield return StartCoroutine(AI_Move_LoopInfinite()); break;
-		case TankMovePattern.OnlyEnter_ArrivedStop: yield return StartCoroutine(AI_Move_arrivedStop()); break;
+		case TankMovePattern.Infinite_TwoAction: yield return StartCoroutine(AI_Move_LoopInfinite()); break;
+		case TankMovePattern.One_Loop_Action: yield return StartCoroutine(AI_Move_arrivedStop()); break;
 		}
 
 		yield return null;

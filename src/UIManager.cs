@@ -362,12 +362,12 @@ public class UIManager : Root_Common {
 
 #region GetItem
 	public void GetItem( int i_index ) {
-		if( i_index == ( int )ItemType.BOMB ) {
+		if( i_index == ( int )ItemType.Boom ) {
 			i_charBomb ++; ViewCurrentBoom();
-		} else if( i_index == ( int )ItemType.HP ) {
+		} else if( i_index == ( int )ItemType.Life ) {
 			// The life icons are not refreshed here; they update on the next death or revival.
 			i_charLife ++;
-		} else if( i_index == ( int )ItemType.STAR ) {
+		} else if( i_index == ( int )ItemType.Star ) {
 			i_getItemStarCount ++;
 		}
 	}
