@@ -398,9 +398,9 @@ public static class EnemyPrefabs {
 	/// </summary>
 	static Transform[] Stage_BGObjects(int i_stage, Transform Trans_stage) {
 		return new Transform[] {
-			BGObject(Trans_stage, Str_bgObjectName[i_stage], -130f, 1500f, false),
-			BGObject(Trans_stage, Str_bgObjectName[i_stage], 10f, 1650f, false),
-			BGObject(Trans_stage, "control_room", -60f, 1850f, true)
+			BGObject(Trans_stage, Str_bgObjectName[i_stage], -110f, -1200f, false),
+			BGObject(Trans_stage, Str_bgObjectName[i_stage], -10f, -700f, false),
+			BGObject(Trans_stage, "control_room", -60f, -200f, true)
 		};
 	}
 

@@ -41,7 +41,7 @@ public static class Program
     {
         Engine.Reset(seed);
         Engine.RegisterScene("Title", TitleScene.Build);
-        Engine.RegisterScene("test", () => { });
+        Engine.RegisterScene("test", GameScene.Build);
         Application.LoadLevel("Title");
         Engine.Step();
     }
@@ -105,7 +105,8 @@ public static class Program
                 return;
 
             case "spawn":
-                Out("spawn: not available");
+                if (!Spawn(Str_words)) { break; }
+                Engine.Step();
                 return;
         }
         Out("bad command: " + line.Trim());
@@ -130,6 +131,82 @@ public static class Program
         }
         Engine.Touch(0, Vec2_pos, TouchPhase.Ended);
         Engine.Step();
+    }
+
+    /// <summary>
+    /// spawn <code> <x> <y> <type> [<x>,<y> ...]: SpawnCenter.Spawn into the current map, with a
+    /// path when points follow. x and y are in the play field's units (SpawnCenter's frame: the
+    /// screen is x +-120, y +-213), turned into the map's (an air item, 2, stays SpawnCenter's, as
+    /// the game drops them); <type> is the angle of a bullet (4, 15),
+    /// the row of an explosion (6, EnemyBoomEffect_Local) and the TankMovePattern of a tank (3, 13,
+    /// whose offset patterns L1R1, CtoD1 and Wait take the points as they are).
+    /// </summary>
+    private static bool Spawn(string[] Str_words)
+    {
+        float f_code, f_x, f_y, f_type;
+        if (Str_words.Length < 5 || !Number(Str_words[1], out f_code) || !Number(Str_words[2], out f_x) || !Number(Str_words[3], out f_y) || !Number(Str_words[4], out f_type)) { return false; }
+        GameObject GObj_spawn = GameObject.FindWithTag("SpawnCenter"), GObj_map = GameObject.FindWithTag("MapMaster");
+        if (GObj_spawn == null || GObj_map == null) { Out("spawn: no SpawnCenter in scene " + Engine.LoadedScene); return true; }
+
+        // A probe under SpawnCenter turns field points into world points; MapController hands
+        // out its current map only by parenting to it.
+        Transform Trans_probe = new GameObject("SpawnProbe").transform;
+        Trans_probe.parent = GObj_spawn.transform;
+        Func<float, float, Vector3> World = (x, y) => { Trans_probe.localPosition = new Vector3(x, y, 0f); return Trans_probe.position; };
+
+        int i_code = (int)f_code, i_type = (int)f_type;
+        bool is_offset = (i_code == 3 || i_code == 13) && (i_type == 2 || i_type == 3 || i_type == 6);
+        Vector3 Vec3_world = World(f_x, f_y);
+        Vector3[] Vec3_path = new Vector3[Str_words.Length - 5];
+        for (int i = 0; i < Vec3_path.Length; i++)
+        {
+            string[] Str_xy = Str_words[5 + i].Split(',');
+            if (Str_xy.Length != 2 || !Number(Str_xy[0], out f_x) || !Number(Str_xy[1], out f_y)) { UnityEngine.Object.Destroy(Trans_probe.gameObject); return false; }
+            Vec3_path[i] = is_offset ? new Vector3(f_x, f_y, 0f) : World(f_x, f_y);
+        }
+        GObj_map.GetComponent<MapController>().CharBoom_FindParent(Trans_probe);
+        Transform Trans_map = Trans_probe.parent;
+        UnityEngine.Object.Destroy(Trans_probe.gameObject);
+        Vector3 Vec3_pos = Trans_map.InverseTransformPoint(Vec3_world);
+        for (int i = 0; i < Vec3_path.Length && !is_offset; i++)
+        {
+            Vec3_path[i] = Trans_map.InverseTransformPoint(Vec3_path[i]);
+        }
+
+        SpawnCenter CS_spawn = GObj_spawn.GetComponent<SpawnCenter>();
+        switch (i_code)
+        {
+            case 3:
+            case 13:
+                CS_spawn.Spawn(i_code, (Root_Common.TankMovePattern)i_type, i_code == 3 && Vec3_path.Length == 0 ? null : Vec3_path, Vec3_pos, Trans_map, 0f, 0f, 0);
+                break;
+            case 12:
+                if (Vec3_path.Length > 0) { CS_spawn.Spawn(i_code, Root_Common.TankMovePattern.Infinite_TwoAction, Vec3_path, Vec3_pos, Trans_map, 0f, f_type, 0); }
+                else { CS_spawn.Spawn(i_code, Vec3_pos, f_type, Trans_map); }
+                break;
+            case 8:
+                if (Vec3_path.Length > 0) { CS_spawn.Spawn(i_code, Vec3_path, Vec3_pos, i_type, Trans_map); }
+                else { CS_spawn.Spawn(i_code, Vec3_pos, f_type, Trans_map); }
+                break;
+            case 0:
+                if (Vec3_path.Length > 0) { CS_spawn.Spawn(i_code, Vec3_path[0], Vec3_pos, f_type, Trans_map); }
+                else { CS_spawn.Spawn(i_code, Vec3_pos, f_type, Trans_map); }
+                break;
+            case 4:
+            case 15:
+                CS_spawn.Spawn(i_code, new Vector3(Vec3_world.x, Vec3_world.y, 0f), f_type, Trans_map);
+                break;
+            case 2:
+                CS_spawn.Spawn(i_code, Vec3_world);
+                break;
+            case 6:
+                CS_spawn.EnemyBoomEffect_Local(i_type, Vec3_pos, Trans_map);
+                break;
+            default:
+                CS_spawn.Spawn(i_code, Vec3_pos, f_type, Trans_map);
+                break;
+        }
+        return true;
     }
 #endregion Command
 
