@@ -280,6 +280,9 @@ public static class EnemyPrefabs {
 			case 9:
 				return Stage10Bosses(Trans_stage);
 		}
+		if (i_stage == 2) {
+			BossSub(Trans_stage);
+		}
 		// Stages 2, 3, 5, 7 and 8: a pair side by side, the first variant on the left.
 		int[] i_hp = new int[] { 0, 0, 180, 180, 0, 180, 0, 200, 180 };
 		int[] i_hp2 = new int[] { 0, 0, 135, 135, 0, 150, 0, 135, 150 };
@@ -310,8 +313,28 @@ public static class EnemyPrefabs {
 		if (Vec3_node.Length > 0) {
 			Trans_this.localPosition = Vec3_node[0];
 		}
-		string Str_boss = "boss" + (i_index + 1);
-		UISprite[] UI_part = new UISprite[] {
+		Boss CS_this = Trans_this.gameObject.AddComponent<Boss>();
+		CS_this.i_bossIndex = i_index;
+		CS_this.i_enemyHPMax = i_hpMax;
+		CS_this.UI_BossPart = BossParts(Trans_this, "boss" + (i_index + 1));
+		CS_this.Vec3_node = Vec3_node;
+		CS_this.f_aniTime = new float[Vec3_node.Length];
+		for (int i = 0; i < Vec3_node.Length; i++) {
+			CS_this.f_aniTime[i] = 1.5f;
+		}
+		// Trans_Rot only gives the aim its angle; stage 5 also keeps its tanks under it, in the
+		// stage's own units, so it stands at the stage's origin.
+		CS_this.Trans_Rot = Child(Trans_stage, "Rot_" + Trans_this.name, 0f, 0f);
+		CS_this.Trans_damagePoints = DamagePoints(Trans_this);
+		Trans_this.gameObject.AddComponent<Renderer>();
+		Box(Trans_this, 64f, 56f);
+		return CS_this;
+	}
+
+	// UI_BossPart in Boss1_Part order (chain, guns, body, wreck, explosion, under-guns); the guns
+	// stand where the shots leave.
+	static UISprite[] BossParts(Transform Trans_this, string Str_boss) {
+		return new UISprite[] {
 			Sprite(Trans_this, "Chain", Str_boss + "_chain", 0f, 0f),
 			Sprite(Trans_this, "GunL", Str_boss + "_gun1", -20f, -10f),
 			Sprite(Trans_this, "GunR", Str_boss + "_gun1", 20f, -10f),
@@ -321,25 +344,31 @@ public static class EnemyPrefabs {
 			Sprite(Trans_this, "GunL_", Str_boss + "_gun1", -20f, 10f),
 			Sprite(Trans_this, "GunR_", Str_boss + "_gun1", 20f, 10f)
 		};
-		Boss CS_this = Trans_this.gameObject.AddComponent<Boss>();
-		CS_this.i_bossIndex = i_index;
-		CS_this.i_enemyHPMax = i_hpMax;
-		CS_this.UI_BossPart = UI_part;
-		CS_this.Vec3_node = Vec3_node;
-		CS_this.f_aniTime = new float[Vec3_node.Length];
-		for (int i = 0; i < Vec3_node.Length; i++) {
-			CS_this.f_aniTime[i] = 1.5f;
-		}
-		// Trans_Rot only gives the aim its angle; stage 5 also keeps its tanks under it, in the
-		// stage's own units, so it stands at the stage's origin.
-		CS_this.Trans_Rot = Child(Trans_stage, "Rot_" + Trans_this.name, 0f, 0f);
-		CS_this.Trans_damagePoints = new Transform[] {
+	}
+
+	// Where the smoke puffs at low hit points.
+	static Transform[] DamagePoints(Transform Trans_this) {
+		return new Transform[] {
 			Child(Trans_this, "DamagePoint", -15f, 10f), Child(Trans_this, "DamagePoint", 12f, -8f),
 			Child(Trans_this, "DamagePoint", -8f, -12f), Child(Trans_this, "DamagePoint", 16f, 12f)
 		};
+	}
+
+	// Stage 3's sub-boss (Boss_Sub, the 135 variant of the stage's boss): it meets the ship on the
+	// way, before the map halts, walks a few steps and drifts off with the map; BossManager does not
+	// count it.
+	static void BossSub(Transform Trans_stage) {
+		Transform Trans_this = Child(Trans_stage, "BossSub", BOSS_X, 300f);
+		Boss_Sub CS_this = Trans_this.gameObject.AddComponent<Boss_Sub>();
+		CS_this.i_enemyHPMax = 135;
+		CS_this.UI_BossPart = BossParts(Trans_this, "boss3");
+		CS_this.Trans_damagePoints = DamagePoints(Trans_this);
+		CS_this.Vec3_node = new Vector3[] {
+			new Vector3(BOSS_X, 280f, 0f), new Vector3(BOSS_X - 50f, 260f, 0f), new Vector3(BOSS_X + 50f, 260f, 0f), new Vector3(BOSS_X, 240f, 0f)
+		};
+		CS_this.f_aniTime = new float[] { 1.5f, 1.5f, 1.5f, 1.5f };
 		Trans_this.gameObject.AddComponent<Renderer>();
 		Box(Trans_this, 64f, 56f);
-		return CS_this;
 	}
 
 	// Stage 5: a fortress that stays where it stands (no path, so no report before it dies); the
@@ -398,9 +427,9 @@ public static class EnemyPrefabs {
 	/// </summary>
 	static Transform[] Stage_BGObjects(int i_stage, Transform Trans_stage) {
 		return new Transform[] {
-			BGObject(Trans_stage, Str_bgObjectName[i_stage], -110f, -1200f, false),
-			BGObject(Trans_stage, Str_bgObjectName[i_stage], -10f, -700f, false),
-			BGObject(Trans_stage, "control_room", -60f, -200f, true)
+			BGObject(Trans_stage, Str_bgObjectName[i_stage], -40f, -1200f, false),
+			BGObject(Trans_stage, Str_bgObjectName[i_stage], 30f, -700f, false),
+			BGObject(Trans_stage, "control_room", -40f, -200f, true)
 		};
 	}
 

@@ -168,9 +168,11 @@ public static class Program
         Transform Trans_map = Trans_probe.parent;
         UnityEngine.Object.Destroy(Trans_probe.gameObject);
         Vector3 Vec3_pos = Trans_map.InverseTransformPoint(Vec3_world);
+        Vec3_pos.z = 0f;
         for (int i = 0; i < Vec3_path.Length && !is_offset; i++)
         {
             Vec3_path[i] = Trans_map.InverseTransformPoint(Vec3_path[i]);
+            Vec3_path[i].z = 0f;
         }
 
         SpawnCenter CS_spawn = GObj_spawn.GetComponent<SpawnCenter>();
