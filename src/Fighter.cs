@@ -185,10 +185,8 @@ public class Fighter : Root_Common
 		if(!is_play){
 			return;
 		}
-		// Type 3 starts at the bottom and moves up, so only the top wall recycles it.
-		if(is_startBottom && other.CompareTag("Wall") && other.name.Equals("Wall_Top")){
-			Rest();
-		}else if(!is_startBottom && other.CompareTag("Wall") && other.name.Equals("Wall_Bottom")){
+		// It leaves by any wall but the one it comes in through: type 3 comes up from the bottom.
+		if(other.CompareTag("Wall") && !other.name.Equals(is_startBottom ? "Wall_Bottom" : "Wall_Top")){
 			Rest();
 		}else if(other.CompareTag("Char_Missile")){
 			HP_Controller(other.GetComponent<CharMissile>().Check_AttackWeaponType());
