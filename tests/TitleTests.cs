@@ -78,7 +78,7 @@ public class TitleTests : IDisposable
         Engine.Run(0.7f);
         Assert.False(Shown("Splash"));
         Assert.True(Shown("TitleAction"));
-        Assert.Equal(1, Count(o => o.CompareTag("SuperManager")));
+        Assert.Equal(1, Count(o => o.tag == "SuperManager"));
     }
 
     [Fact]
@@ -93,7 +93,7 @@ public class TitleTests : IDisposable
         Assert.False(Shown("Splash"));
         Assert.True(Shown("TitleAction"));
         Assert.InRange(CobraY(), 240f, 250f);
-        Assert.Equal(1, Count(o => o.CompareTag("SuperManager")));
+        Assert.Equal(1, Count(o => o.tag == "SuperManager"));
     }
 
     [Fact]
@@ -175,7 +175,7 @@ public class TitleTests : IDisposable
         Assert.Equal("test", Engine.LoadedScene);
         Assert.Single(Engine.Lines, l => l.EndsWith("load test"));
         Assert.Equal(0, Count(o => o.name == "TitleAction"));
-        Assert.Equal(1, Count(o => o.CompareTag("SuperManager")));
+        Assert.Equal(1, Count(o => o.tag == "SuperManager"));
     }
 
     [Fact]
