@@ -136,7 +136,7 @@ public static class Program
 #region Show
     /// <summary>
     /// Prints every active widget: its path, sprite name or text, alpha and position (UI pixels
-    /// under its UIRoot, else world units).
+    /// under its UIRoot, else world units); then the GUILayout labels of the last frame.
     /// </summary>
     private static void Show()
     {
@@ -160,6 +160,10 @@ public static class Program
             Vector3 Vec3_pos = Trans_root != null ? Trans_root.InverseTransformPoint(GObj.transform.position) : GObj.transform.position;
 
             Out("  " + Str_path + "  " + Str_what + "  alpha " + F(UI_widget.alpha) + "  (" + F(Vec3_pos.x) + ", " + F(Vec3_pos.y) + ")");
+        }
+        foreach (string Str_label in Engine.GuiLabels)
+        {
+            Out("  gui: " + Str_label);
         }
     }
 #endregion Show

@@ -166,10 +166,12 @@ public class TitleTests : IDisposable
         BootToMenu();
 
         Program.Command("click Menu_Start");
-        Program.Command("click Menu_Start");
         Engine.Run(0.5f);
+        Program.Command("click Menu_Start");
+        Program.Command("click Menu_Help");
         Assert.True(Shown("Cover"));
         Assert.InRange(Sprite("CoverSprite").alpha, 0.3f, 0.7f);
+        Assert.False(Shown("SubMenus"));
 
         Engine.Run(1.5f);
         Assert.Equal("test", Engine.LoadedScene);
