@@ -41,7 +41,7 @@ public static class Program
     {
         Engine.Reset(seed);
         Engine.RegisterScene("Title", TitleScene.Build);
-        Engine.RegisterScene("test", () => { });
+        Engine.RegisterScene("test", GameScene.Build);
         Application.LoadLevel("Title");
         Engine.Step();
     }
