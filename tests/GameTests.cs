@@ -1,0 +1,330 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The game scene's jobs, run through the player's "test" scene and the stand-in's loop, then the
+/// rules they rest on. Each test keeps its PlayerPrefs in a file of its own.
+/// </summary>
+public class GameTests : IDisposable
+{
+    private readonly string Str_prefsPath = Path.Combine(Path.GetTempPath(), "game-prefs-" + Guid.NewGuid().ToString("N") + ".txt");
+
+    public GameTests()
+    {
+        Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", Str_prefsPath);
+        Engine.Print = null;
+    }
+
+    public void Dispose()
+    {
+        Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", null);
+        File.Delete(Str_prefsPath);
+    }
+
+#region Helpers
+    private static T Tagged<T>(string tag) where T : Component
+    {
+        return GameObject.FindWithTag(tag).GetComponent<T>();
+    }
+
+    private static CharMove Ship { get { return Tagged<CharMove>("Char"); } }
+    private static UIManager UI { get { return Tagged<UIManager>("UIManager"); } }
+    private static MapController Maps { get { return Tagged<MapController>("MapMaster"); } }
+    private static SoundMaster Sound { get { return Tagged<SoundMaster>("SoundMaster"); } }
+
+    private static string Label(UIManager.UI_Parts part)
+    {
+        return UI.UILabel_Parts[(int)part].text;
+    }
+
+    private static bool Shown(string name)
+    {
+        return Engine.Objects.Any(o => o.name == name && o.activeInHierarchy);
+    }
+
+    private static string[] Missiles()
+    {
+        return Engine.Objects.Where(o => o.GetComponent<CharMissile>() != null && o.activeInHierarchy)
+            .Select(o => o.transform.GetChild(0).GetComponent<UISprite>().spriteName).ToArray();
+    }
+
+    private static void RunUntil(Func<bool> done, float f_seconds)
+    {
+        for (int i = 0; i < f_seconds * 60f && !done(); i++) { Engine.Step(); }
+        Assert.True(done());
+    }
+
+    /// <summary>Boots, lets the title make SuperManager, loads "test" and waits out the take-off.</summary>
+    private static void StartGame()
+    {
+        Program.Boot();
+        Engine.Run(3.2f);
+        Program.Command("load test");
+        // The bomb is held back (Check_BombState true) until the ship is in play.
+        RunUntil(() => !Ship.Check_BombState(), 30f);
+    }
+
+    /// <summary>An enemy bullet fired straight down at the ship from just above it.</summary>
+    private static void ShootAtShip()
+    {
+        Vector3 Vec3_ship = Ship.transform.localPosition;
+        Program.Command("spawn 4 " + Vec3_ship.x + " " + (Vec3_ship.y + 40f) + " 0");
+        RunUntil(() => Ship.Check_PlayerDieState(), 2f);
+    }
+#endregion Helpers
+
+#region Jobs
+    [Fact]
+    public void StageStart_CoverFades_TakeOffCarriesShip_MusicPlays_MapsScroll_ThenShipFires()
+    {
+        Program.Boot();
+        Engine.Run(3.2f);
+        Program.Command("click TitleAction");
+        Program.Command("click Menu_Start");
+        RunUntil(() => Engine.LoadedScene == "test", 3f);
+        Assert.True(Shown("Cover"));
+
+        Engine.Run(2f);
+        Assert.False(Shown("Cover"));
+        Assert.Equal("BetweenStartAndFinish", Ship.transform.parent.name);
+        Assert.Equal("Stage_No1", Sound.audio.clip.name);
+        Assert.True(Sound.audio.isPlaying && Sound.audio.loop);
+        float f_y = Ship.transform.position.y;
+        Engine.Run(1f);
+        Assert.True(Ship.transform.position.y > f_y);
+        Assert.Equal(-300f, Maps.GObj_Maps[0].transform.localPosition.y);
+        Assert.Empty(Missiles());
+
+        RunUntil(() => !Ship.Check_BombState(), 20f);
+        Assert.Equal("GameRoot", Ship.transform.parent.name);
+        Engine.Run(1f);
+        Assert.True(Maps.GObj_Maps[0].transform.localPosition.y < -300f);
+        Assert.NotEmpty(Missiles());
+    }
+
+    [Fact]
+    public void Drag_MovesShipByTouchPercentage_WithTiltFrames_InsideLimits_AndShiftsMaps()
+    {
+        StartGame();
+        Vector3 Vec3_start = Ship.transform.localPosition;
+
+        Vector2 Vec2_finger = new Vector2(360f, 640f);
+        Engine.Touch(0, Vec2_finger, TouchPhase.Began);
+        Engine.Step();
+        for (int i = 0; i < 48; i++)
+        {
+            Vec2_finger += new Vector2(1f, 0.5f);
+            Engine.Touch(0, Vec2_finger, TouchPhase.Moved);
+            Engine.Step();
+        }
+        // After 0.6 s of moving right the full-tilt frames (row 4) show.
+        Assert.Contains(Ship.UI_Char[0].spriteName, new[] { "cobra1_13", "cobra1_14", "cobra1_15" });
+        Engine.Touch(0, Vec2_finger, TouchPhase.Ended);
+        Engine.Step();
+
+        // 48 px right, 24 up, times 65 % and the 0.5 conversion rate.
+        Vector3 Vec3_moved = Ship.transform.localPosition - Vec3_start;
+        Assert.Equal(15.6f, Vec3_moved.x, 2);
+        Assert.Equal(7.8f, Vec3_moved.y, 2);
+        float f_mapX = 60f - 0.6075624f * 55f * (Ship.transform.localPosition.x / 110f);
+        Assert.Equal(f_mapX, Maps.GObj_Maps[0].transform.localPosition.x, 2);
+
+        // A step that would leave x +-110 or y +-190 is not taken.
+        Program.Command("drag -600 0 2");
+        Assert.InRange(Ship.transform.localPosition.x, -110f, -105f);
+        Program.Command("drag 0 1200 2");
+        Assert.InRange(Ship.transform.localPosition.y, 180f, 190f);
+    }
+
+    [Fact]
+    public void AutoFire_EachWeaponType_FiresItsPattern_MoreAtLevel10_FromThePoolOf100()
+    {
+        StartGame();
+        string[] Str_kinds = { "normal fire", "laser", "multiway fire", "sides fire" };
+        int[] i_level0 = new int[4];
+        for (int i = 0; i < 4; i++)
+        {
+            Ship.GetItem(1 + i);
+            Engine.Run(1.5f);
+            i_level0[i] = Missiles().Count(s => s.StartsWith(Str_kinds[i]));
+        }
+        for (int i = 0; i < 10; i++) { Ship.GetItem(5); }
+        for (int i = 0; i < 4; i++)
+        {
+            Ship.GetItem(1 + i);
+            Engine.Run(1.5f);
+            string[] Str_fired = Missiles();
+            Assert.True(Str_fired.Count(s => s.StartsWith(Str_kinds[i])) > i_level0[i], Str_kinds[i]);
+            Assert.Equal(100, Str_fired.Length + Ship.WeaponPool.CurUseItemCount());
+        }
+        // Shots end at the top wall and return to the pool.
+        Assert.All(Engine.Objects.Where(o => o.GetComponent<CharMissile>() != null && o.activeInHierarchy),
+            o => Assert.InRange(o.transform.localPosition.y, -250f, 225f));
+    }
+
+    [Fact]
+    public void Bomb_SpendsOne_RisesAndExplodes_DamagesWhatItCovers_OneAtATime()
+    {
+        StartGame();
+        Vector3 Vec3_ship = Ship.transform.localPosition;
+        Program.Command("spawn 5 " + (Vec3_ship.x + 50f) + " " + (Vec3_ship.y + 100f) + " 0");
+
+        Program.Command("click Menu_Btn_Boom");
+        Assert.Equal("2", Label(UIManager.UI_Parts.Boom));
+        Assert.True(Shown("BombSprite"));
+        Program.Command("click Menu_Btn_Boom");
+        Assert.Equal("2", Label(UIManager.UI_Parts.Boom));
+
+        Engine.Run(0.5f);
+        Assert.Equal("cobra_bomb_1", GameObject.FindWithTag("Char_Bomb").GetComponent<UISprite>().spriteName);
+        RunUntil(() => !Shown("BombSprite"), 3f);
+        // The turret beside the ship's line of fire is scored by the blast alone.
+        Assert.NotEqual("0", Label(UIManager.UI_Parts.CurScore));
+        Assert.False(Ship.Check_BombState());
+    }
+
+    [Fact]
+    public void Score_HitsAndKillsCountUpInTheLabel()
+    {
+        StartGame();
+        Vector3 Vec3_ship = Ship.transform.localPosition;
+        Program.Command("spawn 0 " + Vec3_ship.x + " " + (Vec3_ship.y + 120f) + " 0");
+        RunUntil(() => Label(UIManager.UI_Parts.CurScore) == "200", 5f);
+        Assert.Equal("30000", Label(UIManager.UI_Parts.HighScore));
+    }
+
+    [Fact]
+    public void Death_ExplodesAndFliesBackIn_ThenContinueWindow_YesRevives_NoEndsAtTitle()
+    {
+        StartGame();
+        Program.Command("click Menu_Btn_Boom");
+        Engine.Run(3f);
+        ShootAtShip();
+        Assert.Equal(1, UI.CharCurrentLife());
+        Assert.Equal(new[] { true, false, false }, UI.UI_charLifeList.Select(s => s.gameObject.activeSelf));
+        Assert.Equal("3", Label(UIManager.UI_Parts.Boom));
+        Assert.Contains(Engine.Objects, o => o.GetComponent<Enemy_Boom>() != null && o.activeInHierarchy);
+        Engine.Run(1.1f);
+        Assert.Equal(-10f, Ship.transform.localPosition.x, 2);
+        Assert.Equal(-100f, Ship.transform.localPosition.y, 2);
+        Assert.True(Ship.Check_PlayerDieState());
+        Engine.Run(1f);
+        Assert.False(Ship.Check_PlayerDieState());
+
+        ShootAtShip();
+        Engine.Run(2.2f);
+        ShootAtShip();
+        Assert.Equal("ui_continue", UI.UI_pauseWindowTitle.spriteName);
+        Engine.Run(2f);
+        Assert.Equal("3", Label(UIManager.UI_Parts.GameOverTime));
+        Program.Command("click Continue_Yes");
+        Assert.False(Shown("PauseWindow"));
+        Assert.Equal(2, UI.CharCurrentLife());
+        Assert.Equal("3", Label(UIManager.UI_Parts.Boom));
+
+        Engine.Run(2.2f);
+        for (int i = 0; i < 3; i++) { ShootAtShip(); Engine.Run(2.2f); }
+        Program.Command("click Continue_No");
+        Engine.Run(1f);
+        Assert.True(Shown("GameOverSprite"));
+        RunUntil(() => Engine.LoadedScene == "Title", 6f);
+    }
+
+    [Fact]
+    public void Pause_StopsTime_SoundSwitchesAndIsSaved_ExitAsks_NoGoesBack_YesLoadsTitle()
+    {
+        StartGame();
+        Program.Command("click Menu_Pause");
+        Assert.Equal(0f, Time.timeScale);
+        Assert.True(Shown("PauseSubMenu"));
+        Program.Command("click Menu_Pause");
+        Assert.Equal(1f, Time.timeScale);
+        Assert.False(Shown("PauseWindow"));
+
+        Program.Command("focus false");
+        Assert.Equal(0f, Time.timeScale);
+        Program.Command("click Menu_Sound");
+        Assert.Equal("ui_button_sound_off", UI.UI_PauseWindowSound.spriteName);
+        Assert.True(Sound.audio.mute);
+        Assert.Equal(1, PlayerPrefs.GetInt("SoundSystem"));
+        Program.Command("click Menu_Sound");
+        Assert.False(Sound.audio.mute);
+
+        Program.Command("click Menu_Exit");
+        Assert.Equal("ui_exit", UI.UI_pauseWindowTitle.spriteName);
+        Program.Command("click Menu_Btn_No");
+        Assert.True(Shown("PauseSubMenu"));
+        Assert.Equal(0f, Time.timeScale);
+        Program.Command("click Menu_Exit");
+        Program.Command("click Menu_Btn_Yes");
+        Assert.Equal("Title", Engine.LoadedScene);
+        Assert.Equal(1f, Time.timeScale);
+    }
+
+    [Fact]
+    public void StageClear_BossKilled_MapResumes_ShipLands_StarsScored_NextStageStarts()
+    {
+        StartGame();
+        UI.UIBtn_Center(7, true);
+        UI.GetItem(7);
+        UI.GetItem(7);
+        Map_Move CS_map2 = Maps.GObj_Maps[2].GetComponent<Map_Move>();
+        RunUntil(() => Maps.GObj_Maps[2].activeSelf && CS_map2.Get_MapState(), 260f);
+        RunUntil(() => !CS_map2.Get_MapState(), 120f);
+
+        RunUntil(() => Ship.transform.parent.name == "BetweenStartAndFinish", 30f);
+        Assert.Equal("CalcInfo", Sound.audio.clip.name);
+        int i_score = int.Parse(Label(UIManager.UI_Parts.CurScore));
+        RunUntil(() => Shown("StarReward"), 15f);
+        // The two given here, and any the ship picked up on the way.
+        int i_stars = int.Parse(Label(UIManager.UI_Parts.Calc_starY));
+        Assert.True(i_stars >= 2);
+        RunUntil(() => !Shown("StarReward"), 10f);
+        Assert.Equal(i_score + 3000 * i_stars, int.Parse(Label(UIManager.UI_Parts.CurScore)));
+
+        RunUntil(() => !Ship.Check_BombState(), 30f);
+        Assert.Equal(1, Maps.Get_CurStageIndex());
+        Assert.Equal("Stage_No2", Sound.audio.clip.name);
+        Assert.Equal("map2_1", Maps.GObj_Maps[0].GetComponent<Map_Move>().Mat_map.mainTexture.name);
+    }
+
+    [Fact]
+    public void Sound_MusicLoops_EffectsPlayFromThePoolAndReturn_NothingWhileOff()
+    {
+        StartGame();
+        Assert.True(Sound.audio.loop);
+        Engine.Run(1f);
+        int i_playing = 100 - Sound.effectPool.CurUseItemCount();
+        Assert.InRange(i_playing, 1, 10);
+        Assert.All(Engine.Objects.Where(o => o.GetComponent<Sound_Sub>() != null && o.activeInHierarchy),
+            o => Assert.Equal("CharWeapon_R", o.GetComponent<AudioSource>().clip.name));
+
+        Program.Command("click Menu_Pause");
+        Program.Command("click Menu_Sound");
+        Program.Command("click Menu_Pause");
+        Engine.Run(1f);
+        Assert.Equal(100, Sound.effectPool.CurUseItemCount());
+        Assert.True(Sound.audio.isPlaying && Sound.audio.mute);
+    }
+
+    [Fact]
+    public void MapScrolling_MapsFollowEachOther_WithTheStageTextures()
+    {
+        StartGame();
+        RunUntil(() => Maps.GObj_Maps[1].activeSelf, 60f);
+        Transform Trans_map0 = Maps.GObj_Maps[0].transform, Trans_map1 = Maps.GObj_Maps[1].transform;
+        Assert.InRange(Trans_map1.localPosition.y - Trans_map0.localPosition.y, 2046f, 2048f);
+        Assert.Equal("map1_1", Trans_map0.GetComponent<Map_Move>().Mat_map.mainTexture.name);
+        Assert.Equal("map1_2", Trans_map1.GetComponent<Map_Move>().Mat_map.mainTexture.name);
+        Assert.True(Trans_map1.GetComponent<Map_Move>().CS_stagesInit[0].gameObject.activeSelf);
+
+        RunUntil(() => !Maps.GObj_Maps[0].activeSelf, 60f);
+        RunUntil(() => Maps.GObj_Maps[2].activeSelf, 60f);
+        Assert.Equal("map1_3", Maps.GObj_Maps[2].GetComponent<Map_Move>().Mat_map.mainTexture.name);
+        Assert.Equal(1, Maps.Get_CurStageIndex());
+    }
+#endregion Jobs
+}
