@@ -137,6 +137,12 @@ public static class GameScene
 				CS_stage.Trans_BGObject = new Transform[0];
 				CS_stage.CS_BGObject = new BGObjectAction[0];
 				CS_stage.CS_boss = new Boss[0];
+				// Maps 0 and 1 carry a sub-background, which makes Map_SubInit slide the stage's
+				// layer down behind its map (Sub_MapMove); map 2's layer stays put for the boss.
+				if (i < 2)
+				{
+					CS_stage.Trans_SubBGPosZ = Sprite(GObj_stage.transform, "SubBG", "map_sub" + (i_stage % 5 + 1), 0f, 0f).transform;
+				}
 				GObj_stage.SetActive(false);
 				CS_move.CS_stagesInit[i_stage] = CS_stage;
 			}

@@ -321,10 +321,21 @@ public class GameTests : IDisposable
         Assert.Equal("map1_2", Trans_map1.GetComponent<Map_Move>().Mat_map.mainTexture.name);
         Assert.True(Trans_map1.GetComponent<Map_Move>().CS_stagesInit[0].gameObject.activeSelf);
 
+        // The stage's layer on map 1 starts sliding down behind it once the map is at 285.
+        Transform Trans_layer = Trans_map1.GetComponent<Map_Move>().CS_stagesInit[0].transform;
+        Assert.Equal(0f, Trans_layer.localPosition.y);
+        RunUntil(() => Trans_map1.localPosition.y < 285f, 30f);
+        Engine.Run(2f);
+        Assert.InRange(Trans_layer.localPosition.y, -9f, -7f);
+
         RunUntil(() => !Maps.GObj_Maps[0].activeSelf, 60f);
-        RunUntil(() => Maps.GObj_Maps[2].activeSelf, 60f);
-        Assert.Equal("map1_3", Maps.GObj_Maps[2].GetComponent<Map_Move>().Mat_map.mainTexture.name);
+        RunUntil(() => Maps.GObj_Maps[2].activeSelf, 90f);
+        Map_Move CS_map2 = Maps.GObj_Maps[2].GetComponent<Map_Move>();
+        Assert.Equal("map1_3", CS_map2.Mat_map.mainTexture.name);
         Assert.Equal(1, Maps.Get_CurStageIndex());
+        // Map 2 runs stage 1's content, its background objects reset to their depth.
+        Assert.True(CS_map2.CS_stagesInit[0].gameObject.activeSelf);
+        Assert.All(CS_map2.CS_stagesInit[0].Trans_BGObject, t => Assert.Equal(-5.8f, t.position.z, 3));
     }
 #endregion Jobs
 }
