@@ -338,4 +338,128 @@ public class GameTests : IDisposable
         Assert.All(CS_map2.CS_stagesInit[0].Trans_BGObject, t => Assert.Equal(-5.8f, t.position.z, 3));
     }
 #endregion Jobs
+
+#region Rules
+    [Fact]
+    public void Items_BombsStopAt9_StarsCountForTheReward()
+    {
+        StartGame();
+        for (int i = 0; i < 8; i++) { UI.GetItem(0); }
+        Assert.Equal("9", Label(UIManager.UI_Parts.Boom));
+        Program.Command("click Menu_Btn_Boom");
+        Assert.Equal("8", Label(UIManager.UI_Parts.Boom));
+
+        UI.GetItem(7);
+        int i_score = int.Parse(Label(UIManager.UI_Parts.CurScore));
+        UI.StageClearReward();
+        Engine.Run(1f);
+        Assert.Equal(i_score + 3000, int.Parse(Label(UIManager.UI_Parts.CurScore)));
+    }
+
+    [Fact]
+    public void Score_PointsDuringTheCountRaiseItsTarget_PassingTheHighScoreRaisesIt_SavedOnDeath()
+    {
+        StartGame();
+        UI.CalcScore(100, false);
+        Assert.Equal("84", Label(UIManager.UI_Parts.CurScore));
+        UI.CalcScore(30000, false);
+        Engine.Run(7f);
+        Assert.Equal("30100", Label(UIManager.UI_Parts.CurScore));
+        Assert.Equal("30100", Label(UIManager.UI_Parts.HighScore));
+        Assert.Equal(30000, PlayerPrefs.GetInt("HighScore"));
+
+        ShootAtShip();
+        Assert.Equal(30100, SuperManager.HighScore);
+        Assert.Equal(30100, PlayerPrefs.GetInt("HighScore"));
+    }
+
+    [Fact]
+    public void Pause_IsIgnoredWhileTheContinueCountRuns()
+    {
+        StartGame();
+        for (int i = 0; i < 3; i++) { ShootAtShip(); Engine.Run(2.2f); }
+        Assert.Equal("ui_continue", UI.UI_pauseWindowTitle.spriteName);
+        Program.Command("focus false");
+        Program.Command("click Menu_Pause");
+        Assert.Equal(1f, Time.timeScale);
+        Assert.True(Shown("ContinueMenu"));
+        Assert.Equal("3", Label(UIManager.UI_Parts.GameOverTime));
+    }
+
+    [Fact]
+    public void BossManager_StageOfTwoBossesClearsOnTheSecondKill()
+    {
+        StartGame();
+        BossManager CS_boss = Tagged<BossManager>("SpawnCenter");
+        CS_boss.Boss_DieCall(2);
+        ShootAtShip();
+        Engine.Run(2.2f);
+
+        // The clear makes the ship untouchable for the landing: the bullet no longer kills it.
+        CS_boss.Boss_DieCall(2);
+        Vector3 Vec3_ship = Ship.transform.localPosition;
+        Program.Command("spawn 4 " + Vec3_ship.x + " " + (Vec3_ship.y + 40f) + " 0");
+        Engine.Run(1f);
+        Assert.False(Ship.Check_PlayerDieState());
+        Assert.Equal(1, UI.CharCurrentLife());
+    }
+
+    [Fact]
+    public void Stages_TexturesRepeatFromStage6_AfterTenStagesEnemyBulletsAreFaster()
+    {
+        StartGame();
+        // World units a second against the map the bullet is fired into.
+        Func<float> BulletSpeed = () =>
+        {
+            Program.Command("spawn 4 100 150 0");
+            Transform Trans_bullet = Engine.Objects.Last(o => o.GetComponent<Enemy_Missile>() != null && o.activeInHierarchy).transform;
+            float f_y = Trans_bullet.position.y - Trans_bullet.parent.position.y;
+            Engine.Run(0.5f);
+            return (f_y - Trans_bullet.position.y + Trans_bullet.parent.position.y) / 0.5f;
+        };
+        float f_speed = BulletSpeed();
+        Assert.Equal(0.25f, f_speed, 2);
+
+        for (int i = 0; i < 7; i++) { Maps.Set_NextStage(); }
+        Assert.Equal("map3_3", Maps.Map_Texture(2).name);
+        for (int i = 0; i < 3; i++) { Maps.Set_NextStage(); }
+        Assert.Equal(0, Maps.Get_CurStageIndex());
+        Assert.Equal(0.35f, BulletSpeed(), 2);
+    }
+
+    [Fact]
+    public void Maps_PauseForAnEventAndResumeOnTheNextCall()
+    {
+        StartGame();
+        Maps.EventRoom_MoveState(true, 2);
+        Assert.True(Maps.GObj_Maps[0].GetComponent<Map_Move>().Get_MapState());
+        float f_y = Maps.GObj_Maps[0].transform.localPosition.y;
+        Engine.Run(1f);
+        Assert.Equal(f_y, Maps.GObj_Maps[0].transform.localPosition.y);
+
+        // The next call resumes whatever it asks.
+        Maps.EventRoom_MoveState(true, 0);
+        Engine.Run(1f);
+        Assert.Equal(f_y - 25f, Maps.GObj_Maps[0].transform.localPosition.y, 0);
+    }
+
+    [Fact]
+    public void MissilePool_FullPoolGivesNothing_FreeSlotsAreCounted()
+    {
+        StartGame();
+        Memory_Pool CS_pool = Ship.WeaponPool;
+        GameObject[] GObj_taken = Enumerable.Range(0, CS_pool.CurUseItemCount()).Select(i => CS_pool.NewItem(Ship.transform.position)).ToArray();
+        // As MissileKind does: a copy keeps the world scale it had before the pool parented it.
+        foreach (GameObject GObj in GObj_taken) { GObj.transform.localScale = Vector3.one; }
+        Assert.Equal(0, CS_pool.CurUseItemCount());
+        Assert.Null(CS_pool.NewItem());
+
+        // With fewer than 24 free the ship holds its fire.
+        Engine.Run(1f);
+        Assert.Contains(Engine.Lines, l => l.EndsWith("Limited weapon Count. Wait.."));
+        CS_pool.RemoveItem(GObj_taken[0]);
+        Assert.Equal(1, CS_pool.CurUseItemCount());
+        Assert.False(GObj_taken[0].activeSelf);
+    }
+#endregion Rules
 }
