@@ -1,0 +1,254 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The enemies' jobs, run through the player's "test" scene and the stand-in's loop (enemies come
+/// from the player's spawn command, bosses and background objects from the maps), then the rules
+/// they rest on. Each test keeps its PlayerPrefs in a file of its own.
+/// </summary>
+public class EnemyTests : IDisposable
+{
+    private readonly string Str_prefsPath = Path.Combine(Path.GetTempPath(), "enemy-prefs-" + Guid.NewGuid().ToString("N") + ".txt");
+
+    public EnemyTests()
+    {
+        Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", Str_prefsPath);
+        Engine.Print = null;
+    }
+
+    public void Dispose()
+    {
+        Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", null);
+        File.Delete(Str_prefsPath);
+    }
+
+#region Helpers
+    private static T Tagged<T>(string tag) where T : Component
+    {
+        return GameObject.FindWithTag(tag).GetComponent<T>();
+    }
+
+    private static CharMove Ship { get { return Tagged<CharMove>("Char"); } }
+    private static UIManager UI { get { return Tagged<UIManager>("UIManager"); } }
+    private static SpawnCenter Spawner { get { return Tagged<SpawnCenter>("SpawnCenter"); } }
+    private static MapController Maps { get { return Tagged<MapController>("MapMaster"); } }
+
+    private static int Score()
+    {
+        return int.Parse(UI.UILabel_Parts[(int)UIManager.UI_Parts.CurScore].text);
+    }
+
+    /// <summary>The sprites of the active components of type T (child 0 unless the object is one).</summary>
+    private static string[] Sprites<T>() where T : Component
+    {
+        return Engine.Objects.Where(o => o.GetComponent<T>() != null && o.activeInHierarchy)
+            .Select(o => (o.GetComponent<UISprite>() ?? o.transform.GetChild(0).GetComponent<UISprite>()).spriteName).ToArray();
+    }
+
+    private static T Active<T>() where T : Component
+    {
+        return Engine.Objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<T>()).First(c => c != null);
+    }
+
+    private static void RunUntil(Func<bool> done, float f_seconds)
+    {
+        for (int i = 0; i < f_seconds * 60f && !done(); i++) { Engine.Step(); }
+        Assert.True(done());
+    }
+
+    /// <summary>A star's frames (star_1 to 4), not a closed star box (star_box_1 / 2).</summary>
+    private static bool Star(string Str_sprite)
+    {
+        return Str_sprite.StartsWith("star_") && !Str_sprite.StartsWith("star_box");
+    }
+
+    private static bool Green(UISprite UI_sprite)
+    {
+        return UI_sprite.color.ToString() == Color.green.ToString();
+    }
+
+    /// <summary>Boots, loads "test" and waits out the take-off; the ship cannot die.</summary>
+    private static void StartGame()
+    {
+        Program.Boot();
+        Program.Command("load test");
+        RunUntil(() => !Ship.Check_BombState(), 30f);
+        Ship.TheCheat_Invincible(true);
+    }
+
+    /// <summary>
+    /// Starts stage i_stage (0 to 9) and runs fast to just before its boss comes into view (map 2
+    /// halts at -1610; the bosses show from about -1547).
+    /// </summary>
+    private static void StartBossOfStage(int i_stage)
+    {
+        StartGame();
+        for (int i = 0; i < i_stage; i++) { Maps.Set_NextStage(); }
+        Time.timeScale = 8f;
+        RunUntil(() => Maps.GObj_Maps[2].activeSelf && Maps.GObj_Maps[2].transform.localPosition.y < -1450f, 60f);
+        Time.timeScale = 1f;
+    }
+
+    private static Boss[] Bosses()
+    {
+        return Engine.Objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<Boss>()).Where(b => b != null).ToArray();
+    }
+
+    private static bool MapPaused()
+    {
+        return Maps.GObj_Maps[2].GetComponent<Map_Move>().Get_MapState();
+    }
+#endregion Helpers
+
+#region Jobs
+    [Theory]
+    [InlineData(0, 0f, "", 200, "Enemy_MiniHelicopter")]
+    [InlineData(1, 50f, "", 1000, "Enemy_ChinookHelicopter")]
+    [InlineData(3, 0f, "", 350, "Enemy_Tank")]
+    [InlineData(5, 0f, "", 250, "Enmey_Turret")]
+    [InlineData(8, 0f, "", 300, "Enemy_Boat")]
+    [InlineData(9, 0f, "", 1000, "Enemy_Ship")]
+    [InlineData(10, 0f, "", 200, "Enemy_SubTurret")]
+    [InlineData(11, 0f, "", 300, "Enemy_BattleShip")]
+    [InlineData(12, 0f, "-40,175 40,200 -40,225 40,250 -40,275 40,300 -40,325 40,350", 3000, "Enemy_Fighter")]
+    [InlineData(13, 0f, "", 400, "Enemy_TrainTank")]
+    public void EnemyKind_ComesIn_IsShotDown_ExplodesScores_AndGoesBackToItsPool(int i_code, float f_dx, string Str_path, int i_killScore, string Str_pool)
+    {
+        StartGame();
+        Ship.GetItem(2);
+        for (int i = 0; i < 10; i++) { Ship.GetItem(5); }
+        Memory_Pool CS_pool = (Memory_Pool)typeof(SpawnCenter).GetField(Str_pool).GetValue(Spawner);
+        GameObject[] GObj_before = CS_pool.Cast<GameObject>().ToArray();
+
+        // From just above the screen, on the ship's line; a path's x are offsets from that line
+        // (the fighter's climbs as the map carries it down).
+        float f_x = Ship.transform.localPosition.x;
+        string Str_points = string.Join(" ", Str_path.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(p => (f_x + float.Parse(p.Split(',')[0])) + "," + p.Split(',')[1]));
+        Program.Command("spawn " + i_code + " " + (f_x + f_dx) + " 230 0 " + Str_points);
+        GameObject GObj_enemy = CS_pool.Cast<GameObject>().Except(GObj_before).Single();
+
+        // Its own explosion (rows boom1 to boom6; damage1 / damage2 are hit and smoke puffs).
+        RunUntil(() => Sprites<Enemy_Boom>().Any(s => s.StartsWith("boom")), 20f);
+        RunUntil(() => Score() >= i_killScore, 3f);
+        if (i_code == 9) { Assert.NotEmpty(Sprites<Items_Air>()); }
+        // The battleship's box leaves a star that can be picked up at once.
+        if (i_code == 11) { RunUntil(() => Sprites<Items_Land>().Any(Star), 10f); }
+        RunUntil(() => !GObj_enemy.activeSelf, 40f);
+        Assert.DoesNotContain(GObj_enemy, CS_pool.Cast<GameObject>());
+    }
+
+    [Fact]
+    public void EnemyBullets_AShotAimedAtTheShipAndATwinkle_FromAnEnemyInRange_BackToThePool()
+    {
+        StartGame();
+        Vector3 Vec3_ship = Ship.transform.localPosition;
+        Program.Command("spawn 5 " + (Vec3_ship.x - 70f) + " 230 0");
+        Assert.Empty(Sprites<Enemy_Missile>());
+
+        // The turret arms once it has come in past the top and fires when the ship is 0.25 to
+        // 0.45 away: a shot and a short twinkle at the muzzle.
+        RunUntil(() => Sprites<Enemy_Missile>().Contains("shot beam1"), 20f);
+        Assert.InRange(Vector2.Distance(Active<Turret>().transform.position, Ship.transform.position), 0.25f, 0.45f);
+        Transform Trans_shot = Engine.Objects.First(o => o.GetComponent<Enemy_Missile>() != null && o.activeInHierarchy && o.transform.GetChild(0).GetComponent<UISprite>().spriteName.StartsWith("shot1_")).transform;
+        Vector3 Vec3_toShip = Ship.transform.position - Trans_shot.position;
+        Assert.InRange(Trans_shot.eulerAngles.z - Mathf.Atan2(Vec3_toShip.x, -Vec3_toShip.y) * Mathf.Rad2Deg, -2f, 2f);
+        Engine.Run(0.2f);
+        Assert.DoesNotContain("shot beam1", Sprites<Enemy_Missile>());
+
+        RunUntil(() => Spawner.Enemy_Weapon.CurUseItemCount() == 100, 10f);
+    }
+
+    [Fact]
+    public void StageBoss_StartsInView_MovesAndFires_SmokesWhenLow_DiesWithItsFrames_AndClearsTheStage()
+    {
+        StartBossOfStage(0);
+        Boss CS_boss = Bosses().Single();
+        Assert.Equal(0, CS_boss.i_bossIndex);
+        Assert.Equal(0, CS_boss.i_enemyHP);
+
+        RunUntil(() => CS_boss.i_enemyHP == 75, 10f);
+        Vector3 Vec3_start = CS_boss.transform.localPosition;
+        RunUntil(() => Sprites<Enemy_Missile>().Length > 0, 5f);
+        Engine.Run(2f);
+        Assert.NotEqual(Vec3_start, CS_boss.transform.localPosition);
+        RunUntil(MapPaused, 5f);
+
+        for (int i = 0; i < 10; i++) { Ship.GetItem(5); }
+        RunUntil(() => CS_boss.i_enemyHP < 30, 20f);
+        RunUntil(() => Sprites<Enemy_Boom>().Contains("damage1_1"), 3f);
+        RunUntil(() => CS_boss.UI_BossPart[5].gameObject.activeSelf, 10f);
+        Assert.False(CS_boss.UI_BossPart[3].gameObject.activeSelf);
+        Assert.True(CS_boss.UI_BossPart[4].gameObject.activeSelf);
+        RunUntil(() => CS_boss.UI_BossPart[5].spriteName == "boss_boom1_9", 3f);
+        Assert.True(MapPaused());
+        RunUntil(() => !MapPaused(), 2f);
+    }
+
+    [Fact]
+    public void BackgroundObjects_ScrollIn_BreakWhenShot_ControlRoomAfterItsHitPoints_Score_AndLeaveAStar()
+    {
+        StartGame();
+        Time.timeScale = 8f;
+        RunUntil(() => Maps.GObj_Maps[2].activeSelf && Maps.GObj_Maps[2].transform.localPosition.y < 700f, 40f);
+        Time.timeScale = 1f;
+        BGObjectAction[] CS_objects = Engine.Objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<BGObjectAction>()).Where(b => b != null).ToArray();
+        Assert.Equal(3, CS_objects.Length);
+        Assert.All(CS_objects, b => Assert.False(b.is_collider));
+
+        // The first building on the ship's line arms as it comes in and breaks on the first hit.
+        RunUntil(() => CS_objects[0].is_used, 20f);
+        Assert.Equal("map1_e_2", CS_objects[0].GetComponent<UISprite>().spriteName);
+        Assert.Contains(Engine.Objects, o => o.GetComponent<Items_Land>() != null && o.activeInHierarchy && o.transform.parent == CS_objects[0].transform.parent);
+        RunUntil(() => Score() >= 300, 3f);
+
+        // The control room takes its 13 hit points (30 each), then breaks and hides.
+        RunUntil(() => CS_objects[2].is_collider, 60f);
+        int i_score = Score();
+        RunUntil(() => CS_objects[2].is_used, 10f);
+        Assert.False(CS_objects[2].gameObject.activeSelf);
+        RunUntil(() => Score() >= i_score + 12 * 30 + 300, 3f);
+    }
+
+    [Fact]
+    public void Items_AirItemsRaiseLevelAddBombsChangeWeapon_StarBoxOpensWhenShotThenCollected()
+    {
+        StartGame();
+        Vector3 Vec3_ship = Ship.transform.localPosition;
+        string Str_here = " " + Vec3_ship.x + " " + Vec3_ship.y + " 0";
+        // Levels 0 and 1: the power-up. From level 2, CharMove's item index picks a bomb, then a
+        // weapon type.
+        // (A pooled item reused in the frame after a pick-up is not seen to touch again: a frame
+        // apart.)
+        Program.Command("spawn 2" + Str_here);
+        Engine.Step();
+        Assert.Equal(new Vector2(1, 0), Ship.SendCurItemIndex());
+        Program.Command("spawn 2" + Str_here);
+        Engine.Step();
+        Program.Command("spawn 2" + Str_here);
+        Engine.Step();
+        Assert.Equal("4", UI.UILabel_Parts[(int)UIManager.UI_Parts.Boom].text);
+        Program.Command("spawn 2" + Str_here);
+        Engine.Step();
+        Assert.Empty(Sprites<Items_Air>());
+        // The weapon item's frames (fire_item_1 to 16, four a type) give the type now fired.
+        string Str_item = Engine.Objects.Select(o => o.GetComponent<Items_Air>()).First(c => c != null && c.UI_ItemsAir[0].spriteName.StartsWith("fire_item_")).UI_ItemsAir[0].spriteName;
+        int i_weapon = (int.Parse(Str_item.Substring("fire_item_".Length)) - 1) / 4;
+        Engine.Run(1.5f);
+        string[] Str_kinds = { "normal fire", "laser", "multiway fire", "sides fire" };
+        Assert.Contains(Engine.Objects, o => o.GetComponent<CharMissile>() != null && o.activeInHierarchy && o.transform.GetChild(0).GetComponent<UISprite>().spriteName.StartsWith(Str_kinds[i_weapon]));
+
+        // A star box arms as it comes in past the top, opens when shot and is collected by the ship.
+        Program.Command("spawn 7 " + Vec3_ship.x + " 240 0");
+        Items_Land CS_box = Active<Items_Land>();
+        Assert.Equal("star_box_1", CS_box.transform.GetChild(0).GetComponent<UISprite>().spriteName);
+        RunUntil(() => Star(CS_box.transform.GetChild(0).GetComponent<UISprite>().spriteName), 10f);
+        Assert.Contains(Sprites<Enemy_Boom>(), s => s.StartsWith("boom2"));
+        RunUntil(() => !CS_box.gameObject.activeSelf, 20f);
+        UI.StageClearReward();
+        RunUntil(() => UI.UILabel_Parts[(int)UIManager.UI_Parts.Calc_starY].text == "1", 5f);
+    }
+#endregion Jobs
+}
