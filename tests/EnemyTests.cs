@@ -251,4 +251,127 @@ public class EnemyTests : IDisposable
         RunUntil(() => UI.UILabel_Parts[(int)UIManager.UI_Parts.Calc_starY].text == "1", 5f);
     }
 #endregion Jobs
+
+#region Rules
+    [Fact]
+    public void Hit_ThatDoesNotKill_FlashesGreenForAMoment_AndScoresTheHit()
+    {
+        StartGame();
+        Program.Command("spawn 8 " + Ship.transform.localPosition.x + " 230 0");
+        Boat CS_boat = Active<Boat>();
+        RunUntil(() => Score() == 20, 10f);
+        Assert.True(Green(CS_boat.UI_boatPart[1]));
+        Engine.Run(0.2f);
+        Assert.False(Green(CS_boat.UI_boatPart[1]));
+    }
+
+    [Theory]
+    [InlineData(0, false, 7f)]
+    [InlineData(1, false, 7f)]
+    [InlineData(2, true, 7f)]
+    [InlineData(3, true, 10f)]
+    [InlineData(4, false, 7f)]
+    [InlineData(5, false, 7f)]
+    [InlineData(6, true, 7f)]
+    public void Tank_MovePattern_WaitsFiveSeconds_ThenGoesToItsNodes_AsPointsOrAsSteps(int i_pattern, bool is_step, float f_seconds)
+    {
+        StartGame();
+        // Off the ship's line of fire. The step patterns (L1R1, CtoD1, Wait) move by a node from
+        // where the tank stands; the others go to a point of the map (here 30 right, 20 down
+        // from the spawn; Center and Pos2 rock between two nodes, both that point).
+        float f_x = Ship.transform.localPosition.x - 70f, f_y = 130f;
+        string Str_node = is_step ? "30,-20" : (f_x + 30f) + "," + (f_y - 20f);
+        Program.Command("spawn 3 " + f_x + " " + f_y + " " + i_pattern + " " + Str_node + " " + Str_node);
+        Tank CS_tank = Active<Tank>();
+        Vector3 Vec3_start = CS_tank.transform.localPosition;
+        Engine.Run(4.5f);
+        Assert.Equal(Vec3_start, CS_tank.transform.localPosition);
+
+        Engine.Run(f_seconds - 4.5f);
+        Vector3 Vec3_moved = CS_tank.transform.localPosition - Vec3_start;
+        Assert.Equal(30f * (is_step && i_pattern != 3 ? 2 : 1), Vec3_moved.x, 2);
+        Assert.Equal(-20f * (is_step && i_pattern != 3 ? 2 : 1), Vec3_moved.y, 2);
+    }
+
+    [Fact]
+    public void Turret_HiddenType_IsHitOnlyWhileOpen()
+    {
+        StartGame();
+        Ship.GetItem(2);
+        for (int i = 0; i < 10; i++) { Ship.GetItem(5); }
+        Engine.Run(1f);
+        // Type 2 opens over six frames and can be hit once the third shows: the lasers pass it
+        // before.
+        Program.Command("spawn 5 " + Ship.transform.localPosition.x + " 60 2");
+        Turret CS_turret = Active<Turret>();
+        UISprite UI_head = CS_turret.UI_turretPart[0];
+        RunUntil(() => !UI_head.gameObject.activeSelf, 3f);
+        Assert.Contains(UI_head.spriteName, new[] { "aircraft3_3", "aircraft3_4", "aircraft3_5", "aircraft3_6" });
+    }
+
+    [Fact]
+    public void Stage5Boss_StandsWithItsTurrets_SendsTrainTanksUnderItsRot_MoreAfterTurretLosses_AndClears()
+    {
+        StartBossOfStage(4);
+        Boss CS_boss = Bosses().Single();
+        Assert.Equal("Stage5Boss", CS_boss.gameObject.tag);
+        RunUntil(() => CS_boss.i_enemyHP == 200, 10f);
+        Assert.Equal(17, Engine.Objects.Count(o => o.GetComponent<Turret>() != null && o.activeInHierarchy));
+        Assert.Equal(new[] { "aircraft2", "boss5_aircraft1" }, Engine.Objects.Where(o => o.GetComponent<Turret>() != null && o.activeInHierarchy).Select(o => o.GetComponent<Turret>().UI_turretPart[0].spriteName).Distinct().OrderBy(n => n));
+
+        // Four hidden turrets lost (each one reports to the boss by its tag, as those the ship
+        // shoots down on the way do): the group from the left is four or more trains instead of
+        // two, 20 s after the boss starts.
+        for (int i = 0; i < 4; i++) { CS_boss.Stage5Boss_SubTurretState(); }
+        RunUntil(() => CS_boss.Trans_Rot.childCount > 0, 22f);
+        Engine.Step();
+        Assert.InRange(Enumerable.Range(0, CS_boss.Trans_Rot.childCount).Count(i => CS_boss.Trans_Rot.GetChild(i).gameObject.activeSelf), 4, 6);
+
+        Ship.GetItem(2);
+        for (int i = 0; i < 10; i++) { Ship.GetItem(5); }
+        RunUntil(() => CS_boss.i_enemyHP <= 0, 30f);
+        RunUntil(() => !MapPaused(), 5f);
+    }
+
+    [Fact]
+    public void Stage7Bridge_RidesThe180Boss_TurnsHalfBroken_ThenBreaksUnderFire()
+    {
+        StartBossOfStage(6);
+        Boss_7_bridge CS_bridge = Tagged<Boss_7_bridge>("Stage7_BossBridge");
+        Boss CS_first = Bosses().Single(b => b.i_enemyHPMax == 180);
+        Assert.Equal(CS_first.transform.parent, CS_bridge.transform.parent);
+        RunUntil(() => CS_bridge.is_play, 10f);
+        Assert.Equal(CS_first.transform, CS_bridge.transform.parent);
+
+        Ship.GetItem(2);
+        for (int i = 0; i < 10; i++) { Ship.GetItem(5); }
+        RunUntil(() => CS_bridge.is_half, 10f);
+        Assert.Equal("boss7_connection1", CS_bridge.UI_bridge.spriteName);
+        RunUntil(() => !CS_bridge.UI_bridge.gameObject.activeSelf, 10f);
+        Assert.False(CS_bridge.is_play);
+    }
+
+    [Fact]
+    public void Stage10_SubTanksComeEveryTenSeconds_BothBossesMustFall_ThenTheyStop()
+    {
+        StartBossOfStage(9);
+        Boss[] CS_bosses = Bosses();
+        Boss_Last_subTank CS_sub = Tagged<Boss_Last_subTank>("LastBoss_SubEnemy");
+        RunUntil(() => CS_sub.is_play, 10f);
+        RunUntil(() => Engine.Objects.Count(o => o.GetComponent<Tank>() != null && o.activeInHierarchy) == 4, 16f);
+
+        // Under each boss in turn (the bosses keep their places); a finger's move moves the ship
+        // by 0.325 of it.
+        Ship.GetItem(2);
+        for (int i = 0; i < 10; i++) { Ship.GetItem(5); }
+        Program.Command("drag 170 0 0.5");
+        RunUntil(() => CS_bosses[0].i_enemyHP <= 0, 30f);
+        Assert.True(MapPaused());
+        Assert.True(CS_sub.is_play);
+        Program.Command("drag -405 0 0.5");
+        RunUntil(() => CS_bosses[1].i_enemyHP <= 0, 30f);
+        RunUntil(() => !MapPaused(), 5f);
+        Assert.False(CS_sub.is_play);
+    }
+#endregion Rules
 }
