@@ -252,20 +252,20 @@ public static class EnemyPrefabs {
 	/// </summary>
 	public static void FillStage(int i_stage, Transform Trans_stageRoot) {
 		Map_SubInit CS_init = Trans_stageRoot.GetComponent<Map_SubInit>();
-		Boss[] CS_boss = Stage_Bosses(i_stage, Trans_stageRoot);
-		CS_init.CS_boss = CS_boss;
+		CS_init.CS_boss = Stage_Bosses(i_stage, Trans_stageRoot);
 		CS_init.Trans_BGObject = Stage_BGObjects(i_stage, Trans_stageRoot);
 	}
 	#endregion
 
 	#region bosses
-	// Where a boss fights: the window the screen shows of a stage's object while its map waits at
-	// the boss (the code's own stage-5 and stage-10 pieces stand at y 765 to 999, x -270 to 224).
+	// Where a boss fights, in the stage object's units: while its map waits at the boss (y -1610)
+	// the screen shows y 810 +-213 of it, x -60 +-120 (the code's own stage-5 and stage-10 pieces
+	// stand at y 765 to 999).
 	const float BOSS_X = -60f, BOSS_Y = 860f;
 
 	/// <summary>
-	/// Boss i_bossIndex = stage (BossManager counts kills by it); two bosses, with the two hit-point
-	/// variants Boss.Init compares, where the stage needs two kills.
+	/// Boss i_bossIndex = stage index (BossManager counts kills by it); two bosses, with the two
+	/// hit-point variants Boss.Init compares, where the stage needs two kills.
 	/// </summary>
 	static Boss[] Stage_Bosses(int i_stage, Transform Trans_stage) {
 		switch (i_stage) {
@@ -283,7 +283,7 @@ public static class EnemyPrefabs {
 		if (i_stage == 2) {
 			BossSub(Trans_stage);
 		}
-		// Stages 2, 3, 5, 7 and 8: a pair side by side, the first variant on the left.
+		// Stage indices 2, 3, 5, 7 and 8: a pair side by side, the first variant on the left.
 		int[] i_hp = new int[] { 0, 0, 180, 180, 0, 180, 0, 200, 180 };
 		int[] i_hp2 = new int[] { 0, 0, 135, 135, 0, 150, 0, 135, 150 };
 		return new Boss[] {

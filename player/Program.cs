@@ -137,9 +137,9 @@ public static class Program
     /// spawn <code> <x> <y> <type> [<x>,<y> ...]: SpawnCenter.Spawn into the current map, with a
     /// path when points follow. x and y are in the play field's units (SpawnCenter's frame: the
     /// screen is x +-120, y +-213), turned into the map's (an air item, 2, stays SpawnCenter's, as
-    /// the game drops them); <type> is the angle of a bullet (4, 15),
-    /// the row of an explosion (6, EnemyBoomEffect_Local) and the TankMovePattern of a tank (3, 13,
-    /// whose offset patterns L1R1, CtoD1 and Wait take the points as they are).
+    /// the game drops them). <type> is the angle of a bullet (4, 15), the row of an explosion (6,
+    /// EnemyBoomEffect_Local) and the TankMovePattern of a tank (3, 13; a tank's step patterns
+    /// L1R1, CtoD1 and Wait take the points as the steps they are).
     /// </summary>
     private static bool Spawn(string[] Str_words)
     {
@@ -155,7 +155,7 @@ public static class Program
         Func<float, float, Vector3> World = (x, y) => { Trans_probe.localPosition = new Vector3(x, y, 0f); return Trans_probe.position; };
 
         int i_code = (int)f_code, i_type = (int)f_type;
-        bool is_offset = (i_code == 3 || i_code == 13) && (i_type == 2 || i_type == 3 || i_type == 6);
+        bool is_offset = i_code == 3 && (i_type == 2 || i_type == 3 || i_type == 6);
         Vector3 Vec3_world = World(f_x, f_y);
         Vector3[] Vec3_path = new Vector3[Str_words.Length - 5];
         for (int i = 0; i < Vec3_path.Length; i++)

@@ -65,6 +65,12 @@ public class EnemyTests : IDisposable
         return Str_sprite.StartsWith("star_") && !Str_sprite.StartsWith("star_box");
     }
 
+    /// <summary>A weapon item's frames, fire_item_1 to 16, are four a weapon type (0 to 3).</summary>
+    private static int WeaponOf(string Str_sprite)
+    {
+        return (int.Parse(Str_sprite.Substring("fire_item_".Length)) - 1) / 4;
+    }
+
     private static bool Green(UISprite UI_sprite)
     {
         return UI_sprite.color.ToString() == Color.green.ToString();
@@ -230,12 +236,19 @@ public class EnemyTests : IDisposable
         Program.Command("spawn 2" + Str_here);
         Engine.Step();
         Assert.Equal("4", UI.UILabel_Parts[(int)UIManager.UI_Parts.Boom].text);
+        // A weapon item left flying shows the weapon types in turn.
+        Program.Command("spawn 2 " + (Vec3_ship.x - 100f) + " 150 0");
+        int i_first = WeaponOf(Sprites<Items_Air>().Single());
+        RunUntil(() => WeaponOf(Sprites<Items_Air>().Single()) != i_first, 3f);
         Program.Command("spawn 2" + Str_here);
         Engine.Step();
-        Assert.Empty(Sprites<Items_Air>());
-        // The weapon item's frames (fire_item_1 to 16, four a type) give the type now fired.
-        string Str_item = Engine.Objects.Select(o => o.GetComponent<Items_Air>()).First(c => c != null && c.UI_ItemsAir[0].spriteName.StartsWith("fire_item_")).UI_ItemsAir[0].spriteName;
-        int i_weapon = (int.Parse(Str_item.Substring("fire_item_".Length)) - 1) / 4;
+        Program.Command("spawn 2" + Str_here);
+        Engine.Step();
+        Program.Command("spawn 2" + Str_here);
+        Engine.Step();
+        Assert.Single(Sprites<Items_Air>());
+        // The weapon item picked up last gives the type now fired.
+        int i_weapon = WeaponOf(Engine.Objects.Select(o => o.GetComponent<Items_Air>()).First(c => c != null && !c.gameObject.activeSelf && c.UI_ItemsAir[0].spriteName.StartsWith("fire_item_")).UI_ItemsAir[0].spriteName);
         Engine.Run(1.5f);
         string[] Str_kinds = { "normal fire", "laser", "multiway fire", "sides fire" };
         Assert.Contains(Engine.Objects, o => o.GetComponent<CharMissile>() != null && o.activeInHierarchy && o.transform.GetChild(0).GetComponent<UISprite>().spriteName.StartsWith(Str_kinds[i_weapon]));
@@ -263,6 +276,28 @@ public class EnemyTests : IDisposable
         Assert.True(Green(CS_boat.UI_boatPart[1]));
         Engine.Run(0.2f);
         Assert.False(Green(CS_boat.UI_boatPart[1]));
+    }
+
+    [Theory]
+    [InlineData(0, 0f, -50f)]
+    [InlineData(1, -50f, 0f)]
+    [InlineData(2, 50f, 0f)]
+    [InlineData(3, 0f, 80f)]
+    public void Boat_TypeSetsItsWay_AndTypeThreeFromTheBottomEndsAtTheTop(int i_type, float f_dx, float f_dy)
+    {
+        StartGame();
+        Program.Command("spawn 8 " + (Ship.transform.localPosition.x - 70f) + " 150 " + i_type);
+        Boat CS_boat = Active<Boat>();
+        Vector3 Vec3_start = CS_boat.transform.localPosition;
+        Engine.Run(1f);
+        Vector3 Vec3_moved = CS_boat.transform.localPosition - Vec3_start;
+        Assert.Equal(f_dx, Vec3_moved.x, 0);
+        Assert.Equal(f_dy, Vec3_moved.y, 0);
+        if (i_type == 3)
+        {
+            RunUntil(() => !CS_boat.gameObject.activeSelf, 3f);
+            Assert.InRange(CS_boat.transform.position.y * 640f / 3f, 200f, 240f);
+        }
     }
 
     [Theory]
