@@ -49,7 +49,7 @@ public static class GameScene
 		// that stage on map 2: map 2 is the one that halts at -1610 (Map_Move.Move) and keeps the
 		// maps paused until BossManager's count clears the stage; Map_Move activates that
 		// Map_SubInit and runs its BGObject_Init (the bosses' Init_PosSetting) as map 2 starts.
-		// The Map_SubInits of maps 0 and 1 stay empty.
+		// The Map_SubInits of maps 0 and 1 hold only their sub-background.
 		for (int i = 0; i < 10; i++)
 		{
 			EnemyPrefabs.FillStage(i, CS_map.GObj_Maps[2].GetComponent<Map_Move>().CS_stagesInit[i].transform);
