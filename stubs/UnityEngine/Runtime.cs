@@ -78,7 +78,7 @@ namespace UnityEngine
 
 		public bool isDone { get; internal set; }
 		public int priority { get; set; }
-		public bool allowSceneActivation { get; set; }
+		public bool allowSceneActivation { get; set; } = true;
 	}
 
 	public static class Time
