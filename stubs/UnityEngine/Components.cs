@@ -1,5 +1,5 @@
 // Stand-in for Unity 4's built-in components and assets the scripts use: colliders (trigger boxes),
-// Rigidbody and ConstantForce (no dynamics), Camera (orthographic), AudioSource (play state only),
+// Rigidbody and ConstantForce (a constant force speeds up its body; no gravity, no collisions), Camera (orthographic), AudioSource (play state only),
 // Renderer (visibility events) and blank placeholder art and sound.
 namespace UnityEngine
 {
@@ -20,10 +20,11 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		[SerializeField] private bool m_UseGravity = true, m_IsKinematic;
+		[System.NonSerialized] internal Vector3 velocity;
 
 		public bool useGravity { get { return m_UseGravity; } set { m_UseGravity = value; } }
 		public bool isKinematic { get { return m_IsKinematic; } set { m_IsKinematic = value; } }
-		public void Sleep() { }
+		public void Sleep() { velocity = Vector3.zero; }
 	}
 
 	public class ConstantForce : Behaviour
@@ -31,6 +32,15 @@ namespace UnityEngine
 		[SerializeField] private Vector3 m_Force;
 
 		public Vector3 force { get { return m_Force; } set { m_Force = value; } }
+
+		/// <summary>The force (unit mass) speeds up the object's Rigidbody unless it is kinematic; Sleep stops it.</summary>
+		internal void Push(float dt)
+		{
+			Rigidbody body = go.GetComponent<Rigidbody>();
+			if (body is null || body.isKinematic) return;
+			body.velocity = body.velocity + m_Force * dt;
+			transform.position = transform.position + body.velocity * dt;
+		}
 	}
 
 	/// <summary>Where Unity had a renderer: the engine sends OnBecameVisible / OnBecameInvisible.</summary>
