@@ -52,6 +52,7 @@ public static class DebugObjects
 
         // Pushed right by LeftControl until it meets a wall; then it is back at its start.
         GameObject GObj_test = Child(Trans_uiRoot, "test", 0f, -500f);
+        Sprite(GObj_test.transform, "testSprite", "ui_black");
         GObj_test.AddComponent<BoxCollider>().size = new Vector3(20f, 20f, 1f);
         GObj_test.AddComponent<test>().f_speed = 1f;
 

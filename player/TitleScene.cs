@@ -68,6 +68,7 @@ public static class TitleScene
         GameObject GObj_splash = Child(Trans_root, "Splash", 0f, 0f);
         Sprite(GObj_splash.transform, "SplashSprite", "splash_logo", 0f, 0f).alpha = 0f;
         GObj_splash.AddComponent<Splash>();
+        DebugObjects.AddResolutionSwitcher(Trans_root);
     }
 #endregion Build
 
