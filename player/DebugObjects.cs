@@ -22,7 +22,7 @@ public static class DebugObjects
 
         // LoadingTime keeps itself with DontDestroyOnLoad, so the one an earlier load kept is
         // used again rather than stacking a window on each load of this scene.
-        GameObject GObj_click = Child(Trans_uiRoot, "ClickToPlay", 300f, 600f);
+        GameObject GObj_click = Child(Trans_uiRoot, "ClickToPlay", 300f, 500f);
         GObj_click.AddComponent<BoxCollider>().size = new Vector3(100f, 60f, 1f);
         GObj_click.AddComponent<ClickToPlay>().CS_loadingTimeStart = KeptLoadingTime();
 

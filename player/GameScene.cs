@@ -54,6 +54,7 @@ public static class GameScene
 		{
 			EnemyPrefabs.FillStage(i, CS_map.GObj_Maps[2].GetComponent<Map_Move>().CS_stagesInit[i].transform);
 		}
+		DebugObjects.Build(Trans_root);
 	}
 #endregion Build
 
