@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The debug components of the "test" scene, each on an object of its own with the Inspector
-/// fields it reads, and ResolutionSwitcher on the UIRoot of both scenes. Positions are UI pixels
+/// The debug components of the "test" scene on objects of their own, each with the Inspector
+/// fields it reads (Test_move rides on two of them to carry them down), and ResolutionSwitcher on the UIRoot of both scenes. Positions are UI pixels
 /// under the UIRoot (one world unit is 640 pixels). None of them carries a tag, so the game's
 /// trigger handlers, which all compare tags, pass over their colliders.
 /// </summary>
@@ -52,7 +52,7 @@ public static class DebugObjects
 
         // Pushed right by LeftControl until it meets a wall; then it is back at its start.
         GameObject GObj_test = Child(Trans_uiRoot, "test", 0f, -500f);
-        Sprite(GObj_test.transform, "testSprite", "ui_black");
+        Sprite(GObj_test.transform, "testSprite", "test_box");
         GObj_test.AddComponent<BoxCollider>().size = new Vector3(20f, 20f, 1f);
         GObj_test.AddComponent<test>().f_speed = 1f;
 
