@@ -2,9 +2,10 @@ using UnityEngine;
 
 /// <summary>
 /// The debug components of the "test" scene on objects of their own, each with the Inspector
-/// fields it reads (Test_move rides on two of them to carry them down), and ResolutionSwitcher on the UIRoot of both scenes. Positions are UI pixels
-/// under the UIRoot (one world unit is 640 pixels). None of them carries a tag, so the game's
-/// trigger handlers, which all compare tags, pass over their colliders.
+/// fields it reads (Test_move rides on two of them to carry them down), and ResolutionSwitcher
+/// on the UIRoot of both scenes. Positions are UI pixels under the UIRoot (one world unit is 640
+/// pixels). None of them carries a tag, so the game's trigger handlers, which all compare tags,
+/// pass over their colliders.
 /// </summary>
 public static class DebugObjects
 {
