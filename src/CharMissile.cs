@@ -231,7 +231,7 @@ public class CharMissile : Root_Common
 
                 CS_sprite.spriteName = Str_Names[(int)CharWeaponTypeName.Weapon_B];
 
-                // Here z carries the weapon level and is compared to CharWeaponType values.
+                // Here z carries the weapon level and is compared to WEAPONSINGLE / WEAPONDOUBLE.
                 if (Vec3_dir.z == WEAPONDOUBLE) {
                     // The double level draws the shot at 0.75 times that level's value.
                     Trans_this.localScale = Vector3.one * WEAPONDOUBLE * 0.75f;
