@@ -1,6 +1,7 @@
 // Stand-in for Unity 4's built-in components and assets the scripts use: colliders (trigger boxes),
-// Rigidbody and ConstantForce (a constant force speeds up its body; no gravity, no collisions), Camera (orthographic), AudioSource (play state only),
-// Renderer (visibility events) and blank placeholder art and sound.
+// Rigidbody and ConstantForce (a constant force speeds up its body; no gravity, no collisions),
+// Camera (orthographic), AudioSource (play state only), Renderer (visibility events) and blank
+// placeholder art and sound.
 namespace UnityEngine
 {
 	public class Collider : Component
