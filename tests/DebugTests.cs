@@ -1,35 +1,14 @@
-using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
 /// <summary>
 /// The debug components' jobs (issue 6), run through the player's "test" scene and the
-/// stand-in's loop. Each test keeps its PlayerPrefs in a file of its own.
+/// stand-in's loop.
 /// </summary>
-public class DebugTests : IDisposable
+public class DebugTests : TestWorld
 {
-    private readonly string Str_prefsPath = Path.Combine(Path.GetTempPath(), "debug-prefs-" + Guid.NewGuid().ToString("N") + ".txt");
-
-    public DebugTests()
-    {
-        Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", Str_prefsPath);
-        Engine.Print = null;
-    }
-
-    public void Dispose()
-    {
-        Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", null);
-        File.Delete(Str_prefsPath);
-    }
-
 #region Helpers
-    private static GameObject Obj(string name)
-    {
-        return Engine.Objects.First(o => o.name == name);
-    }
-
     private static T Comp<T>() where T : Component
     {
         return Engine.Objects.Select(o => o.GetComponent<T>()).First(c => c != null);

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -7,34 +6,12 @@ using Xunit;
 /// <summary>
 /// The enemies' jobs, run through the player's "test" scene and the stand-in's loop (enemies come
 /// from the player's spawn command, bosses and background objects from the maps), then the rules
-/// they rest on. Each test keeps its PlayerPrefs in a file of its own.
+/// they rest on.
 /// </summary>
-public class EnemyTests : IDisposable
+public class EnemyTests : TestWorld
 {
-    private readonly string Str_prefsPath = Path.Combine(Path.GetTempPath(), "enemy-prefs-" + Guid.NewGuid().ToString("N") + ".txt");
-
-    public EnemyTests()
-    {
-        Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", Str_prefsPath);
-        Engine.Print = null;
-    }
-
-    public void Dispose()
-    {
-        Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", null);
-        File.Delete(Str_prefsPath);
-    }
-
 #region Helpers
-    private static T Tagged<T>(string tag) where T : Component
-    {
-        return GameObject.FindWithTag(tag).GetComponent<T>();
-    }
-
-    private static CharMove Ship { get { return Tagged<CharMove>("Char"); } }
-    private static UIManager UI { get { return Tagged<UIManager>("UIManager"); } }
     private static SpawnCenter Spawner { get { return Tagged<SpawnCenter>("SpawnCenter"); } }
-    private static MapController Maps { get { return Tagged<MapController>("MapMaster"); } }
 
     private static int Score()
     {
@@ -51,12 +28,6 @@ public class EnemyTests : IDisposable
     private static T Active<T>() where T : Component
     {
         return Engine.Objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<T>()).First(c => c != null);
-    }
-
-    private static void RunUntil(Func<bool> done, float f_seconds)
-    {
-        for (int i = 0; i < f_seconds * 60f && !done(); i++) { Engine.Step(); }
-        Assert.True(done());
     }
 
     /// <summary>A star's frames (star_1 to 4), not a closed star box (star_box_1 / 2).</summary>

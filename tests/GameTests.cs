@@ -1,38 +1,15 @@
 using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
 /// <summary>
 /// The game scene's jobs, run through the player's "test" scene and the stand-in's loop, then the
-/// rules they rest on. Each test keeps its PlayerPrefs in a file of its own.
+/// rules they rest on.
 /// </summary>
-public class GameTests : IDisposable
+public class GameTests : TestWorld
 {
-    private readonly string Str_prefsPath = Path.Combine(Path.GetTempPath(), "game-prefs-" + Guid.NewGuid().ToString("N") + ".txt");
-
-    public GameTests()
-    {
-        Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", Str_prefsPath);
-        Engine.Print = null;
-    }
-
-    public void Dispose()
-    {
-        Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", null);
-        File.Delete(Str_prefsPath);
-    }
-
 #region Helpers
-    private static T Tagged<T>(string tag) where T : Component
-    {
-        return GameObject.FindWithTag(tag).GetComponent<T>();
-    }
-
-    private static CharMove Ship { get { return Tagged<CharMove>("Char"); } }
-    private static UIManager UI { get { return Tagged<UIManager>("UIManager"); } }
-    private static MapController Maps { get { return Tagged<MapController>("MapMaster"); } }
     private static SoundMaster Sound { get { return Tagged<SoundMaster>("SoundMaster"); } }
 
     private static string Label(UIManager.UI_Parts part)
@@ -40,21 +17,10 @@ public class GameTests : IDisposable
         return UI.UILabel_Parts[(int)part].text;
     }
 
-    private static bool Shown(string name)
-    {
-        return Engine.Objects.Any(o => o.name == name && o.activeInHierarchy);
-    }
-
     private static string[] Missiles()
     {
         return Engine.Objects.Where(o => o.GetComponent<CharMissile>() != null && o.activeInHierarchy)
             .Select(o => o.transform.GetChild(0).GetComponent<UISprite>().spriteName).ToArray();
-    }
-
-    private static void RunUntil(Func<bool> done, float f_seconds)
-    {
-        for (int i = 0; i < f_seconds * 60f && !done(); i++) { Engine.Step(); }
-        Assert.True(done());
     }
 
     /// <summary>Boots, lets the title make SuperManager, loads "test" and waits out the take-off.</summary>

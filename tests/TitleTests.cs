@@ -1,36 +1,15 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
 /// <summary>
 /// The title screen's jobs, run through the player's "Title" scene and the stand-in's loop.
-/// Each test keeps its PlayerPrefs in a file of its own.
 /// </summary>
-public class TitleTests : IDisposable
+public class TitleTests : TestWorld
 {
-    private readonly string Str_prefsPath = Path.Combine(Path.GetTempPath(), "title-prefs-" + Guid.NewGuid().ToString("N") + ".txt");
-
-    public TitleTests()
-    {
-        Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", Str_prefsPath);
-        Engine.Print = null;
-    }
-
-    public void Dispose()
-    {
-        Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", null);
-        File.Delete(Str_prefsPath);
-    }
-
 #region Helpers
-    private static GameObject Obj(string name)
-    {
-        return Engine.Objects.First(o => o.name == name);
-    }
-
     private static UISprite Sprite(string name)
     {
         return Engine.Objects.Where(o => o.name == name).Select(o => o.GetComponent<UISprite>()).First(s => s != null);
@@ -39,11 +18,6 @@ public class TitleTests : IDisposable
     private static float CobraY()
     {
         return Obj("Cobra").transform.localPosition.y;
-    }
-
-    private static bool Shown(string name)
-    {
-        return Engine.Objects.Any(o => o.name == name && o.activeInHierarchy);
     }
 
     private static int Count(Func<GameObject, bool> match)
