@@ -1,4 +1,5 @@
 using UnityEngine;
+using static SceneParts;
 
 /// <summary>
 /// The debug components of the "test" scene on objects of their own, each with the Inspector
@@ -19,12 +20,12 @@ public static class DebugObjects
 
         // FPS_Check writes the average into its label; the label stays in the top-left corner.
         GameObject GObj_fps = Child(Trans_uiRoot, "FPS_Check", -300f, 600f);
-        GObj_fps.AddComponent<FPS_Check>().UI_temp = Child(GObj_fps.transform, "FPS_Label", 0f, 0f).AddComponent<UILabel>();
+        GObj_fps.AddComponent<FPS_Check>().UI_temp = Label(GObj_fps.transform, "FPS_Label", 0f, 0f);
 
         // LoadingTime keeps itself with DontDestroyOnLoad, so the one an earlier load kept is
         // used again rather than stacking a window on each load of this scene.
         GameObject GObj_click = Child(Trans_uiRoot, "ClickToPlay", 300f, 500f);
-        GObj_click.AddComponent<BoxCollider>().size = new Vector3(100f, 60f, 1f);
+        Box(GObj_click, 100f, 60f, 1f);
         GObj_click.AddComponent<ClickToPlay>().CS_loadingTimeStart = KeptLoadingTime();
 
         // ScreenSet scales its own object only: it is empty, so the game keeps its scale.
@@ -42,19 +43,19 @@ public static class DebugObjects
 
         // Test_move drifts it down from world y 0.5 until Test_MapSubEnemy deactivates it at y 0.
         GameObject GObj_sub = Child(Trans_uiRoot, "Test_MapSubEnemy", -200f, 320f);
-        Sprite(GObj_sub.transform, "Test_MapSubEnemySprite", "minihelicopter1_1");
+        Sprite(GObj_sub.transform, "Test_MapSubEnemySprite", "minihelicopter1_1", 0f, 0f);
         GObj_sub.AddComponent<Test_MapSubEnemy>();
         GObj_sub.AddComponent<Test_move>();
 
         // rot is the first child (its Awake finds it), the shadow the second.
         GameObject GObj_tank = Child(Trans_uiRoot, "Test_tankShadow", 200f, -300f);
-        Sprite(GObj_tank.transform, "Test_tankBody", "tank1_1");
-        GObj_tank.AddComponent<Test_tankShadow>().shadow = Sprite(GObj_tank.transform, "Test_tankShadow_Shadow", "tank1_shadow").transform;
+        Sprite(GObj_tank.transform, "Test_tankBody", "tank1_1", 0f, 0f);
+        GObj_tank.AddComponent<Test_tankShadow>().shadow = Sprite(GObj_tank.transform, "Test_tankShadow_Shadow", "tank1_shadow", 0f, 0f).transform;
 
         // Pushed right by LeftControl until it meets a wall; then it is back at its start.
         GameObject GObj_test = Child(Trans_uiRoot, "test", 0f, -500f);
-        Sprite(GObj_test.transform, "testSprite", "test_box");
-        GObj_test.AddComponent<BoxCollider>().size = new Vector3(20f, 20f, 1f);
+        Sprite(GObj_test.transform, "testSprite", "test_box", 0f, 0f);
+        Box(GObj_test, 20f, 20f, 1f);
         GObj_test.AddComponent<test>().f_speed = 1f;
 
         Child(Trans_uiRoot, "test_temp", 0f, 0f).AddComponent<test_temp>()._i_fireCount = 5;
@@ -91,22 +92,6 @@ public static class DebugObjects
             }
         }
         return new GameObject("LoadingTime").AddComponent<LoadingTime>();
-    }
-
-    private static UISprite Sprite(Transform Trans_parent, string Str_name, string Str_sprite)
-    {
-        UISprite UI_sprite = Child(Trans_parent, Str_name, 0f, 0f).AddComponent<UISprite>();
-        UI_sprite.spriteName = Str_sprite;
-        return UI_sprite;
-    }
-
-    private static GameObject Child(Transform Trans_parent, string Str_name, float f_x, float f_y)
-    {
-        GameObject GObj_child = new GameObject(Str_name);
-        GObj_child.transform.parent = Trans_parent;
-        GObj_child.transform.localPosition = new Vector3(f_x, f_y, 0f);
-        GObj_child.transform.localScale = Vector3.one;
-        return GObj_child;
     }
 #endregion Parts
 }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using static SceneParts;
 
 /// <summary>
 /// The Inspector's part for the enemies of the "test" scene: every prefab SpawnCenter pools, and the
@@ -40,24 +41,13 @@ public static class EnemyPrefabs {
 	}
 
 	static Transform Child(Transform Trans_parent, string Str_name, float x, float y) {
-		Transform Trans_child = new GameObject(Str_name).transform;
-		Trans_child.parent = Trans_parent;
-		Trans_child.localPosition = new Vector3(x, y, 0f);
-		Trans_child.localEulerAngles = Vector3.zero;
-		Trans_child.localScale = Vector3.one;
-		return Trans_child;
+		return SceneParts.Child(Trans_parent, Str_name, x, y).transform;
 	}
 
-	static UISprite Sprite(Transform Trans_parent, string Str_name, string Str_sprite, float x, float y) {
-		UISprite UI_sprite = Child(Trans_parent, Str_name, x, y).gameObject.AddComponent<UISprite>();
-		UI_sprite.spriteName = Str_sprite;
-		return UI_sprite;
-	}
-
-	static BoxCollider Box(Transform Trans_target, float w, float h) {
-		BoxCollider Collider_box = Trans_target.gameObject.AddComponent<BoxCollider>();
-		Collider_box.size = new Vector3(w, h, DEPTH);
-		return Collider_box;
+	// Returns the object it is on, so that a prefab ends on its box.
+	static Transform Box(Transform Trans_target, float w, float h) {
+		Trans_target.gameObject.AddComponent<BoxCollider>().size = new Vector3(w, h, DEPTH);
+		return Trans_target;
 	}
 	#endregion
 
@@ -68,8 +58,7 @@ public static class EnemyPrefabs {
 		Sprite(Trans_this, "Sprite", "shot1_1", 0f, 0f);
 		Trans_this.gameObject.AddComponent<Enemy_Missile>();
 		Trans_this.gameObject.AddComponent<Renderer>();
-		Box(Trans_this, 6f, 6f);
-		return Trans_this;
+		return Box(Trans_this, 6f, 6f);
 	}
 
 	// Enemy_Boom: child 0 is the sprite it scales per row.
@@ -88,8 +77,7 @@ public static class EnemyPrefabs {
 			Sprite(Trans_this, "Item", "power_item_1", 0f, 0f),
 			Sprite(Trans_this, "Shadow", "power_item_shadow", 4f, -4f)
 		};
-		Box(Trans_this, 20f, 20f);
-		return Trans_this;
+		return Box(Trans_this, 20f, 20f);
 	}
 
 	// Items_Land: child 0 is the box / star / life sprite.
@@ -97,8 +85,7 @@ public static class EnemyPrefabs {
 		Transform Trans_this = Prefab("ItemsLand");
 		Sprite(Trans_this, "Sprite", "star_box_1", 0f, 0f);
 		Trans_this.gameObject.AddComponent<Items_Land>();
-		Box(Trans_this, 20f, 20f);
-		return Trans_this;
+		return Box(Trans_this, 20f, 20f);
 	}
 	#endregion
 
@@ -108,8 +95,7 @@ public static class EnemyPrefabs {
 		Transform Trans_this = Prefab("MiniHelicopter");
 		MiniHelicopter CS_this = Trans_this.gameObject.AddComponent<MiniHelicopter>();
 		CS_this.UI_body = Sprite(Trans_this, "Body", "minihelicopter1_1", 0f, 0f);
-		Box(Trans_this, 24f, 24f);
-		return Trans_this;
+		return Box(Trans_this, 24f, 24f);
 	}
 
 	// Chinook_Helicopter: UI_chinookPart in Chinook_Part order (propeller, body, shadow).
@@ -120,8 +106,7 @@ public static class EnemyPrefabs {
 		UISprite UI_body = Sprite(Trans_this, "Body", "chinook_body", 0f, 0f);
 		UISprite UI_propeller = Sprite(Trans_this, "Propeller", "chinook_propeller1", 0f, 0f);
 		CS_this.UI_chinookPart = new UISprite[] { UI_propeller, UI_body, UI_shadow };
-		Box(Trans_this, 32f, 56f);
-		return Trans_this;
+		return Box(Trans_this, 32f, 56f);
 	}
 
 	// Tank: child 0 is the rotating hull (shadow, body, chain, gun pivot with the gun and its fire
@@ -139,8 +124,7 @@ public static class EnemyPrefabs {
 		CS_this.Trans_firePoint = Child(Trans_gun, "FirePoint", 0f, -14f);
 		CS_this.UI_tankPart = new UISprite[] { UI_head, UI_body, UI_chain, UI_shadow, UI_wreck };
 		Trans_this.gameObject.AddComponent<Renderer>();
-		Box(Trans_this, 24f, 28f);
-		return Trans_this;
+		return Box(Trans_this, 24f, 28f);
 	}
 
 	// Turret: head on a pivot that aims (Order moves the pivot and the fire point under it).
@@ -153,8 +137,7 @@ public static class EnemyPrefabs {
 		CS_this.Trans_firePoint = Child(Trans_pivot, "FirePoint", 0f, -12f);
 		CS_this.UI_turretPart = new UISprite[] { UI_head, UI_body };
 		Trans_this.gameObject.AddComponent<Renderer>();
-		Box(Trans_this, 32f, 32f);
-		return Trans_this;
+		return Box(Trans_this, 32f, 32f);
 	}
 
 	// Boat: UI_boatPart is head and body; the head's parent is the cannon pivot that aims.
@@ -166,8 +149,7 @@ public static class EnemyPrefabs {
 		Boat CS_this = Trans_this.gameObject.AddComponent<Boat>();
 		CS_this.Trans_firePoint = Child(Trans_pivot, "FirePoint", 0f, -8f);
 		CS_this.UI_boatPart = new UISprite[] { UI_head, UI_body };
-		Box(Trans_this, 28f, 32f);
-		return Trans_this;
+		return Box(Trans_this, 28f, 32f);
 	}
 
 	// Ship_itemDrop: UI_shipPart is tail, body and the two guns, each gun on its own pivot.
@@ -179,8 +161,7 @@ public static class EnemyPrefabs {
 		UISprite UI_gun2 = Sprite(Child(Trans_this, "Gun2Pivot", -9f, 8f), "Gun2", "ship1_gun1", 0f, 0f);
 		Ship_itemDrop CS_this = Trans_this.gameObject.AddComponent<Ship_itemDrop>();
 		CS_this.UI_shipPart = new UISprite[] { UI_tail, UI_body, UI_gun1, UI_gun2 };
-		Box(Trans_this, 40f, 72f);
-		return Trans_this;
+		return Box(Trans_this, 40f, 72f);
 	}
 
 	// Sub_Turret: head on a pivot that aims, with the fire point; the wreck beside it.
@@ -191,8 +172,7 @@ public static class EnemyPrefabs {
 		Transform Trans_pivot = Child(Trans_this, "HeadPivot", 0f, 0f);
 		CS_this.UI_head = Sprite(Trans_pivot, "Head", "canon_3", 0f, 0f);
 		CS_this.Trans_firePoint = Child(Trans_pivot, "FirePoint", 0f, -8f);
-		Box(Trans_this, 16f, 16f);
-		return Trans_this;
+		return Box(Trans_this, 16f, 16f);
 	}
 
 	// BattleShip: body and the box; the box is the sprite that carries BattleShip_SubHit and its
@@ -205,8 +185,7 @@ public static class EnemyPrefabs {
 		Box(UI_box.transform, 54f, 62f);
 		BattleShip CS_this = Trans_this.gameObject.AddComponent<BattleShip>();
 		CS_this.UI_battleShipPart = new UISprite[] { UI_body, UI_box };
-		Box(Trans_this, 48f, 160f);
-		return Trans_this;
+		return Box(Trans_this, 48f, 160f);
 	}
 
 	// Fighter: its body sprite is child 0 (UI_body).
@@ -214,8 +193,7 @@ public static class EnemyPrefabs {
 		Transform Trans_this = Prefab("Fighter");
 		Fighter CS_this = Trans_this.gameObject.AddComponent<Fighter>();
 		CS_this.UI_body = Sprite(Trans_this, "Body", "fighter1_1", 0f, 0f);
-		Box(Trans_this, 40f, 40f);
-		return Trans_this;
+		return Box(Trans_this, 40f, 40f);
 	}
 
 	// Train_Tank: child 0 is the rotating car; the two mounts (Train_Tank_Sub, whose parent's parent
@@ -234,8 +212,7 @@ public static class EnemyPrefabs {
 		Train_Tank CS_this = Trans_this.gameObject.AddComponent<Train_Tank>();
 		CS_this.UI_trainPart = new UISprite[] { UI_body, UI_weapon, UI_lBoom, UI_lWreck, UI_rBoom, UI_rWreck, UI_wreck, UI_shadow };
 		CS_this.CS_TrainSub = new Train_Tank_Sub[] { TrainTankSub(Trans_rot, "SubL", -10f), TrainTankSub(Trans_rot, "SubR", 10f) };
-		Box(Trans_this, 12f, 40f);
-		return Trans_this;
+		return Box(Trans_this, 12f, 40f);
 	}
 
 	static Train_Tank_Sub TrainTankSub(Transform Trans_rot, string Str_name, float x) {

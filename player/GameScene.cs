@@ -1,4 +1,5 @@
 using UnityEngine;
+using static SceneParts;
 
 /// <summary>
 /// The "test" scene as code: the objects, tags, children and Inspector fields that UIManager,
@@ -25,10 +26,11 @@ public static class GameScene
 #region Build
 	public static void Build()
 	{
+		// NGUI keeps the UI root at the scale 2 / 1280.
 		Transform Trans_root = UIRootWithCamera();
+		Trans_root.localScale = Vector3.one * (2f / 1280f);
 
-		GameObject GObj_field = Child(Trans_root, "GameRoot", 0f, 0f);
-		GObj_field.transform.localPosition = new Vector3(0f, 0f, -6f * 640f);
+		GameObject GObj_field = Child(Trans_root, "GameRoot", 0f, 0f, -6f * 640f);
 		GObj_field.transform.localScale = Vector3.one * 3f;
 		Transform Trans_field = GObj_field.transform;
 
@@ -39,8 +41,7 @@ public static class GameScene
 		Walls(Trans_field);
 		Hud(Trans_root);
 
-		GameObject GObj_spawn = Child(Trans_field, "SpawnCenter", 0f, 0f);
-		GObj_spawn.transform.localPosition = new Vector3(0f, 0f, 6f * 640f / 3f);
+		GameObject GObj_spawn = Child(Trans_field, "SpawnCenter", 0f, 0f, 6f * 640f / 3f);
 		GObj_spawn.tag = "SpawnCenter";
 		EnemyPrefabs.Fill(GObj_spawn.AddComponent<SpawnCenter>());
 		GObj_spawn.AddComponent<BossManager>();
@@ -67,7 +68,7 @@ public static class GameScene
 	{
 		GameObject GObj_char = Child(Trans_field, "Char", -10f, -100f);
 		GObj_char.tag = "Char";
-		GObj_char.AddComponent<BoxCollider>().size = new Vector3(20f, 20f, 4000f);
+		Box(GObj_char, 20f, 20f, 4000f);
 		CharMove CS_char = GObj_char.AddComponent<CharMove>();
 
 		UISprite UI_body = Sprite(GObj_char.transform, "Body", "cobra1_1", 0f, 0f);
@@ -79,7 +80,7 @@ public static class GameScene
 
 		GameObject GObj_missile = Engine.Prefab("CharMissile");
 		GObj_missile.tag = "Char_Missile";
-		GObj_missile.AddComponent<BoxCollider>().size = new Vector3(10f, 20f, 2000f);
+		Box(GObj_missile, 10f, 20f, 2000f);
 		GObj_missile.AddComponent<CharMissile>();
 		Sprite(GObj_missile.transform, "MissileSprite", "normal fire_1", 0f, 0f);
 		CS_char.Trans_AttackObject = GObj_missile.transform;
@@ -96,7 +97,7 @@ public static class GameScene
 
 		UISprite UI_bomb = Sprite(GObj_bomb.transform, "BombSprite", "cobra_bomb_0", 0f, 0f);
 		UI_bomb.gameObject.tag = "Char_Bomb";
-		UI_bomb.gameObject.AddComponent<BoxCollider>().size = new Vector3(40f, 40f, 500f);
+		Box(UI_bomb.gameObject, 40f, 40f, 500f);
 		return CS_bomb;
 	}
 #endregion Char
@@ -108,11 +109,8 @@ public static class GameScene
 	/// </summary>
 	private static MapController Maps(Transform Trans_field, Transform Trans_char)
 	{
-		GameObject GObj_depth = Child(Trans_field, "MapDepth", 0f, 0f);
-		GObj_depth.transform.localPosition = new Vector3(0f, 0f, -510f);
-
-		GameObject GObj_mapMaster = Child(GObj_depth.transform, "MapController", 0f, 800f);
-		GObj_mapMaster.transform.localPosition = new Vector3(0f, 800f, 1000f);
+		GameObject GObj_depth = Child(Trans_field, "MapDepth", 0f, 0f, -510f);
+		GameObject GObj_mapMaster = Child(GObj_depth.transform, "MapController", 0f, 800f, 1000f);
 		GObj_mapMaster.tag = "MapMaster";
 		MapController CS_map = GObj_mapMaster.AddComponent<MapController>();
 		CS_map.CharPos = Trans_char;
@@ -155,10 +153,8 @@ public static class GameScene
 		GObj_pad.tag = "SE_Animation";
 		BetweenStartAndFinish_Animation CS_pad = GObj_pad.AddComponent<BetweenStartAndFinish_Animation>();
 		Sprite(GObj_pad.transform, "HeadOffice", "head office1", 0f, 0f);
-		CS_pad.Trans_takeOffPoint = Child(GObj_pad.transform, "TakeOffPoint", 0f, 0f).transform;
-		CS_pad.Trans_takeOffPoint.localPosition = new Vector3(0f, 0f, -500f);
-		CS_pad.Trans_landingPoint = Child(GObj_pad.transform, "LandingPoint", 0f, 0f).transform;
-		CS_pad.Trans_landingPoint.localPosition = new Vector3(0f, 0f, -500f);
+		CS_pad.Trans_takeOffPoint = Child(GObj_pad.transform, "TakeOffPoint", 0f, 0f, -500f).transform;
+		CS_pad.Trans_landingPoint = Child(GObj_pad.transform, "LandingPoint", 0f, 0f, -500f).transform;
 		return CS_map;
 	}
 
@@ -183,7 +179,7 @@ public static class GameScene
 	{
 		GameObject GObj_wall = Child(Trans_parent, Str_name, f_x, f_y);
 		GObj_wall.tag = Str_tag;
-		GObj_wall.AddComponent<BoxCollider>().size = new Vector3(f_width, f_height, 100000f);
+		Box(GObj_wall, f_width, f_height, 100000f);
 	}
 #endregion Maps
 
@@ -286,7 +282,7 @@ public static class GameScene
 	private static UISprite Button(Transform Trans_parent, Root_Common.UIBtnMenu menu, string Str_sprite)
 	{
 		UISprite UI_button = Sprite(Trans_parent, menu.ToString(), Str_sprite, 0f, 0f);
-		UI_button.gameObject.AddComponent<BoxCollider>().size = new Vector3(100f, 100f, 1f);
+		Box(UI_button.gameObject, 100f, 100f, 1f);
 		UI_button.gameObject.AddComponent<Test_mobile>().Check_Menu = menu;
 		return UI_button;
 	}
@@ -294,53 +290,8 @@ public static class GameScene
 	private static void Continue(Transform Trans_parent, string Str_name, UI_Btns.CurMenu menu, float f_x)
 	{
 		UISprite UI_button = Sprite(Trans_parent, Str_name, menu == UI_Btns.CurMenu.Yes ? "ui_button_yes" : "ui_button_no", f_x, 0f);
-		UI_button.gameObject.AddComponent<BoxCollider>().size = new Vector3(200f, 100f, 1f);
+		Box(UI_button.gameObject, 200f, 100f, 1f);
 		UI_button.gameObject.AddComponent<UI_Btns>().viewMenu = menu;
 	}
 #endregion UIManager
-
-#region Parts
-	/// <summary>
-	/// The UI root of manualHeight 1280, at the scale NGUI keeps on it (2 / 1280), with the main
-	/// camera under it.
-	/// </summary>
-	private static Transform UIRootWithCamera()
-	{
-		GameObject GObj_root = new GameObject("UI Root");
-		GObj_root.AddComponent<UIRoot>().manualHeight = 1280;
-		GObj_root.AddComponent<UIPanel>();
-		GObj_root.transform.localScale = Vector3.one * (2f / 1280f);
-
-		GameObject GObj_camera = Child(GObj_root.transform, "Camera", 0f, 0f);
-		GObj_camera.tag = "MainCamera";
-		GObj_camera.AddComponent<Camera>().orthographicSize = 1f;
-		return GObj_root.transform;
-	}
-
-	private static Transform Parent(Transform Trans_parent, string Str_name)
-	{
-		return Child(Trans_parent, Str_name, 0f, 0f).transform;
-	}
-
-	private static UISprite Sprite(Transform Trans_parent, string Str_name, string Str_sprite, float f_x, float f_y)
-	{
-		UISprite UI_sprite = Child(Trans_parent, Str_name, f_x, f_y).AddComponent<UISprite>();
-		UI_sprite.spriteName = Str_sprite;
-		return UI_sprite;
-	}
-
-	private static UILabel Label(Transform Trans_parent, string Str_name, float f_x, float f_y)
-	{
-		return Child(Trans_parent, Str_name, f_x, f_y).AddComponent<UILabel>();
-	}
-
-	private static GameObject Child(Transform Trans_parent, string Str_name, float f_x, float f_y)
-	{
-		GameObject GObj_child = new GameObject(Str_name);
-		GObj_child.transform.parent = Trans_parent;
-		GObj_child.transform.localPosition = new Vector3(f_x, f_y, 0f);
-		GObj_child.transform.localScale = Vector3.one;
-		return GObj_child;
-	}
-#endregion Parts
 }

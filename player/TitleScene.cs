@@ -1,4 +1,5 @@
 using UnityEngine;
+using static SceneParts;
 
 /// <summary>
 /// The "Title" scene as code: the objects, tags, children and Inspector fields that Splash,
@@ -16,7 +17,7 @@ public static class TitleScene
         // It is built before Splash: StartBtn's Awake finds it by tag while it is still active.
         GameObject GObj_title = Child(Trans_root, "TitleAction", 0f, 0f);
         GObj_title.tag = "TitleManager";
-        GObj_title.AddComponent<BoxCollider>().size = new Vector3(720f, 1280f, 1f);
+        Box(GObj_title, 720f, 1280f, 1f);
         TitleAction CS_title = GObj_title.AddComponent<TitleAction>();
         Transform Trans_title = GObj_title.transform;
 
@@ -41,7 +42,7 @@ public static class TitleScene
 
         GameObject GObj_coin = Child(Trans_subMenus, "SubMenu_Coin", 0f, 0f);
         UI_parts[(int)TitleAction.UI_object.CoinShopBtn] = Sprite(GObj_coin.transform, "CoinShop_no1", "ui_coinshop_no1", 0f, 0f);
-        UI_parts[(int)TitleAction.UI_object.CoinShopBtn].gameObject.AddComponent<BoxCollider>().size = new Vector3(400f, 100f, 1f);
+        Box(UI_parts[(int)TitleAction.UI_object.CoinShopBtn].gameObject, 400f, 100f, 1f);
         UI_parts[(int)TitleAction.UI_object.CoinShopBtn].gameObject.AddComponent<CoinShop_inapp>().curType = CoinShop_inapp.ItemType.Consum_no1;
 
         Transform Trans_loading = Parent(Trans_title, "Loading");
@@ -73,21 +74,6 @@ public static class TitleScene
 #endregion Build
 
 #region Parts
-    /// <summary>
-    /// The UI root of manualHeight 1280 with the main camera under it, as NGUI sets it up.
-    /// </summary>
-    private static Transform UIRootWithCamera()
-    {
-        GameObject GObj_root = new GameObject("UI Root");
-        GObj_root.AddComponent<UIRoot>().manualHeight = 1280;
-        GObj_root.AddComponent<UIPanel>();
-
-        GameObject GObj_camera = Child(GObj_root.transform, "Camera", 0f, 0f);
-        GObj_camera.tag = "MainCamera";
-        GObj_camera.AddComponent<Camera>().orthographicSize = 1f;
-        return GObj_root.transform;
-    }
-
     private static Transform SuperManagerPrefab()
     {
         GameObject GObj_prefab = Engine.Prefab("SuperManager");
@@ -103,30 +89,9 @@ public static class TitleScene
     private static UISprite Button(Transform Trans_parent, Title_RootCommon.TitleBtnMenu menu, string Str_sprite, float f_y)
     {
         UISprite UI_button = Sprite(Trans_parent, menu.ToString(), Str_sprite, 0f, f_y);
-        UI_button.gameObject.AddComponent<BoxCollider>().size = new Vector3(300f, 70f, 1f);
+        Box(UI_button.gameObject, 300f, 70f, 1f);
         UI_button.gameObject.AddComponent<StartBtn>().MenuType = menu;
         return UI_button;
-    }
-
-    private static Transform Parent(Transform Trans_parent, string Str_name)
-    {
-        return Child(Trans_parent, Str_name, 0f, 0f).transform;
-    }
-
-    private static UISprite Sprite(Transform Trans_parent, string Str_name, string Str_sprite, float f_x, float f_y)
-    {
-        UISprite UI_sprite = Child(Trans_parent, Str_name, f_x, f_y).AddComponent<UISprite>();
-        UI_sprite.spriteName = Str_sprite;
-        return UI_sprite;
-    }
-
-    private static GameObject Child(Transform Trans_parent, string Str_name, float f_x, float f_y)
-    {
-        GameObject GObj_child = new GameObject(Str_name);
-        GObj_child.transform.parent = Trans_parent;
-        GObj_child.transform.localPosition = new Vector3(f_x, f_y, 0f);
-        GObj_child.transform.localScale = Vector3.one;
-        return GObj_child;
     }
 #endregion Parts
 }
