@@ -33,6 +33,13 @@ public class DebugTests : TestWorld
         Engine.Run(0.2f);
         Assert.Equal("60", UI_label.text);
         Assert.Equal(Color.green, UI_label.color);
+
+        // Not again until the next half second is up.
+        UI_label.text = "";
+        Engine.Run(0.3f);
+        Assert.Equal("", UI_label.text);
+        Engine.Run(0.2f);
+        Assert.Equal("60", UI_label.text);
     }
 
     [Fact]

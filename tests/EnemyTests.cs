@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -74,6 +75,13 @@ public class EnemyTests : TestWorld
         return Engine.Objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<Boss>()).Where(b => b != null).ToArray();
     }
 
+    /// <summary>Degrees between a bullet's heading (it flies along its local down) and the ship.</summary>
+    private static float AimOff(Transform Trans_bullet)
+    {
+        Vector3 Vec3_toShip = Ship.transform.position - Trans_bullet.position;
+        return (Trans_bullet.eulerAngles.z - Mathf.Atan2(Vec3_toShip.x, -Vec3_toShip.y) * Mathf.Rad2Deg + 540f) % 360f - 180f;
+    }
+
     private static bool MapPaused()
     {
         return Maps.GObj_Maps[2].GetComponent<Map_Move>().Get_MapState();
@@ -106,13 +114,20 @@ public class EnemyTests : TestWorld
         string Str_points = string.Join(" ", Str_path.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(p => (f_x + float.Parse(p.Split(',')[0])) + "," + p.Split(',')[1]));
         Program.Command("spawn " + i_code + " " + (f_x + f_dx) + " 230 0 " + Str_points);
         GameObject GObj_enemy = CS_pool.Cast<GameObject>().Except(GObj_before).Single();
+        // The battleship comes with its turrets.
+        Assert.Equal(i_code == 11, Engine.Objects.Any(o => o.GetComponent<Sub_Turret>() != null && o.transform.parent == GObj_enemy.transform));
 
         // Its own explosion (rows boom1 to boom6; damage1 / damage2 are hit and smoke puffs).
         RunUntil(() => Sprites<Enemy_Boom>().Any(s => s.StartsWith("boom")), 20f);
         RunUntil(() => Score() >= i_killScore, 3f);
         if (i_code == 9) { Assert.NotEmpty(Sprites<Items_Air>()); }
-        // The battleship's box leaves a star that can be picked up at once.
-        if (i_code == 11) { RunUntil(() => Sprites<Items_Land>().Any(Star), 10f); }
+        // The battleship's box breaks (its sprite hidden) and leaves a star that can be picked up at
+        // once.
+        if (i_code == 11)
+        {
+            RunUntil(() => Engine.Objects.Select(o => o.GetComponent<BattleShip_SubHit>()).Any(c => c != null && c.UI_object.alpha == 0f), 10f);
+            RunUntil(() => Sprites<Items_Land>().Any(Star), 10f);
+        }
         RunUntil(() => !GObj_enemy.activeSelf, 40f);
         Assert.DoesNotContain(GObj_enemy, CS_pool.Cast<GameObject>());
     }
@@ -136,6 +151,50 @@ public class EnemyTests : TestWorld
         Assert.DoesNotContain("shot beam1", Sprites<Enemy_Missile>());
 
         RunUntil(() => Spawner.Enemy_Weapon.CurUseItemCount() == 100, 10f);
+    }
+
+    [Theory]
+    [InlineData(0, 0, -70f)]
+    [InlineData(1, 0, -30f)]
+    [InlineData(3, 0, -70f)]
+    [InlineData(5, 2, -70f)]
+    [InlineData(5, 3, -70f)]
+    [InlineData(5, 4, -70f)]
+    [InlineData(8, 0, -70f)]
+    [InlineData(9, 0, -70f)]
+    [InlineData(10, 0, -70f)]
+    [InlineData(12, 0, -70f)]
+    [InlineData(13, 0, -70f)]
+    public void EnemyKind_ComingInRange_FiresAShotAimedAtTheShip_WithATwinkle(int i_code, int i_type, float f_dx)
+    {
+        StartGame();
+        // The ship waits near the top, off the enemy's way (the turret of type 0 and 1: above).
+        Program.Command("drag 0 770 1");
+        Program.Command("spawn " + i_code + " " + (Ship.transform.localPosition.x + f_dx) + " 230 " + i_type);
+        RunUntil(() => Sprites<Enemy_Missile>().Any(s => s.StartsWith("shot1_")), 5f);
+
+        // Of a spread, the middle shot; a train's mounts aim from their own pivots.
+        Assert.Contains(Engine.Objects.Where(o => o.GetComponent<Enemy_Missile>() != null && o.activeInHierarchy), o => Math.Abs(AimOff(o.transform)) < 5f);
+        Assert.Equal(i_code != 1, Sprites<Enemy_Missile>().Contains("shot beam1"));
+    }
+
+    [Theory]
+    [InlineData(0)]
+    [InlineData(3)]
+    [InlineData(8)]
+    [InlineData(10)]
+    [InlineData(12)]
+    [InlineData(13)]
+    public void EnemyKind_UnderTheBlast_TakesTheBombsDamage(int i_code)
+    {
+        StartGame();
+        // Beside the ship's line of fire, where the bomb bursts as it is put there (the helicopter
+        // and the ship are hit only once armed, as they come in).
+        Program.Command("click Menu_Btn_Boom");
+        RunUntil(() => GameObject.FindWithTag("Char_Bomb").GetComponent<UISprite>().spriteName == "cobra_bomb_4", 2f);
+        Vector3 Vec3_ship = Ship.transform.localPosition;
+        Program.Command("spawn " + i_code + " " + (Vec3_ship.x + 50f) + " " + (Vec3_ship.y + 100f) + " 0");
+        RunUntil(() => Score() > 0, 1f);
     }
 
     [Fact]
@@ -164,8 +223,26 @@ public class EnemyTests : TestWorld
         RunUntil(() => !MapPaused(), 2f);
     }
 
+    [Theory]
+    [InlineData(1)]
+    [InlineData(2)]
+    [InlineData(3)]
+    [InlineData(5)]
+    [InlineData(6)]
+    [InlineData(7)]
+    [InlineData(8)]
+    public void StageBoss_OfEachStage_StartsInView_AndAttacks(int i_stage)
+    {
+        // (Stage 1's boss: above; stages 5 and 10 have shooters of their own beside the boss.)
+        StartBossOfStage(i_stage);
+        Boss[] CS_bosses = Bosses();
+        Assert.All(CS_bosses, b => Assert.Equal(i_stage, b.i_bossIndex));
+        RunUntil(() => CS_bosses.All(b => b.i_enemyHP > 0), 10f);
+        RunUntil(() => Sprites<Enemy_Missile>().Length > 0, 10f);
+    }
+
     [Fact]
-    public void BackgroundObjects_ScrollIn_BreakWhenShot_ControlRoomAfterItsHitPoints_Score_AndLeaveAStar()
+    public void BackgroundObjects_ScrollIn_BreakWhenShotOrBombed_ControlRoomAfterItsHitPoints_Score_AndLeaveAStar()
     {
         StartGame();
         Time.timeScale = 8f;
@@ -180,6 +257,11 @@ public class EnemyTests : TestWorld
         Assert.Equal("map1_e_2", CS_objects[0].GetComponent<UISprite>().spriteName);
         Assert.Contains(Engine.Objects, o => o.GetComponent<Items_Land>() != null && o.activeInHierarchy && o.transform.parent == CS_objects[0].transform.parent);
         RunUntil(() => Score() >= 300, 3f);
+
+        // The second, beside the ship's line, breaks under the bomb burst 100 above the ship.
+        RunUntil(() => CS_objects[1].is_collider && CS_objects[1].transform.position.y < Ship.transform.position.y + 100f * 3f / 640f, 30f);
+        Program.Command("click Menu_Btn_Boom");
+        RunUntil(() => CS_objects[1].is_used, 3f);
 
         // The control room takes its 13 hit points (30 each), then breaks and hides.
         RunUntil(() => CS_objects[2].is_collider, 60f);
@@ -237,27 +319,67 @@ public class EnemyTests : TestWorld
 #endregion Jobs
 
 #region Rules
-    [Fact]
-    public void Hit_ThatDoesNotKill_FlashesGreenForAMoment_AndScoresTheHit()
+    [Theory]
+    [InlineData(3)]
+    [InlineData(5)]
+    [InlineData(8)]
+    [InlineData(9)]
+    [InlineData(10)]
+    [InlineData(12)]
+    [InlineData(13)]
+    public void Hit_ThatDoesNotKill_FlashesGreenForAMoment_AndScoresTheHit(int i_code)
     {
         StartGame();
-        Program.Command("spawn 8 " + Ship.transform.localPosition.x + " 230 0");
-        Boat CS_boat = Active<Boat>();
+        Func<bool> Flashing = () => Engine.Objects.Any(o => o.activeInHierarchy && o.GetComponent<UISprite>() != null && Green(o.GetComponent<UISprite>()));
+        Program.Command("spawn " + i_code + " " + Ship.transform.localPosition.x + " 230 0");
         RunUntil(() => Score() == 20, 10f);
-        Assert.True(Green(CS_boat.UI_boatPart[1]));
+        Assert.True(Flashing());
         Engine.Run(0.2f);
-        Assert.False(Green(CS_boat.UI_boatPart[1]));
+        Assert.False(Flashing());
     }
 
     [Theory]
-    [InlineData(0, 0f, -50f)]
-    [InlineData(1, -50f, 0f)]
-    [InlineData(2, 50f, 0f)]
-    [InlineData(3, 0f, 80f)]
-    public void Boat_TypeSetsItsWay_AndTypeThreeFromTheBottomEndsAtTheTop(int i_type, float f_dx, float f_dy)
+    [InlineData(0, 2, 230f, "", 1f, -1f)]
+    [InlineData(0, 0, 230f, "-30,150", 0f, -1f)]
+    [InlineData(12, 3, -230f, "", 0f, 1f)]
+    public void MiniHelicopterAndFighter_GoTheirTypesWay_AfterAPoint_WithTheirFrames_LeaveByAWall_BackToThePool(int i_code, int i_type, float f_y, string Str_point, float f_dx, float f_dy)
     {
         StartGame();
-        Program.Command("spawn 8 " + (Ship.transform.localPosition.x - 70f) + " 150 " + i_type);
+        // Beside the ship's line of fire; a point's x is an offset from the spawn.
+        float f_x = Ship.transform.localPosition.x + 60f;
+        string Str_path = Str_point == "" ? "" : " " + (f_x + float.Parse(Str_point.Split(',')[0])) + "," + Str_point.Split(',')[1];
+        Memory_Pool CS_pool = i_code == 0 ? Spawner.Enemy_MiniHelicopter : Spawner.Enemy_Fighter;
+        Program.Command("spawn " + i_code + " " + f_x + " " + f_y + " " + i_type + Str_path);
+        GameObject GObj_enemy = CS_pool.Cast<GameObject>().Single();
+
+        Vector3 Vec3_start = GObj_enemy.transform.localPosition, Vec3_last = Vec3_start, Vec3_way = Vector3.zero;
+        var frames = new HashSet<string>();
+        for (int i = 0; i < 600 && GObj_enemy.activeSelf; i++)
+        {
+            Engine.Step();
+            if (GObj_enemy.activeSelf) { Vec3_way = GObj_enemy.transform.localPosition - Vec3_last; Vec3_last = GObj_enemy.transform.localPosition; }
+            frames.Add(GObj_enemy.transform.GetChild(0).GetComponent<UISprite>().spriteName);
+        }
+        Assert.Equal(2, frames.Count);
+        Assert.Empty(CS_pool.Cast<GameObject>());
+        Assert.Equal(0, Score());
+        Assert.Equal(new Vector2(f_dx, f_dy), new Vector2(Math.Sign(Math.Round(Vec3_way.x, 3)), Math.Sign(Math.Round(Vec3_way.y, 3))));
+        // (The map's units are a little larger than the field's.)
+        if (Str_point != "") { Assert.InRange(Vec3_last.x - Vec3_start.x, -30f, -27f); }
+    }
+
+    [Theory]
+    [InlineData(0, 0f, -50f, false)]
+    [InlineData(1, -50f, 0f, false)]
+    [InlineData(2, 50f, 0f, false)]
+    [InlineData(3, 0f, 80f, false)]
+    [InlineData(0, 50f, 0f, true)]
+    public void Boat_TypeSetsItsWay_OrAPathDoes_AndTypeThreeFromTheBottomEndsAtTheTop(int i_type, float f_dx, float f_dy, bool is_path)
+    {
+        StartGame();
+        // The path: one point 150 to the right.
+        float f_x = Ship.transform.localPosition.x - 70f;
+        Program.Command("spawn 8 " + f_x + " 150 " + i_type + (is_path ? " " + (f_x + 150f) + ",150" : ""));
         Boat CS_boat = Active<Boat>();
         Vector3 Vec3_start = CS_boat.transform.localPosition;
         Engine.Run(1f);

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -110,21 +111,36 @@ public class GameTests : TestWorld
     {
         StartGame();
         string[] Str_kinds = { "normal fire", "laser", "multiway fire", "sides fire" };
-        int[] i_level0 = new int[4];
-        for (int i = 0; i < 4; i++)
+        Func<GameObject, string> Kind = o => o.transform.GetChild(0).GetComponent<UISprite>().spriteName;
+        Func<GameObject[]> Shots = () => Engine.Objects.Where(o => o.GetComponent<CharMissile>() != null && o.activeInHierarchy && !Kind(o).StartsWith("shot beam")).ToArray();
+        // The shots fired in the last half second of 1.5 s with weapon item 1 + i (a slot that was
+        // not active the frame before), as their kinds and heights over the ship: all of its kind.
+        Func<int, Tuple<string, float>[]> Fire = i =>
         {
             Ship.GetItem(1 + i);
-            Engine.Run(1.5f);
-            i_level0[i] = Missiles().Count(s => s.StartsWith(Str_kinds[i]));
-        }
+            Engine.Run(1f);
+            var fired = new List<Tuple<string, float>>();
+            GameObject[] GObj_last = Shots();
+            for (int f = 0; f < 30; f++)
+            {
+                Engine.Step();
+                GameObject[] GObj_now = Shots();
+                fired.AddRange(GObj_now.Except(GObj_last).Select(o => Tuple.Create(Kind(o), o.transform.position.y - Ship.transform.position.y)));
+                GObj_last = GObj_now;
+            }
+            Assert.NotEmpty(fired);
+            Assert.All(fired, t => Assert.StartsWith(Str_kinds[i], t.Item1));
+            return fired.ToArray();
+        };
+        int[] i_level0 = Enumerable.Range(0, 4).Select(i => Fire(i).Length).ToArray();
         for (int i = 0; i < 10; i++) { Ship.GetItem(5); }
         for (int i = 0; i < 4; i++)
         {
-            Ship.GetItem(1 + i);
-            Engine.Run(1.5f);
-            string[] Str_fired = Missiles();
-            Assert.True(Str_fired.Count(s => s.StartsWith(Str_kinds[i])) > i_level0[i], Str_kinds[i]);
-            Assert.Equal(100, Str_fired.Length + Ship.WeaponPool.CurUseItemCount());
+            Tuple<string, float>[] fired = Fire(i);
+            Assert.True(fired.Length > i_level0[i], Str_kinds[i]);
+            Assert.Equal(100, Missiles().Length + Ship.WeaponPool.CurUseItemCount());
+            // Only the sides fire also fires backwards at level 10.
+            Assert.Equal(i == 3, fired.Any(t => t.Item2 < -0.02f));
         }
         // Shots end at the top wall and return to the pool.
         Assert.All(Engine.Objects.Where(o => o.GetComponent<CharMissile>() != null && o.activeInHierarchy),
@@ -323,7 +339,7 @@ public class GameTests : TestWorld
     }
 
     [Fact]
-    public void Score_PointsDuringTheCountRaiseItsTarget_PassingTheHighScoreRaisesIt_SavedOnDeath()
+    public void Score_PointsDuringTheCountRaiseItsTarget_PassingTheHighScoreRaisesIt_SavedOnDeathAndAtStageClear()
     {
         StartGame();
         UI.CalcScore(100, false);
@@ -337,10 +353,15 @@ public class GameTests : TestWorld
         ShootAtShip();
         Assert.Equal(30100, SuperManager.HighScore);
         Assert.Equal(30100, PlayerPrefs.GetInt("HighScore"));
+
+        UI.CalcScore(1000, false);
+        Engine.Run(1f);
+        UI.StageClearReward();
+        Assert.Equal(31100, PlayerPrefs.GetInt("HighScore"));
     }
 
     [Fact]
-    public void Pause_IsIgnoredWhileTheContinueCountRuns()
+    public void Pause_IsIgnoredWhileTheContinueCountRuns_ItsEndEndsTheGame()
     {
         StartGame();
         for (int i = 0; i < 3; i++) { ShootAtShip(); Engine.Run(2.2f); }
@@ -350,6 +371,22 @@ public class GameTests : TestWorld
         Assert.Equal(1f, Time.timeScale);
         Assert.True(Shown("ContinueMenu"));
         Assert.Equal("3", Label(UIManager.UI_Parts.GameOverTime));
+
+        // The end of the count plays the game-over frames and loads "Title".
+        RunUntil(() => Shown("GameOverSprite"), 4f);
+        RunUntil(() => Engine.LoadedScene == "Title", 6f);
+    }
+
+    [Theory]
+    [InlineData(0)]
+    [InlineData(12)]
+    public void Ram_AnEnemyFlyingIntoTheShipKillsIt(int i_code)
+    {
+        StartGame();
+        Vector3 Vec3_ship = Ship.transform.localPosition;
+        Program.Command("spawn " + i_code + " " + Vec3_ship.x + " " + Vec3_ship.y + " 0");
+        RunUntil(() => Ship.Check_PlayerDieState(), 1f);
+        Assert.Equal(1, UI.CharCurrentLife());
     }
 
     [Fact]

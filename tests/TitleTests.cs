@@ -147,8 +147,12 @@ public class TitleTests : TestWorld
         Assert.InRange(Sprite("CoverSprite").alpha, 0.3f, 0.7f);
         Assert.False(Shown("SubMenus"));
 
+        // The load ends in the frame it starts: the loading frames are read as the title left them.
+        UISprite UI_loading = Sprite("LoadingName");
         Engine.Run(1.5f);
         Assert.Equal("test", Engine.LoadedScene);
+        Assert.True(UI_loading.transform.parent.gameObject.activeSelf);
+        Assert.Equal("ui_loading1_2", UI_loading.spriteName);
         Assert.Single(Engine.Lines, l => l.EndsWith("load test"));
         Assert.Equal(0, Count(o => o.name == "TitleAction"));
         Assert.Equal(1, Count(o => o.tag == "SuperManager"));
