@@ -236,36 +236,46 @@ public static class EnemyPrefabs {
 
 	#region bosses
 	// Where a boss fights, in the stage object's units: while its map waits at the boss (y -1610)
-	// the screen shows y 810 +-213 of it, x -60 +-120 (the code's own stage-5 and stage-10 pieces
-	// stand at y 765 to 999).
-	const float BOSS_X = -60f, BOSS_Y = 860f;
+	// the screen shows y 810 +-213 of it (the code's own stage-5 and stage-10 pieces stand at y 765
+	// to 999), and x CenterX +-120.
+	const float BOSS_Y = 860f;
+
+	/// <summary>
+	/// The x of the screen's centre in the stage's units: the maps stand at x 60 for stages 1 to 5
+	/// and at -64 from stage 6 on (MapController.Map_StandardValue, which the landing after stage 5
+	/// sets), as the code's own stage-5 pieces (-204 to 93) and stage-10 pieces (-68 to 185) show.
+	/// </summary>
+	static float CenterX(int i_stage) {
+		return i_stage < 5 ? -60f : 64f;
+	}
 
 	/// <summary>
 	/// Boss i_bossIndex = stage index (BossManager counts kills by it); two bosses, with the two
 	/// hit-point variants Boss.Init compares, where the stage needs two kills.
 	/// </summary>
 	static Boss[] Stage_Bosses(int i_stage, Transform Trans_stage) {
+		float f_x = CenterX(i_stage);
 		switch (i_stage) {
 			case 0:
-				return new Boss[] { Boss(Trans_stage, 0, 75, Patrol(BOSS_X, 60f)) };
+				return new Boss[] { Boss(Trans_stage, 0, 75, Patrol(f_x, 60f)) };
 			case 1:
-				return new Boss[] { Boss(Trans_stage, 1, 135, Patrol(BOSS_X, 60f)) };
+				return new Boss[] { Boss(Trans_stage, 1, 135, Patrol(f_x, 60f)) };
 			case 4:
 				return new Boss[] { Stage5Boss(Trans_stage) };
 			case 6:
-				return Stage7Bosses(Trans_stage);
+				return Stage7Bosses(Trans_stage, f_x);
 			case 9:
 				return Stage10Bosses(Trans_stage);
 		}
 		if (i_stage == 2) {
-			BossSub(Trans_stage);
+			BossSub(Trans_stage, f_x);
 		}
 		// Stage indices 2, 3, 5, 7 and 8: a pair side by side, the first variant on the left.
 		int[] i_hp = new int[] { 0, 0, 180, 180, 0, 180, 0, 200, 180 };
 		int[] i_hp2 = new int[] { 0, 0, 135, 135, 0, 150, 0, 135, 150 };
 		return new Boss[] {
-			Boss(Trans_stage, i_stage, i_hp[i_stage], Patrol(BOSS_X - 60f, 30f)),
-			Boss(Trans_stage, i_stage, i_hp2[i_stage], Patrol(BOSS_X + 60f, 30f))
+			Boss(Trans_stage, i_stage, i_hp[i_stage], Patrol(f_x - 60f, 30f)),
+			Boss(Trans_stage, i_stage, i_hp2[i_stage], Patrol(f_x + 60f, 30f))
 		};
 	}
 
@@ -334,14 +344,14 @@ public static class EnemyPrefabs {
 	// Stage 3's sub-boss (Boss_Sub, the 135 variant of the stage's boss): it meets the ship on the
 	// way, before the map halts, walks a few steps and drifts off with the map; BossManager does not
 	// count it.
-	static void BossSub(Transform Trans_stage) {
-		Transform Trans_this = Child(Trans_stage, "BossSub", BOSS_X, 300f);
+	static void BossSub(Transform Trans_stage, float f_x) {
+		Transform Trans_this = Child(Trans_stage, "BossSub", f_x, 300f);
 		Boss_Sub CS_this = Trans_this.gameObject.AddComponent<Boss_Sub>();
 		CS_this.i_enemyHPMax = 135;
 		CS_this.UI_BossPart = BossParts(Trans_this, "boss3");
 		CS_this.Trans_damagePoints = DamagePoints(Trans_this);
 		CS_this.Vec3_node = new Vector3[] {
-			new Vector3(BOSS_X, 280f, 0f), new Vector3(BOSS_X - 50f, 260f, 0f), new Vector3(BOSS_X + 50f, 260f, 0f), new Vector3(BOSS_X, 240f, 0f)
+			new Vector3(f_x, 280f, 0f), new Vector3(f_x - 50f, 260f, 0f), new Vector3(f_x + 50f, 260f, 0f), new Vector3(f_x, 240f, 0f)
 		};
 		CS_this.f_aniTime = new float[] { 1.5f, 1.5f, 1.5f, 1.5f };
 		Trans_this.gameObject.AddComponent<Renderer>();
@@ -359,11 +369,11 @@ public static class EnemyPrefabs {
 
 	// Stage 7: the two bosses move side by side with the bridge (Stage7_BossBridge) between them;
 	// the 180 variant carries it first and orders it.
-	static Boss[] Stage7Bosses(Transform Trans_stage) {
-		Boss CS_first = Boss(Trans_stage, 6, 180, Patrol(BOSS_X - 50f, 30f));
-		Boss CS_second = Boss(Trans_stage, 6, 150, Patrol(BOSS_X + 50f, 30f));
+	static Boss[] Stage7Bosses(Transform Trans_stage, float f_x) {
+		Boss CS_first = Boss(Trans_stage, 6, 180, Patrol(f_x - 50f, 30f));
+		Boss CS_second = Boss(Trans_stage, 6, 150, Patrol(f_x + 50f, 30f));
 
-		Transform Trans_bridge = Child(Trans_stage, "Bridge", BOSS_X, BOSS_Y + 100f);
+		Transform Trans_bridge = Child(Trans_stage, "Bridge", f_x, BOSS_Y + 100f);
 		Trans_bridge.gameObject.tag = "Stage7_BossBridge";
 		Boss_7_bridge CS_bridge = Trans_bridge.gameObject.AddComponent<Boss_7_bridge>();
 		CS_bridge.UI_bridge = Sprite(Trans_bridge, "Sprite", "boss7_connection2", 0f, 0f);
@@ -373,14 +383,14 @@ public static class EnemyPrefabs {
 	}
 
 	// Stage 10: the 400 variant (it moves to its own start, spawns turrets and starts the sub
-	// tanks of LastBoss_SubEnemy) and a second one beside it; neither has a path. The 400 one also
-	// answers to Stage5Boss for its type 4 turrets.
+	// tanks of LastBoss_SubEnemy) and a second one beside it, on its right, in view; neither has a
+	// path. The 400 one also answers to Stage5Boss for its type 4 turrets.
 	static Boss[] Stage10Bosses(Transform Trans_stage) {
 		Boss CS_last = Boss(Trans_stage, 9, 400, new Vector3[0]);
 		CS_last.transform.localPosition = new Vector3(30.9f, 960f, 0f);
 		CS_last.gameObject.tag = "Stage5Boss";
 		Boss CS_second = Boss(Trans_stage, 9, 200, new Vector3[0]);
-		CS_second.transform.localPosition = new Vector3(-140f, 940f, 0f);
+		CS_second.transform.localPosition = new Vector3(110f, 960f, 0f);
 
 		Transform Trans_sub = Child(Trans_stage, "LastBoss_SubTank", 0f, 0f);
 		Trans_sub.gameObject.tag = "LastBoss_SubEnemy";
@@ -403,10 +413,11 @@ public static class EnemyPrefabs {
 	/// scrolls, which arms them (they leave the top wall).
 	/// </summary>
 	static Transform[] Stage_BGObjects(int i_stage, Transform Trans_stage) {
+		float f_x = CenterX(i_stage);
 		return new Transform[] {
-			BGObject(Trans_stage, Str_bgObjectName[i_stage], -40f, -1200f, false),
-			BGObject(Trans_stage, Str_bgObjectName[i_stage], 30f, -700f, false),
-			BGObject(Trans_stage, "control_room", -40f, -200f, true)
+			BGObject(Trans_stage, Str_bgObjectName[i_stage], f_x + 20f, -1200f, false),
+			BGObject(Trans_stage, Str_bgObjectName[i_stage], f_x + 90f, -700f, false),
+			BGObject(Trans_stage, "control_room", f_x + 20f, -200f, true)
 		};
 	}
 

@@ -12,10 +12,12 @@ using static SceneParts;
 /// y +-213; the ship moves within x +-110, y +-190, and a finger's move times 0.65 * 0.5 keeps the
 /// ship under the finger). MapController sits 800 above the field's centre: map 0 starts at -300
 /// with the take-off pad (BetweenStartAndFinish_Animation, a child of map 0, as the x offsets of
-/// Check_StageLV_MapPosInit against the map's standard x of 60 show) rising from -790 to -600,
+/// Check_StageLV_MapPosInit against the maps' standard x show) rising from -790 to -600,
 /// that is from below the screen to field y -100; map 0 halts at 0 with the pad at -895 (or at
 /// -300 with it at -600), so the ship lands at field y -100 again. Map 2 halts at -1610 for the
-/// boss: the screen then shows map-local y 810 +-213, where the bosses' nodes and spawns lie.
+/// boss: the screen then shows map-local y 810 +-213, where the bosses' nodes and spawns lie. The
+/// maps' standard x is 60 for stages 1 to 5 and -64 from stage 6 on (the landing after stage 5
+/// sets it), so the screen shows map-local x -60 +-120, then 64 +-120.
 /// Depth: GameRoot is at world z -6, among the enemy layers (-5.55 to -6.4) the scripts set;
 /// MapDepth puts the maps' local z -490 (CharBomb's blast, the landing craft at -500) at that
 /// depth too, with MapController's local z 1000 that Map_ZBuffer reads. SpawnCenter adds its own

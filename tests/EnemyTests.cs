@@ -58,16 +58,53 @@ public class EnemyTests : TestWorld
     }
 
     /// <summary>
-    /// Starts stage i_stage (0 to 9) and runs fast to just before its boss comes into view (map 2
-    /// halts at -1610; the bosses show from about -1547).
+    /// Reaches stage i_stage (0 to 9) as the game does and runs fast to just before its boss comes
+    /// into view (map 2 halts at -1610; the bosses show from about -1547): the stage before is set
+    /// at the start (for stages 6 to 10, stage 5, whose landing moves the maps' centre), and each
+    /// stage from it to the one before is cleared, the ship landing and taking off again (only at
+    /// time scale 1). The bosses with a path report as they leave; stage 5's is shot down. The
+    /// ship cannot die.
     /// </summary>
     private static void StartBossOfStage(int i_stage)
     {
         StartGame();
-        for (int i = 0; i < i_stage; i++) { Maps.Set_NextStage(); }
+        int i_from = Math.Max(0, Math.Min(i_stage, 5) - 1);
+        for (int i = 0; i < i_from; i++) { Maps.Set_NextStage(); }
+        for (int i = i_from; i < i_stage; i++)
+        {
+            if (i == 4)
+            {
+                Ship.GetItem(2);
+                for (int i_item = 0; i_item < 10; i_item++) { Ship.GetItem(5); }
+            }
+            Time.timeScale = 8f;
+            RunUntil(MapPaused, 60f);
+            RunUntil(() => !MapPaused(), 60f);
+            RunUntil(() => Ship.Check_BombState(), 60f);
+            Time.timeScale = 1f;
+            RunUntil(() => !Ship.Check_BombState(), 60f);
+            Ship.TheCheat_Invincible(true);
+        }
         Time.timeScale = 8f;
-        RunUntil(() => Maps.GObj_Maps[2].activeSelf && Maps.GObj_Maps[2].transform.localPosition.y < -1450f, 60f);
+        RunUntil(() => Maps.Get_CurStageIndex() == (i_stage + 1) % 10 && Maps.GObj_Maps[2].transform.localPosition.y < -1450f, 60f);
         Time.timeScale = 1f;
+    }
+
+    /// <summary>
+    /// Drags the ship under a target on the map; the maps shift against the ship's x by 0.3038 of
+    /// its move (MapController), and a finger's move moves the ship by 0.325 of it.
+    /// </summary>
+    private static void DragUnder(Transform Trans_target)
+    {
+        float f_dx = Ship.transform.parent.InverseTransformPoint(Trans_target.position).x - Ship.transform.localPosition.x;
+        Program.Command("drag " + (f_dx / 1.3038f / 0.325f) + " 0 0.5");
+    }
+
+    /// <summary>A shot of one of these bosses: an enemy bullet in the boss's stage, still on the boss.</summary>
+    private static bool ShotFrom(Boss[] CS_bosses)
+    {
+        return Engine.Objects.Any(o => o.GetComponent<Enemy_Missile>() != null && o.activeInHierarchy
+            && CS_bosses.Any(b => o.transform.parent == b.transform.parent && Vector2.Distance(o.transform.localPosition, b.transform.localPosition) < 40f));
     }
 
     private static Boss[] Bosses()
@@ -227,18 +264,35 @@ public class EnemyTests : TestWorld
     [InlineData(1)]
     [InlineData(2)]
     [InlineData(3)]
-    [InlineData(5)]
     [InlineData(6)]
     [InlineData(7)]
     [InlineData(8)]
     public void StageBoss_OfEachStage_StartsInView_AndAttacks(int i_stage)
     {
-        // (Stage 1's boss: above; stages 5 and 10 have shooters of their own beside the boss.)
+        // (Stage 1's boss: above; stage 6's: below; stages 5 and 10 have shooters of their own
+        // beside the boss.)
         StartBossOfStage(i_stage);
         Boss[] CS_bosses = Bosses();
         Assert.All(CS_bosses, b => Assert.Equal(i_stage, b.i_bossIndex));
         RunUntil(() => CS_bosses.All(b => b.i_enemyHP > 0), 10f);
-        RunUntil(() => Sprites<Enemy_Missile>().Length > 0, 10f);
+        RunUntil(() => ShotFrom(CS_bosses), 10f);
+    }
+
+    [Fact]
+    public void Stage6_AfterStage5sClearAndLanding_BothBossesStartInViewAndFire_BothReport_AndTheStageClears()
+    {
+        StartBossOfStage(5);
+        UI.UIBtn_Center(7, true);
+        Boss[] CS_bosses = Bosses();
+        Assert.Equal(2, CS_bosses.Length);
+        RunUntil(() => CS_bosses.All(b => b.i_enemyHP > 0), 10f);
+        RunUntil(() => ShotFrom(CS_bosses), 10f);
+        RunUntil(MapPaused, 5f);
+
+        // Each reports as it sets off for its last node, below the others, or when it is shot
+        // down; the stage clears on the second report.
+        RunUntil(() => !MapPaused(), 60f);
+        Assert.All(CS_bosses, b => Assert.True(b.i_enemyHP <= 0 || b.transform.localPosition.y < b.Vec3_node[b.Vec3_node.Length - 2].y));
     }
 
     [Fact]
@@ -473,6 +527,7 @@ public class EnemyTests : TestWorld
 
         Ship.GetItem(2);
         for (int i = 0; i < 10; i++) { Ship.GetItem(5); }
+        DragUnder(CS_bridge.transform);
         RunUntil(() => CS_bridge.is_half, 10f);
         Assert.Equal("boss7_connection1", CS_bridge.UI_bridge.spriteName);
         RunUntil(() => !CS_bridge.UI_bridge.gameObject.activeSelf, 10f);
@@ -488,15 +543,14 @@ public class EnemyTests : TestWorld
         RunUntil(() => CS_sub.is_play, 10f);
         RunUntil(() => Engine.Objects.Count(o => o.GetComponent<Tank>() != null && o.activeInHierarchy) == 4, 16f);
 
-        // Under each boss in turn (the bosses keep their places); a finger's move moves the ship
-        // by 0.325 of it.
+        // Under each boss in turn (the bosses keep their places).
         Ship.GetItem(2);
         for (int i = 0; i < 10; i++) { Ship.GetItem(5); }
-        Program.Command("drag 170 0 0.5");
+        DragUnder(CS_bosses[0].transform);
         RunUntil(() => CS_bosses[0].i_enemyHP <= 0, 30f);
         Assert.True(MapPaused());
         Assert.True(CS_sub.is_play);
-        Program.Command("drag -405 0 0.5");
+        DragUnder(CS_bosses[1].transform);
         RunUntil(() => CS_bosses[1].i_enemyHP <= 0, 30f);
         RunUntil(() => !MapPaused(), 5f);
         Assert.False(CS_sub.is_play);
