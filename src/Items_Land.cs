@@ -20,6 +20,7 @@ public class Items_Land : Root_Common {
 	private bool is_collider;
 	// 터치체크
 	private bool is_getItem;
+	private int i_type;
 
 	private Transform Trans_this;
 
@@ -51,6 +52,7 @@ public class Items_Land : Root_Common {
 			XYZ(Trans_this.position.x, Trans_this.position.y, -5.85f);
 
 		is_play = true;
+		i_type = i_itemType;
 		StartCoroutine(LandItem_Animation(i_itemType));
 	}
 
@@ -205,6 +207,9 @@ public class Items_Land : Root_Common {
 			CS_soundMaster.SoundCenter(18);
 
 			CS_spawnMaster.Send_GetScore(CS_spawnMaster.Score_TypeOfEnemy(7, 1));
+			if (i_type == 2) {
+				other.GetComponent<CharMove>().GetItem((int)ItemType.Life);
+			}
 
 			Rest();
 		}

@@ -216,6 +216,16 @@ public class GameTests : TestWorld
     }
 
     [Fact]
+    public void LifeItem_TouchedByTheShip_GivesALife_TheIconsShowItAtTheNextDeath()
+    {
+        StartGame();
+        Program.Command("spawn 7 " + Ship.transform.localPosition.x + " 240 2");
+        RunUntil(() => Label(UIManager.UI_Parts.CurScore) == "100", 20f);
+        ShootAtShip();
+        Assert.Equal(new[] { true, true, false }, UI.UI_charLifeList.Select(s => s.gameObject.activeSelf));
+    }
+
+    [Fact]
     public void Pause_StopsTime_SoundSwitchesAndIsSaved_ExitAsks_NoGoesBack_YesLoadsTitle()
     {
         StartGame();
