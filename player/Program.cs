@@ -105,7 +105,8 @@ public static class Program
                 return;
 
             case "spawn":
-                if (!Spawn(Str_words)) { break; }
+                try { if (!Spawn(Str_words)) { break; } }
+                catch (Exception e) { Engine.Report("SpawnCenter.Spawn", e); }
                 Engine.Step();
                 return;
         }
