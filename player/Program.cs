@@ -140,7 +140,8 @@ public static class Program
     /// screen is x +-120, y +-213), turned into the map's (an air item, 2, stays SpawnCenter's, as
     /// the game drops them). <type> is the angle of a bullet (4, 15), the row of an explosion (6,
     /// EnemyBoomEffect_Local) and the TankMovePattern of a tank (3, 13; a tank's step patterns
-    /// L1R1, CtoD1 and Wait take the points as the steps they are).
+    /// Once_Loop_AddValueAction, Wait_AfterAction and InputDelayOnce_AddValueAction take the points
+    /// as the steps they are).
     /// </summary>
     private static bool Spawn(string[] Str_words)
     {

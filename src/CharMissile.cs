@@ -18,7 +18,7 @@ public class CharMissile : Root_Common
     int i_thisWeaponType;
 
     /// <summary>
-    /// Order must match the direction indexes passed in as ints (SideType uses 0 to 3).
+    /// Order must match the direction indexes passed in as ints (CharWeaponType.Yellow uses 0 to 3).
     /// </summary>
     enum Direction { Left = 0, Right, Up, Down }
 

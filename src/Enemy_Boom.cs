@@ -31,13 +31,13 @@ public class Enemy_Boom : Root_Common
         {
             Init_Setting();
         }
-        // Depth scales with the map's z-buffer factor. Small_1_Effect uses -6.1 instead of -5.9 so
+        // Depth scales with the map's z-buffer factor. Damage_Enemy uses -6.1 instead of -5.9 so
         // the damage smoke draws in front of the other booms.
         _f_z = -5.9f * MapController.Map_ZBuffer * 0.001f;
         Trans_this.position = XYZ(Trans_this.position.x, Trans_this.position.y, _f_z);
         Trans_this.localScale = Vector3.one * 1f;
         Vector3 v = Vector3.zero;
-        // i_type is both the Boom value and the row of Str_boomName, so the enum order must match
+        // i_type is both the BoomType value and the row of Str_boomName, so the enum order must match
         // the rows. An unknown type leaves the scale at zero, which hides the sprite, but the
         // animation still runs.
         switch (i_type)

@@ -170,7 +170,7 @@ public class Tank : Root_Common
         is_hitBGObject = false;
         is_dieState = false;
         is_hitAnimation = false;
-        // HP always comes from the TankBoss1 entry, whatever i_type or pattern is given.
+        // HP always comes from the EnemyType.Tank entry, whatever i_type or pattern is given.
         i_enemyHPMax = CS_spawnMaster.HP_TypeOfEnemy((int)EnemyType.Tank);
         i_enemyHP = i_enemyHPMax;
 
@@ -437,7 +437,8 @@ public class Tank : Root_Common
             yield return StartCoroutine(Tank_AI_Move(2, 3f));
             break;
         case (int)Root_Common.TankMovePattern.Once_Loop_AddValueAction:
-            // L1R1 and Wait use node offsets; Pos3 and Back1 use absolute nodes, as chosen in
+            // Once_Loop_AddValueAction and InputDelayOnce_AddValueAction use node offsets;
+            // Once_LocalAllAction and InputDelayOnce_LocalAllAction use absolute nodes, as chosen in
             // Tank_AI_Move_2.
             yield return StartCoroutine(Tank_AI_Move_2(0f, (int)TMPattern));	
             break;
@@ -475,8 +476,8 @@ public class Tank : Root_Common
 
         while(is_play)
         {
-            // i_count 0 means the tank rocks between the two nodes until it stops playing; Center
-            // uses this.
+            // i_count 0 means the tank rocks between the two nodes until it stops playing;
+            // Infinite_TwoAction uses this.
             if(i_count != 0)            
                 _i_curCount += 1;
 

@@ -194,7 +194,7 @@ namespace UnityEngine
 	{
 		internal static System.Random rng = new System.Random(0);
 
-		/// <summary>Both ends included, as Unity's float Range.</summary>
+		/// <summary>min included, max not (NextDouble is below 1), unlike Unity's float Range.</summary>
 		public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
 
 		/// <summary>The upper bound is excluded; an empty range gives min.</summary>
