@@ -98,12 +98,12 @@ public class DebugTests : TestWorld
         BootToTest();
         Engine.Step();
         Camera CS_camera = Obj("UIViewport").GetComponent<Camera>();
-        Assert.Equal("(x:0.00, y:0.50, width:0.50, height:0.50)", CS_camera.rect.ToString());
+        Assert.Equal(new Rect(0f, 0.5f, 0.5f, 0.5f), CS_camera.rect);
         Assert.Equal(0.5f, CS_camera.orthographicSize, 4);
 
         Obj("Viewport_BottomRight").transform.localPosition = new Vector3(360f, -640f, 0f);
         Engine.Step();
-        Assert.Equal("(x:0.00, y:0.00, width:1.00, height:1.00)", CS_camera.rect.ToString());
+        Assert.Equal(new Rect(0f, 0f, 1f, 1f), CS_camera.rect);
         Assert.Equal(1f, CS_camera.orthographicSize, 4);
     }
 

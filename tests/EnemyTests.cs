@@ -45,7 +45,7 @@ public class EnemyTests : TestWorld
 
     private static bool Green(UISprite UI_sprite)
     {
-        return UI_sprite.color.ToString() == Color.green.ToString();
+        return UI_sprite.color.Equals(Color.green);
     }
 
     /// <summary>Boots, loads "test" and waits out the take-off; the ship cannot die.</summary>

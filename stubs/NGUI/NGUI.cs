@@ -2,9 +2,7 @@
 // colour, alpha, depth); UIRoot scales the UI so that manualHeight pixels fill the screen's height.
 using UnityEngine;
 
-public abstract class UIRect : MonoBehaviour { }
-
-public class UIWidget : UIRect
+public class UIWidget : MonoBehaviour
 {
 	[SerializeField] private Color mColor = Color.white;
 	[SerializeField] private int mDepth;
@@ -28,7 +26,7 @@ public class UILabel : UIWidget
 	public string text { get { return mText; } set { mText = value; } }
 }
 
-public class UIPanel : UIRect { }
+public class UIPanel : MonoBehaviour { }
 
 public class UIRoot : MonoBehaviour
 {
