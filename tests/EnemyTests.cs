@@ -58,14 +58,13 @@ public class EnemyTests : TestWorld
     }
 
     /// <summary>
-    /// Reaches stage i_stage (0 to 9) as the game does and runs fast to just before its boss comes
-    /// into view (map 2 halts at -1610; the bosses show from about -1547): the stage before is set
-    /// at the start (for stages 6 to 10, stage 5, whose landing moves the maps' centre), and each
-    /// stage from it to the one before is cleared, the ship landing and taking off again (only at
-    /// time scale 1). The bosses with a path report as they leave; stage 5's is shot down. The
-    /// ship cannot die.
+    /// Reaches the start of stage i_stage (0 to 9) as the game does: the stage before is set at the
+    /// start (for stages 6 to 10, stage 5, whose landing moves the maps' centre), and each stage
+    /// from it to the one before is cleared, the ship landing and taking off again (only at time
+    /// scale 1). The bosses with a path report as they leave; stage 5's is shot down. The ship
+    /// cannot die.
     /// </summary>
-    private static void StartBossOfStage(int i_stage)
+    private static void StartStage(int i_stage)
     {
         StartGame();
         int i_from = Math.Max(0, Math.Min(i_stage, 5) - 1);
@@ -85,9 +84,27 @@ public class EnemyTests : TestWorld
             RunUntil(() => !Ship.Check_BombState(), 60f);
             Ship.TheCheat_Invincible(true);
         }
+    }
+
+    /// <summary>
+    /// Runs fast on stage i_stage's map 2 (the stage index is one more from there) until map 2 has
+    /// come down to f_mapY.
+    /// </summary>
+    private static void RunToMap2(int i_stage, float f_mapY)
+    {
         Time.timeScale = 8f;
-        RunUntil(() => Maps.Get_CurStageIndex() == (i_stage + 1) % 10 && Maps.GObj_Maps[2].transform.localPosition.y < -1450f, 60f);
+        RunUntil(() => Maps.Get_CurStageIndex() == (i_stage + 1) % 10 && Maps.GObj_Maps[2].transform.localPosition.y < f_mapY, 60f);
         Time.timeScale = 1f;
+    }
+
+    /// <summary>
+    /// Reaches stage i_stage and runs fast to just before its boss comes into view (map 2 halts at
+    /// -1610; the bosses show from about -1547).
+    /// </summary>
+    private static void StartBossOfStage(int i_stage)
+    {
+        StartStage(i_stage);
+        RunToMap2(i_stage, -1450f);
     }
 
     /// <summary>
@@ -100,10 +117,12 @@ public class EnemyTests : TestWorld
         Program.Command("drag " + (f_dx / 1.3038f / 0.325f) + " 0 0.5");
     }
 
-    /// <summary>A shot of one of these bosses: an enemy bullet in the boss's stage, still on the boss.</summary>
-    private static bool ShotFrom(Boss[] CS_bosses)
+    /// <summary>
+    /// A shot of one of these bosses: an enemy bullet (not a twinkle) in the boss's stage, still on it.
+    /// </summary>
+    private static bool ShotFrom(Component[] CS_bosses)
     {
-        return Engine.Objects.Any(o => o.GetComponent<Enemy_Missile>() != null && o.activeInHierarchy
+        return Engine.Objects.Any(o => o.GetComponent<Enemy_Missile>() != null && o.activeInHierarchy && o.transform.GetChild(0).GetComponent<UISprite>().spriteName.StartsWith("shot1_")
             && CS_bosses.Any(b => o.transform.parent == b.transform.parent && Vector2.Distance(o.transform.localPosition, b.transform.localPosition) < 40f));
     }
 
@@ -293,6 +312,29 @@ public class EnemyTests : TestWorld
         // down; the stage clears on the second report.
         RunUntil(() => !MapPaused(), 60f);
         Assert.All(CS_bosses, b => Assert.True(b.i_enemyHP <= 0 || b.transform.localPosition.y < b.Vec3_node[b.Vec3_node.Length - 2].y));
+    }
+
+    [Fact]
+    public void Stage3SubBoss_ComesInOnTheWay_WalksItsNodesFiring_ThenDriftsOffWithTheMap_Uncounted()
+    {
+        StartStage(2);
+        RunToMap2(2, -800f);
+        Boss_Sub CS_sub = Active<Boss_Sub>();
+        Assert.Equal(0, CS_sub.i_enemyHP);
+
+        // It starts as it comes into view, fires from its guns in turn as it walks its nodes, and
+        // stops firing at the last.
+        RunUntil(() => CS_sub.i_enemyHP > 0, 10f);
+        RunUntil(() => ShotFrom(new Component[] { CS_sub }), 5f);
+        RunUntil(() => (Vector2)CS_sub.transform.localPosition == (Vector2)CS_sub.Vec3_node[CS_sub.Vec3_node.Length - 1], 15f);
+        Engine.Run(3f);
+        Assert.False(ShotFrom(new Component[] { CS_sub }));
+
+        // The map carries it off the bottom before the stage's bosses halt it; BossManager has
+        // counted nothing.
+        RunUntil(() => Ship.transform.parent.InverseTransformPoint(CS_sub.transform.position).y < -213f, 20f);
+        Assert.False(MapPaused());
+        Assert.True(Tagged<BossManager>("SpawnCenter").LastBossCheck());
     }
 
     [Fact]
