@@ -90,17 +90,17 @@ public class EnemyTests : TestWorld
 
 #region Jobs
     [Theory]
-    [InlineData(0, 0f, "", 200, "Enemy_MiniHelicopter")]
-    [InlineData(1, 50f, "", 1000, "Enemy_ChinookHelicopter")]
-    [InlineData(3, 0f, "", 350, "Enemy_Tank")]
-    [InlineData(5, 0f, "", 250, "Enmey_Turret")]
-    [InlineData(8, 0f, "", 300, "Enemy_Boat")]
-    [InlineData(9, 0f, "", 1000, "Enemy_Ship")]
-    [InlineData(10, 0f, "", 200, "Enemy_SubTurret")]
-    [InlineData(11, 0f, "", 300, "Enemy_BattleShip")]
-    [InlineData(12, 0f, "-40,175 40,200 -40,225 40,250 -40,275 40,300 -40,325 40,350", 3000, "Enemy_Fighter")]
-    [InlineData(13, 0f, "", 400, "Enemy_TrainTank")]
-    public void EnemyKind_ComesIn_IsShotDown_ExplodesScores_AndGoesBackToItsPool(int i_code, float f_dx, string Str_path, int i_killScore, string Str_pool)
+    [InlineData(0, 0f, "", 200, "Enemy_MiniHelicopter", "boom1")]
+    [InlineData(1, 50f, "", 1000, "Enemy_ChinookHelicopter", "boom4")]
+    [InlineData(3, 0f, "", 350, "Enemy_Tank", "boom2")]
+    [InlineData(5, 0f, "", 250, "Enmey_Turret", "boom2")]
+    [InlineData(8, 0f, "", 300, "Enemy_Boat", "boom2")]
+    [InlineData(9, 0f, "", 1000, "Enemy_Ship", "boom5")]
+    [InlineData(10, 0f, "", 200, "Enemy_SubTurret", "boom2")]
+    [InlineData(11, 0f, "", 300, "Enemy_BattleShip", "boom4")]
+    [InlineData(12, 0f, "-40,175 40,200 -40,225 40,250 -40,275 40,300 -40,325 40,350", 3000, "Enemy_Fighter", "boom5")]
+    [InlineData(13, 0f, "", 400, "Enemy_TrainTank", "boom2")]
+    public void EnemyKind_ComesIn_IsShotDown_ExplodesScores_AndGoesBackToItsPool(int i_code, float f_dx, string Str_path, int i_killScore, string Str_pool, string Str_boom)
     {
         StartGame();
         Ship.GetItem(2);
@@ -117,9 +117,12 @@ public class EnemyTests : TestWorld
         // The battleship comes with its turrets.
         Assert.Equal(i_code == 11, Engine.Objects.Any(o => o.GetComponent<Sub_Turret>() != null && o.transform.parent == GObj_enemy.transform));
 
-        // Its own explosion (rows boom1 to boom6; damage1 / damage2 are hit and smoke puffs).
-        RunUntil(() => Sprites<Enemy_Boom>().Any(s => s.StartsWith("boom")), 20f);
-        RunUntil(() => Score() >= i_killScore, 3f);
+        // The kill: its own explosion (its kind's row, boom1 to boom6; damage1 / damage2 are hit
+        // and smoke puffs) and, in that frame, its points: the label counts up by the kill from
+        // where it stood the frame before (up to one step of its count, 84, past the score then).
+        int i_before = 0;
+        RunUntil(() => { bool is_kill = Sprites<Enemy_Boom>().Any(s => s.StartsWith(Str_boom + "_")); if (!is_kill) { i_before = Score(); } return is_kill; }, 20f);
+        RunUntil(() => Score() - i_before > i_killScore - 84, 1f);
         if (i_code == 9) { Assert.NotEmpty(Sprites<Items_Air>()); }
         // The battleship's box breaks (its sprite hidden) and leaves a star that can be picked up at
         // once.
@@ -179,13 +182,13 @@ public class EnemyTests : TestWorld
     }
 
     [Theory]
-    [InlineData(0)]
-    [InlineData(3)]
-    [InlineData(8)]
-    [InlineData(10)]
-    [InlineData(12)]
-    [InlineData(13)]
-    public void EnemyKind_UnderTheBlast_TakesTheBombsDamage(int i_code)
+    [InlineData(0, 200)]
+    [InlineData(3, 350)]
+    [InlineData(8, 300)]
+    [InlineData(10, 200)]
+    [InlineData(12, 20)]
+    [InlineData(13, 440)]
+    public void EnemyKind_UnderTheBlast_TakesTheBombsDamage(int i_code, int i_score)
     {
         StartGame();
         // Beside the ship's line of fire, where the bomb bursts as it is put there (the helicopter
@@ -194,7 +197,11 @@ public class EnemyTests : TestWorld
         RunUntil(() => GameObject.FindWithTag("Char_Bomb").GetComponent<UISprite>().spriteName == "cobra_bomb_4", 2f);
         Vector3 Vec3_ship = Ship.transform.localPosition;
         Program.Command("spawn " + i_code + " " + (Vec3_ship.x + 50f) + " " + (Vec3_ship.y + 100f) + " 0");
-        RunUntil(() => Score() > 0, 1f);
+        // Each step of the burst that switches its box back on deals 2 points of damage: the kill
+        // (its points and its explosion) of those of 2 hit points or fewer at once, of the train (5)
+        // after two hits (20 each); the fighter (60) takes hits.
+        RunUntil(() => Score() == i_score, 1f);
+        Assert.Equal(i_score > 20, Sprites<Enemy_Boom>().Any(s => s.StartsWith("boom")));
     }
 
     [Fact]
