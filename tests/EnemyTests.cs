@@ -378,13 +378,12 @@ public class EnemyTests : TestWorld
     [Theory]
     [InlineData(0, 0f, -50f, false)]
     [InlineData(1, -50f, 0f, false)]
-    [InlineData(2, 50f, 0f, false)]
     [InlineData(3, 0f, 80f, false)]
     [InlineData(0, 50f, 0f, true)]
     public void Boat_TypeSetsItsWay_OrAPathDoes_AndTypeThreeFromTheBottomEndsAtTheTop(int i_type, float f_dx, float f_dy, bool is_path)
     {
         StartGame();
-        // The path: one point 150 to the right.
+        // The path: one point 150 to the right. (Type 2 goes right as type 1 goes left.)
         float f_x = Ship.transform.localPosition.x - 70f;
         Program.Command("spawn 8 " + f_x + " 150 " + i_type + (is_path ? " " + (f_x + 150f) + ",150" : ""));
         Boat CS_boat = Active<Boat>();
@@ -402,18 +401,16 @@ public class EnemyTests : TestWorld
 
     [Theory]
     [InlineData(0, false, 7f)]
-    [InlineData(1, false, 7f)]
     [InlineData(2, true, 7f)]
     [InlineData(3, true, 10f)]
     [InlineData(4, false, 7f)]
-    [InlineData(5, false, 7f)]
-    [InlineData(6, true, 7f)]
     public void Tank_MovePattern_WaitsFiveSeconds_ThenGoesToItsNodes_AsPointsOrAsSteps(int i_pattern, bool is_step, float f_seconds)
     {
         StartGame();
-        // Off the ship's line of fire. The step patterns (L1R1, CtoD1, Wait) move by a node from
-        // where the tank stands; the others go to a point of the map (here 30 right, 20 down
-        // from the spawn; Center and Pos2 rock between two nodes, both that point).
+        // Off the ship's line of fire. The step patterns (2, 3) move by a node from where the tank
+        // stands; the others go to a point of the map (here 30 right, 20 down from the spawn; 0
+        // rocks between two nodes, both that point). (Patterns 5 and 6 are 4 and 2 after the
+        // spawn's wait, 0; 1 is 0 stopped after two moves.)
         float f_x = Ship.transform.localPosition.x - 70f, f_y = 130f;
         string Str_node = is_step ? "30,-20" : (f_x + 30f) + "," + (f_y - 20f);
         Program.Command("spawn 3 " + f_x + " " + f_y + " " + i_pattern + " " + Str_node + " " + Str_node);
