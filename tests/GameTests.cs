@@ -148,12 +148,10 @@ public class GameTests : TestWorld
     }
 
     [Fact]
-    public void Bomb_SpendsOne_RisesAndExplodes_DamagesWhatItCovers_OneAtATime()
+    public void Bomb_SpendsOne_RisesAndExplodes_OneAtATime()
     {
         StartGame();
-        Vector3 Vec3_ship = Ship.transform.localPosition;
-        Program.Command("spawn 5 " + (Vec3_ship.x + 50f) + " " + (Vec3_ship.y + 100f) + " 0");
-
+        // (What the blast does to the enemies: EnemyTests.)
         Program.Command("click Menu_Btn_Boom");
         Assert.Equal("2", Label(UIManager.UI_Parts.Boom));
         Assert.True(Shown("BombSprite"));
@@ -163,8 +161,6 @@ public class GameTests : TestWorld
         Engine.Run(0.5f);
         Assert.Equal("cobra_bomb_1", GameObject.FindWithTag("Char_Bomb").GetComponent<UISprite>().spriteName);
         RunUntil(() => !Shown("BombSprite"), 3f);
-        // The turret beside the ship's line of fire is scored by the blast alone.
-        Assert.NotEqual("0", Label(UIManager.UI_Parts.CurScore));
         Assert.False(Ship.Check_BombState());
     }
 
@@ -172,9 +168,11 @@ public class GameTests : TestWorld
     public void Score_HitsAndKillsCountUpInTheLabel()
     {
         StartGame();
+        // A tank (2 hit points) on the ship's line of fire: its hit (20), then its kill (350).
         Vector3 Vec3_ship = Ship.transform.localPosition;
-        Program.Command("spawn 0 " + Vec3_ship.x + " " + (Vec3_ship.y + 120f) + " 0");
-        RunUntil(() => Label(UIManager.UI_Parts.CurScore) == "200", 5f);
+        Program.Command("spawn 3 " + Vec3_ship.x + " " + (Vec3_ship.y + 120f) + " 0");
+        RunUntil(() => Label(UIManager.UI_Parts.CurScore) == "20", 5f);
+        RunUntil(() => Label(UIManager.UI_Parts.CurScore) == "370", 5f);
         Assert.Equal("30000", Label(UIManager.UI_Parts.HighScore));
     }
 
