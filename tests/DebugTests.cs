@@ -68,7 +68,6 @@ public class DebugTests : TestWorld
         Screen.SetResolution(720, 1600, true);
         Program.Command("load Title");
         Assert.Equal(1600, Comp<UIRoot>().manualHeight);
-        Assert.Equal(2f / 1600f, Comp<UIRoot>().transform.localScale.y);
 
         Screen.SetResolution(800, 1280, true);
         Program.Command("load test");

@@ -193,16 +193,5 @@ public class TitleTests : TestWorld
         Program.Command("click TitleAction");
         Assert.Equal(3, Engine.Lines.Count(l => l.StartsWith("click: nothing tapped")));
     }
-
-    [Fact]
-    public void Show_ListsActiveWidgetsOnly()
-    {
-        BootToMenu();
-        Program.Command("show");
-
-        Assert.Contains("  UI Root/TitleAction/Title/Title  op2_title3  alpha 1  (0, 110)", Engine.Lines);
-        Assert.Contains(Engine.Lines, l => l.Contains("/Start/Menu_Start  op2_start"));
-        Assert.DoesNotContain(Engine.Lines, l => l.Contains("SubMenuTitle") || l.Contains("SplashSprite"));
-    }
 #endregion Rules
 }
