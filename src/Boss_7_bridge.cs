@@ -77,6 +77,8 @@ public class Boss_7_bridge : Root_Common
 	}
 	private IEnumerator AutoBoom()
 	{
+		// The bridge is breaking: it takes no more hits, so it cannot be shot down a second time.
+		is_play = false;
 		yield return new WaitForSeconds(1f);
 		UI_bridge.spriteName = "boss7_connection1";
 		yield return new WaitForSeconds (0.7f);

@@ -105,7 +105,7 @@ public class Chinook_Helicopter : Root_Common
         }
         if (!rigidbody.isKinematic)
         {
-            rigidbody.isKinematic = false;
+            rigidbody.isKinematic = true;
         }
 
         Str_propellerName = new string[2]

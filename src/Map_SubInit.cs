@@ -54,6 +54,8 @@ public class Map_SubInit : MonoBehaviour {
 			
 			//BG 삭제.
 			Trans_SubBGPosZ.position = new Vector3( Trans_SubBGPosZ.position.x, Trans_SubBGPosZ.position.y, -5.6f ); 
+			// A slide still running from an earlier init stops, so only one moves the sub map.
+			StopAllCoroutines();
 			StartCoroutine( Sub_MapMove() );
 		}//if( Trans_SubBGPosZ != null ){
 

@@ -192,12 +192,12 @@ public class Memory_Pool : System.IDisposable, System.Collections.IEnumerable
 		{
 			Item	useItem	= table[index];
 			
-			// Deactivates everything but does not reset i_useItemValue, so the free count stays
-			// low afterwards.
+			// Each active item is freed and counted back, as RemoveItem does.
 			if( useItem == null || !useItem.is_active) continue;
 			
 			useItem.is_active		= false;
 			useItem.GObj_Item.SetActive(useItem.is_active);
+			i_useItemValue++;
 		}
 	}
 	

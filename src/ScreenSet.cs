@@ -48,11 +48,13 @@ public class ScreenSet : MonoBehaviour {
 			i_screenWidth	= 1080;		f_localScale	= 1.5f;
 			break;
 		case 1280:
-			// A 1280 height with any width other than 720 or 800 leaves width 0 and scale 0.
+			// A 1280 height with any width other than 720 or 800 is unlisted and quits.
 			if( Screen.width == 720 ) {	//nexus 4 , galaxy s3 
 				f_localScale	= 1f;	i_screenWidth	= 720;
 			} else if( Screen.width == 800 ) { //nexus7
 				f_localScale	= 1.11f; i_screenWidth	= 800;
+			} else {
+				goto default;
 			}
 			break;
 		case 1184: //nexus s v2

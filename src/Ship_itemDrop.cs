@@ -133,11 +133,9 @@ public class Ship_itemDrop : Root_Common {
 			Init();
 		}
 
-		// is_startBottom is only ever set here and cleared by the stage-3 path. It is never reset
-		// for other types, so it relies on Ship2_AI_Move_stage3 having run to its last leg.
-		if (i_ShipTypeIndex == 2) {
-			is_startBottom	= true;
-		}
+		// is_startBottom is set for type 2 and cleared by the stage-3 path on its last leg; any
+		// other type starts without it, as a pooled type 2 may have died before that leg.
+		is_startBottom	= (i_ShipTypeIndex == 2);
 		// The z value is forced on every spawn, because pooled objects keep whatever depth they
 		// had when reused.
 		Trans_this.position = XYZ(Trans_this.position.x, Trans_this.position.y, -5.55f);

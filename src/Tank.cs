@@ -844,10 +844,9 @@ public class Tank : Root_Common
 
             yield return new WaitForSeconds(Time.deltaTime * 10);
             
-            // Only one frame's deltaTime is added per pass although each pass waits about ten
-            // frames, so the loop runs longer than three real seconds; at 60 fps the wait is about
-            // 0.17 s while the timer grows about 0.017 s.
-            _f_time += Time.deltaTime;
+            // Each pass lasts the ten frames of the wait and the frame after it, so eleven frames'
+            // time is added and the wreck stays about three seconds.
+            _f_time += Time.deltaTime * 11;
 
             if(_f_time >= 3f)
             {               

@@ -84,13 +84,13 @@ public class TitleAction : Title_RootCommon {
 
     private void Init()
     {
-        // The full-screen collider lets a tap skip the fly-in through OnClick; it is cached and
-        // enabled only on the first Init.
+        // The full-screen collider lets a tap skip the fly-in through OnClick; it is cached on the
+        // first Init and enabled on each.
         if (Collider_startAni == null)
         {
             Collider_startAni = this.GetComponent<BoxCollider>();
-            Collider_startAni.enabled = true;
         }
+        Collider_startAni.enabled = true;
         
         // The body sprite's parent moves the whole helicopter, so the propellers move with it.
         Trans_Cobra = UI_Parts[(int)UI_object.Cobra_Body].transform.parent;
@@ -303,6 +303,13 @@ public class TitleAction : Title_RootCommon {
     /// </summary>
     private IEnumerator PlayAnimation()
     {
+        // Resets the time scale so WaitForSeconds and the deltaTime-based fade keep running if a
+        // paused game left it at zero.
+        if (Time.timeScale != 1)
+        {
+            Time.timeScale = 1;
+        }
+
         if (!Trans_cover.gameObject.activeSelf)
         { Trans_cover.gameObject.SetActive(true); }
 
@@ -326,13 +333,6 @@ public class TitleAction : Title_RootCommon {
 
     private IEnumerator Next_PlaySceneLoading()
     {
-        // Resets the time scale so WaitForSeconds and deltaTime-based animation keep running if a
-        // paused game left it at zero.
-        if (Time.timeScale != 1)
-        {
-            Time.timeScale = 1;
-        }
-
         string[] _Str_loadingName = { "ui_loading1_1", "ui_loading1_2", "ui_loading1_3", "ui_loading1_4" };
         string[] _Str_loadingCircle = { 
                                           "ui_loading2_1"

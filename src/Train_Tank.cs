@@ -93,9 +93,10 @@ public class Train_Tank : Root_Common {
 
 		is_play = true;
 		// Every flag is reset here because the object is reused through SpawnCenter.Rest, and old
-		// collider or death state would carry over into the next spawn.
+		// collider, death or mount state would carry over into the next spawn.
 		is_collider = is_baseCollider = is_dieState = false;
 		is_hitAnimation = is_hitBGObject = false;
+		is_weaponBoom[0] = is_weaponBoom[1] = false;
 		// Each sub is given its array index, and that index later picks the left (0) or right (1)
 		// wreck in LRWeapones_Manager.
 		for(int a=0; a<CS_TrainSub.Length; a++) {
@@ -462,7 +463,7 @@ public class Train_Tank : Root_Common {
 		i_enemyHP = (i_enemyHP - i_hitDamage);
 
 		//적 죽음 판별
-		if(i_enemyHP<0) {
+		if(i_enemyHP<=0) {
 			is_play = false;
 			is_collider = false;
 			Send_FromTrainSub_collider(is_collider);
@@ -486,7 +487,10 @@ public class Train_Tank : Root_Common {
 	}
 	public void Stage5_SubEnemy_ClearState() {
 		// Forces the same death path as a fatal hit, including score and wreck animation, whatever
-		// HP is left.
+		// HP is left; a train already dying is left to its own.
+		if(is_dieState) {
+			return;
+		}
 		i_enemyHP = -1;
 		is_play = false;
 		is_collider = false;
@@ -540,11 +544,10 @@ public class Train_Tank : Root_Common {
 			if(_i_aniIndex>=Str_wreckName.Length) {
 				_i_aniIndex = 0;
 			}
-			// _f_time adds only one deltaTime for each wait of five frames, so 3.0 takes roughly
-			// 15 s of frames rather than 3 s.
+			// _f_time adds the five frames each wait lasts, so the wreck stays about 3 s.
 			yield return new WaitForSeconds(Time.deltaTime*5f);
 
-			_f_time+=Time.deltaTime;
+			_f_time+=Time.deltaTime*5f;
 			if(_f_time>=3.0f) {
 				break;
 			}

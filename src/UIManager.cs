@@ -111,7 +111,6 @@ public class UIManager : Root_Common {
 			}
 			break;
 		case 0:	//pause
-			UI_pauseWindowTitle.spriteName = "ui_pause";
 			// Passing is_pause toggles: false opens the window, true closes it.
 			PauseCenter( is_pause );
 			break;
@@ -165,6 +164,7 @@ public class UIManager : Root_Common {
 		}
 
 		if( !is_state ) {
+			UI_pauseWindowTitle.spriteName = "ui_pause";
 			is_pause = true;
 			Time.timeScale = 0;
 			GObj_pauseWindow[( int )PauseWindowMenu.Root].SetActive ( true );
@@ -418,12 +418,13 @@ public class UIManager : Root_Common {
 
 			i_curScore += _i_addScoreValue; record_Score( ( int )UI_Parts.CurScore, i_curScore );
 
+			// The target, not the count that overshoots it, decides a new high score.
 			if( !is_renewalHiScore ) {
-				if( i_curScore > i_highScore ) {
+				if( i_tempScore > i_highScore ) {
 					is_renewalHiScore = true;
 				}
 			}
-			if( i_curScore > i_highScore ) {
+			if( i_curScore > i_highScore && i_curScore <= i_tempScore ) {
 				i_highScore = i_curScore; 			record_Score( ( int )UI_Parts.HighScore, i_highScore );
 			}
 
@@ -511,6 +512,8 @@ public class UIManager : Root_Common {
 				}
 				
 				i_curScore 											+= _i_addScore;
+				// A count-up still running ends at its target, so the reward raises it too.
+				i_tempScore											+= _i_addScore;
 				record_Score( ( int )UI_Parts.CurScore, i_curScore );
 				
 

@@ -85,6 +85,12 @@ public class DebugTests : TestWorld
         Assert.Equal(Vector3.one * 1.5f, Obj("ScreenSet").transform.localScale);
         Assert.False(Engine.QuitRequested);
 
+        Screen.SetResolution(1080, 1280, true);
+        Program.Command("load test");
+        Assert.Contains(Engine.Lines, l => l.EndsWith("Not Use Screen Size"));
+        Assert.True(Engine.QuitRequested);
+
+        BootToTest();
         Screen.SetResolution(600, 1000, true);
         Program.Command("load test");
         Assert.Contains(Engine.Lines, l => l.EndsWith("Not Use Screen Size"));

@@ -538,6 +538,45 @@ public class EnemyTests : TestWorld
     }
 
     [Fact]
+    public void Ship_TypeTwoShotDownOnItsClimb_ItsPooledObjectAsTypeZero_LeavesByTheBottom()
+    {
+        StartGame();
+        Ship.GetItem(2);
+        for (int i = 0; i < 10; i++) { Ship.GetItem(5); }
+        // Type 2 climbs from below the screen, kept off the bottom wall until its last leg; shot
+        // down before that.
+        Program.Command("spawn 9 " + Ship.transform.localPosition.x + " -300 2");
+        GameObject GObj_ship = Spawner.Enemy_Ship.Cast<GameObject>().Single();
+        RunUntil(() => !GObj_ship.activeSelf, 10f);
+
+        // Type 0 comes down off the ship's line of fire.
+        Program.Command("spawn 9 " + (Ship.transform.localPosition.x + 80f) + " 230 0");
+        Assert.Same(GObj_ship, Spawner.Enemy_Ship.Cast<GameObject>().Single());
+        // At the screen's bottom edge, its box in the bottom wall.
+        RunUntil(() => !GObj_ship.activeSelf, 40f);
+        Assert.InRange(GObj_ship.transform.position.y * 640f / 3f, -215f, -175f);
+    }
+
+    [Fact]
+    public void TrainTank_AMountShotOff_IsWholeAgainWhenTheTrainComesBackFromThePool()
+    {
+        StartGame();
+        Func<Train_Tank, bool> MountOff = t => t.UI_trainPart[(int)Train_Tank.Train_Part.LWreck].gameObject.activeSelf || t.UI_trainPart[(int)Train_Tank.Train_Part.RWreck].gameObject.activeSelf;
+        // The ship's shots on a mount (the left one, 13 left of the train's centre) break it; then
+        // under the train, they shoot it down, and its wreck goes back to the pool.
+        Program.Command("spawn 13 " + (Ship.transform.localPosition.x + 13f) + " 230 0");
+        Train_Tank CS_train = Active<Train_Tank>();
+        RunUntil(() => MountOff(CS_train), 10f);
+        DragUnder(CS_train.transform);
+        RunUntil(() => !CS_train.gameObject.activeSelf, 10f);
+
+        Program.Command("spawn 13 " + (Ship.transform.localPosition.x + 13f) + " 230 0");
+        Assert.Same(CS_train, Active<Train_Tank>());
+        Assert.False(MountOff(CS_train));
+        RunUntil(() => MountOff(CS_train), 10f);
+    }
+
+    [Fact]
     public void Stage5Boss_StandsWithItsTurrets_SendsTrainTanksUnderItsRot_MoreAfterTurretLosses_AndClears()
     {
         StartBossOfStage(4);

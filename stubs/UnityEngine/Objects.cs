@@ -162,6 +162,7 @@ namespace UnityEngine
 
 		/// <summary>Runs the routine at once up to its first yield; it then resumes in the engine's loop.</summary>
 		public Coroutine StartCoroutine(System.Collections.IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
+		public void StopAllCoroutines() { Engine.StopCoroutines(this); }
 	}
 
 	public class Transform : Component
