@@ -3,8 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The debug components' jobs (issue 6), run through the player's "test" scene and the
-/// stand-in's loop.
+/// The debug components' jobs, run through the player's "test" scene and the stand-in's loop.
 /// </summary>
 public class DebugTests : TestWorld
 {
