@@ -157,7 +157,7 @@ public static class Program
         Func<float, float, Vector3> World = (x, y) => { Trans_probe.localPosition = new Vector3(x, y, 0f); return Trans_probe.position; };
 
         int i_code = (int)f_code, i_type = (int)f_type;
-        bool is_offset = i_code == 3 && (i_type == 2 || i_type == 3 || i_type == 6);
+        bool is_offset = i_code == 3 && (i_type == (int)Root_Common.TankMovePattern.Once_Loop_AddValueAction || i_type == (int)Root_Common.TankMovePattern.Wait_AfterAction || i_type == (int)Root_Common.TankMovePattern.InputDelayOnce_AddValueAction);
         Vector3 Vec3_world = World(f_x, f_y);
         Vector3[] Vec3_path = new Vector3[Str_words.Length - 5];
         for (int i = 0; i < Vec3_path.Length; i++)

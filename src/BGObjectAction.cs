@@ -54,7 +54,7 @@ public class BGObjectAction : Root_Common
 		
 		if(is_controlRoomObject == true)
 		{
-			i_objectHPMax = CS_spawnMaster.HP_TypeOfEnemy(11);
+			i_objectHPMax = CS_spawnMaster.HP_TypeOfEnemy((int)EnemyType.BattleShip);
 		}
 		else
 		{
@@ -109,13 +109,13 @@ public class BGObjectAction : Root_Common
 		else
 		{
 			// Each surviving hit scores here; the destroying hit scores in ThisState_Boom instead.
-			CS_spawnMaster.Send_GetScore(CS_spawnMaster.Score_TypeOfEnemy(14, 17));
+			CS_spawnMaster.Send_GetScore(CS_spawnMaster.Score_TypeOfEnemy(14, (int)EnemyType.TypeScore_Hit));
 			
 			// Bomb hits pass Vector3.zero, so they get no hit effect; a missile hit exactly at the
 			// world origin is skipped too.
 			if(Vec3_hitPos != Vector3.zero)
 			{
-				CS_spawnMaster.EnemyBoomEffect(7, Vec3_hitPos, Trans_this.parent.parent);
+				CS_spawnMaster.EnemyBoomEffect((int)BoomType.Damage_Object, Vec3_hitPos, Trans_this.parent.parent);
 			}
 		}
 	}
@@ -141,11 +141,11 @@ public class BGObjectAction : Root_Common
 		
 		if(is_mapObject == true)
 		{
-			CS_spawnMaster.EnemyBoomEffect(3, vec3, Trans_this.parent.parent);
+			CS_spawnMaster.EnemyBoomEffect((int)BoomType.No4_Chinook, vec3, Trans_this.parent.parent);
 		}
 		else
 		{
-			CS_spawnMaster.EnemyBoomEffect(1, vec3, Trans_this.parent.parent);
+			CS_spawnMaster.EnemyBoomEffect((int)BoomType.No2_Tank, vec3, Trans_this.parent.parent);
 		}
 		
 		BoomState_Action();
@@ -191,7 +191,7 @@ public class BGObjectAction : Root_Common
 			vec3 = Trans_this.localPosition;
 		}
 		
-		CS_spawnMaster.Spawn(7, vec3,
+		CS_spawnMaster.Spawn((int)EnemyType.ItemsLand, vec3,
 			3.0f, Trans_this.parent);
 	}
 	

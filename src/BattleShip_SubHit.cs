@@ -86,7 +86,7 @@ public class BattleShip_SubHit : Root_Common {
 
 			// Explosion and stop object are placed in the parent's space, so they follow the
 			// moving ship.
-			CS_spawnMaster.EnemyBoomEffect_Local ( 3, this.transform.localPosition, this.transform.parent );
+			CS_spawnMaster.EnemyBoomEffect_Local ( ( int )BoomType.No4_Chinook, this.transform.localPosition, this.transform.parent );
 			
 			CS_spawnMaster.Send_GetScore( CS_spawnMaster.Score_TypeOfEnemy ( 14 , 0 ) );
 			if( i_myIndex == 2 ) {
@@ -95,11 +95,11 @@ public class BattleShip_SubHit : Root_Common {
 				CS_spawnMaster.Spawn ( ( int )EnemyType.ItemsLand, new Vector3( 0, 50f, 0 ), ( float )SpawnCenter.DirectType.Left, this.transform.parent );
 			}
 		} else {
-			CS_spawnMaster.Send_GetScore( CS_spawnMaster.Score_TypeOfEnemy ( 14 , 17 ) );
+			CS_spawnMaster.Send_GetScore( CS_spawnMaster.Score_TypeOfEnemy ( 14 , ( int )EnemyType.TypeScore_Hit ) );
 
 			// A hit at exactly the world origin shows no effect.
 			if( Vec3_hitPos != Vector3.zero ) {
-				CS_spawnMaster.EnemyBoomEffect ( 7, Vec3_hitPos, this.transform.parent);
+				CS_spawnMaster.EnemyBoomEffect ( ( int )BoomType.Damage_Object, Vec3_hitPos, this.transform.parent);
 			}
 		}
 	}

@@ -112,7 +112,7 @@ public class BetweenStartAndFinish_Animation : Root_Common
 
     System.Collections.IEnumerator StartAnimation() {
 
-        CS_soundMaster.SoundCenter(1);
+        CS_soundMaster.SoundCenter((int)AudioState.Stage_No1);
 
         // Parenting the craft here makes it rise with this object without being moved every frame.
         GObj_Char.transform.parent = Trans_this;
@@ -141,7 +141,7 @@ public class BetweenStartAndFinish_Animation : Root_Common
     }
 
     System.Collections.IEnumerator FinishAnimation() {
-        CS_soundMaster.SoundCenter(11);
+        CS_soundMaster.SoundCenter((int)AudioState.CalcInfo);
 
         // The craft is reparented and pushed to z -500 before the lerp begins.
         GObj_Char.GetComponent<CharMove>().Set_CharState_Sub(true);
@@ -213,11 +213,11 @@ public class BetweenStartAndFinish_Animation : Root_Common
 
         CS_bossMaster.Boss_KillCount_Init();
 
-        CS_soundMaster.SoundCenter(12);
+        CS_soundMaster.SoundCenter((int)AudioState.TakeOff);
 
         GObj_Char.GetComponent<CharMove>().Set_CharState(false);
 
-        CS_uiMaster.UIBtn_Center(7,false);
+        CS_uiMaster.UIBtn_Center((int)UIBtnMenu.Menu_BtnCheat,false);
 
     }
 }

@@ -124,7 +124,7 @@ public class Boat : Root_Common
 			break;
 		}
 		// HP comes from the spawn centre for enemy kind 8 and is the same for every boat type.
-		i_enemyHPMax = CS_spawnMaster.HP_TypeOfEnemy(8);
+		i_enemyHPMax = CS_spawnMaster.HP_TypeOfEnemy((int)EnemyType.Boat);
 		i_enemyHP = i_enemyHPMax;
 		Trans_this.eulerAngles = Vector3.zero;
 		StartCoroutine(AI_Attack());
@@ -256,8 +256,8 @@ public class Boat : Root_Common
 					_f_angle = _Trans_head.eulerAngles.z;
 					// Both spawns take the cannon's world z angle, so shots leave along the aimed
 					// direction from the fire point.
-					CS_spawnMaster.Spawn(4,Trans_firePoint.position, _f_angle, Trans_this.parent);
-					CS_spawnMaster.Spawn(15,Trans_firePoint.position, _f_angle, Trans_this.parent);
+					CS_spawnMaster.Spawn((int)EnemyType.EnemyMissile,Trans_firePoint.position, _f_angle, Trans_this.parent);
+					CS_spawnMaster.Spawn((int)EnemyType.EnemyMissileTwinkle,Trans_firePoint.position, _f_angle, Trans_this.parent);
 					yield return new WaitForSeconds(_f_delay);
 				}
 				yield return null;
@@ -292,14 +292,14 @@ public class Boat : Root_Common
 		if(i_enemyHP <= 0){
 			is_collider = false;
 			is_play = false;
-			CS_soundMaster.SoundCenter(20);
-			CS_spawnMaster.EnemyBoomEffect_Local(1, Trans_this.localPosition, Trans_this.parent);
-			CS_spawnMaster.Send_GetScore(CS_spawnMaster.Score_TypeOfEnemy(8,i_curTypeIndex));
+			CS_soundMaster.SoundCenter((int)AudioState.EnemyDie_Tank);
+			CS_spawnMaster.EnemyBoomEffect_Local((int)BoomType.No2_Tank, Trans_this.localPosition, Trans_this.parent);
+			CS_spawnMaster.Send_GetScore(CS_spawnMaster.Score_TypeOfEnemy((int)EnemyType.Boat,i_curTypeIndex));
 			Rest();
 		}else{
 			// A non-lethal hit still awards points, under a separate score index from the kill
 			// score.
-			CS_spawnMaster.Send_GetScore(CS_spawnMaster.Score_TypeOfEnemy(8,17));
+			CS_spawnMaster.Send_GetScore(CS_spawnMaster.Score_TypeOfEnemy((int)EnemyType.Boat,(int)EnemyType.TypeScore_Hit));
 			// The flag keeps overlapping hits from stacking flashes that would restore white
 			// early.
 			if(!is_hitAnimation){
@@ -317,7 +317,7 @@ public class Boat : Root_Common
 			is_hitBGObject = false;
 			is_play = false;
 		}
-		CS_spawnMaster.Rest(8, GObj_this);
+		CS_spawnMaster.Rest((int)EnemyType.Boat, GObj_this);
 	}
 
 	IEnumerator Hit_Animation()

@@ -146,12 +146,12 @@ public class Boss : Root_Common
                 Str_name[1] = "boss1_gun2";
                 Str_name[2] = "boss1_gun3";
 
-                UI_BossPart[0].gameObject.SetActive(true);
-                UI_BossPart[1].gameObject.SetActive(true);
-                UI_BossPart[2].gameObject.SetActive(true);
-                UI_BossPart[3].gameObject.SetActive(true);
-                UI_BossPart[4].gameObject.SetActive(false);
-                UI_BossPart[5].gameObject.SetActive(false);
+                UI_BossPart[(int)Boss1_Part.Chain].gameObject.SetActive(true);
+                UI_BossPart[(int)Boss1_Part.GunL].gameObject.SetActive(true);
+                UI_BossPart[(int)Boss1_Part.GunR].gameObject.SetActive(true);
+                UI_BossPart[(int)Boss1_Part.Body].gameObject.SetActive(true);
+                UI_BossPart[(int)Boss1_Part.Wreck].gameObject.SetActive(false);
+                UI_BossPart[(int)Boss1_Part.Bomb].gameObject.SetActive(false);
                 break;
 
             //stage1.5
@@ -164,12 +164,12 @@ public class Boss : Root_Common
                 Str_name[1] = "boss2_gun2";
                 Str_name[2] = "boss2_gun3";
 
-                UI_BossPart[0].gameObject.SetActive(false);
-                UI_BossPart[1].gameObject.SetActive(true);
-                UI_BossPart[2].gameObject.SetActive(false);
-                UI_BossPart[3].gameObject.SetActive(true);
-                UI_BossPart[4].gameObject.SetActive(false);
-                UI_BossPart[5].gameObject.SetActive(false);
+                UI_BossPart[(int)Boss1_Part.Chain].gameObject.SetActive(false);
+                UI_BossPart[(int)Boss1_Part.GunL].gameObject.SetActive(true);
+                UI_BossPart[(int)Boss1_Part.GunR].gameObject.SetActive(false);
+                UI_BossPart[(int)Boss1_Part.Body].gameObject.SetActive(true);
+                UI_BossPart[(int)Boss1_Part.Wreck].gameObject.SetActive(false);
+                UI_BossPart[(int)Boss1_Part.Bomb].gameObject.SetActive(false);
                 break;
 
             //stage2
@@ -191,14 +191,14 @@ public class Boss : Root_Common
                     Str_name[1] = "boss3_2_gun2";
                 }
 
-                UI_BossPart[0].gameObject.SetActive(false);
-                UI_BossPart[1].gameObject.SetActive(false);
-                UI_BossPart[2].gameObject.SetActive(false);
-                UI_BossPart[3].gameObject.SetActive(true);
-                UI_BossPart[4].gameObject.SetActive(false);
-                UI_BossPart[5].gameObject.SetActive(false);
-                UI_BossPart[6].gameObject.SetActive(false);
-                UI_BossPart[7].gameObject.SetActive(false);
+                UI_BossPart[(int)Boss1_Part.Chain].gameObject.SetActive(false);
+                UI_BossPart[(int)Boss1_Part.GunL].gameObject.SetActive(false);
+                UI_BossPart[(int)Boss1_Part.GunR].gameObject.SetActive(false);
+                UI_BossPart[(int)Boss1_Part.Body].gameObject.SetActive(true);
+                UI_BossPart[(int)Boss1_Part.Wreck].gameObject.SetActive(false);
+                UI_BossPart[(int)Boss1_Part.Bomb].gameObject.SetActive(false);
+                UI_BossPart[(int)Boss1_Part.GunL_].gameObject.SetActive(false);
+                UI_BossPart[(int)Boss1_Part.GunR_].gameObject.SetActive(false);
                 break;
 
             //stage3
@@ -207,21 +207,21 @@ public class Boss : Root_Common
 
                 if (i_enemyHPMax == 180)
                 {
-                    UI_BossPart[3].spriteName = "boss4_1_body1";
+                    UI_BossPart[(int)Boss1_Part.Body].spriteName = "boss4_1_body1";
                 }
                 else if (i_enemyHPMax == 135)
                 {
-                    UI_BossPart[3].spriteName = "boss4_2_body1";
+                    UI_BossPart[(int)Boss1_Part.Body].spriteName = "boss4_2_body1";
                 }
 
-                UI_BossPart[0].gameObject.SetActive(false);
-                UI_BossPart[1].gameObject.SetActive(false);
-                UI_BossPart[2].gameObject.SetActive(false);
-                UI_BossPart[3].gameObject.SetActive(true);
-                UI_BossPart[4].gameObject.SetActive(false);
-                UI_BossPart[5].gameObject.SetActive(false);
-                UI_BossPart[6].gameObject.SetActive(false);
-                UI_BossPart[7].gameObject.SetActive(false);
+                UI_BossPart[(int)Boss1_Part.Chain].gameObject.SetActive(false);
+                UI_BossPart[(int)Boss1_Part.GunL].gameObject.SetActive(false);
+                UI_BossPart[(int)Boss1_Part.GunR].gameObject.SetActive(false);
+                UI_BossPart[(int)Boss1_Part.Body].gameObject.SetActive(true);
+                UI_BossPart[(int)Boss1_Part.Wreck].gameObject.SetActive(false);
+                UI_BossPart[(int)Boss1_Part.Bomb].gameObject.SetActive(false);
+                UI_BossPart[(int)Boss1_Part.GunL_].gameObject.SetActive(false);
+                UI_BossPart[(int)Boss1_Part.GunR_].gameObject.SetActive(false);
                 break;
 
             //stage5
@@ -236,17 +236,17 @@ public class Boss : Root_Common
                 // Stage5Boss_SubTurretState then counts up.
                 Stage5_SubTurretSpawn();
 
-                UI_BossPart[0].gameObject.SetActive(false);
-                UI_BossPart[1].gameObject.SetActive(true);
-                UI_BossPart[2].gameObject.SetActive(true);
-                UI_BossPart[3].gameObject.SetActive(true);
-                UI_BossPart[4].gameObject.SetActive(false);
-                UI_BossPart[5].gameObject.SetActive(false);
-                UI_BossPart[6].gameObject.SetActive(false);
-                UI_BossPart[7].gameObject.SetActive(false);
+                UI_BossPart[(int)Boss1_Part.Chain].gameObject.SetActive(false);
+                UI_BossPart[(int)Boss1_Part.GunL].gameObject.SetActive(true);
+                UI_BossPart[(int)Boss1_Part.GunR].gameObject.SetActive(true);
+                UI_BossPart[(int)Boss1_Part.Body].gameObject.SetActive(true);
+                UI_BossPart[(int)Boss1_Part.Wreck].gameObject.SetActive(false);
+                UI_BossPart[(int)Boss1_Part.Bomb].gameObject.SetActive(false);
+                UI_BossPart[(int)Boss1_Part.GunL_].gameObject.SetActive(false);
+                UI_BossPart[(int)Boss1_Part.GunR_].gameObject.SetActive(false);
                 // The wreck sprite is reset to its first frame because DieAnimation cycles it
                 // while the boss stays shown.
-                UI_BossPart[4].spriteName = "boss5_wreck1";
+                UI_BossPart[(int)Boss1_Part.Wreck].spriteName = "boss5_wreck1";
                 break;
 
             //stage6
@@ -255,25 +255,25 @@ public class Boss : Root_Common
 
                 if (i_enemyHPMax == 180)
                 {
-                    UI_BossPart[0].gameObject.SetActive(true);
-                    UI_BossPart[1].gameObject.SetActive(false);
-                    UI_BossPart[2].gameObject.SetActive(false);
-                    UI_BossPart[3].gameObject.SetActive(true);
-                    UI_BossPart[4].gameObject.SetActive(false);
-                    UI_BossPart[5].gameObject.SetActive(false);
-                    UI_BossPart[6].gameObject.SetActive(false);
-                    UI_BossPart[7].gameObject.SetActive(false);
+                    UI_BossPart[(int)Boss1_Part.Chain].gameObject.SetActive(true);
+                    UI_BossPart[(int)Boss1_Part.GunL].gameObject.SetActive(false);
+                    UI_BossPart[(int)Boss1_Part.GunR].gameObject.SetActive(false);
+                    UI_BossPart[(int)Boss1_Part.Body].gameObject.SetActive(true);
+                    UI_BossPart[(int)Boss1_Part.Wreck].gameObject.SetActive(false);
+                    UI_BossPart[(int)Boss1_Part.Bomb].gameObject.SetActive(false);
+                    UI_BossPart[(int)Boss1_Part.GunL_].gameObject.SetActive(false);
+                    UI_BossPart[(int)Boss1_Part.GunR_].gameObject.SetActive(false);
                 }
                 else if (i_enemyHPMax == 150)
                 {
-                    UI_BossPart[0].gameObject.SetActive(true);
-                    UI_BossPart[1].gameObject.SetActive(false);
-                    UI_BossPart[2].gameObject.SetActive(false);
-                    UI_BossPart[3].gameObject.SetActive(true);
-                    UI_BossPart[4].gameObject.SetActive(false);
-                    UI_BossPart[5].gameObject.SetActive(false);
-                    UI_BossPart[6].gameObject.SetActive(false);
-                    UI_BossPart[7].gameObject.SetActive(false);
+                    UI_BossPart[(int)Boss1_Part.Chain].gameObject.SetActive(true);
+                    UI_BossPart[(int)Boss1_Part.GunL].gameObject.SetActive(false);
+                    UI_BossPart[(int)Boss1_Part.GunR].gameObject.SetActive(false);
+                    UI_BossPart[(int)Boss1_Part.Body].gameObject.SetActive(true);
+                    UI_BossPart[(int)Boss1_Part.Wreck].gameObject.SetActive(false);
+                    UI_BossPart[(int)Boss1_Part.Bomb].gameObject.SetActive(false);
+                    UI_BossPart[(int)Boss1_Part.GunL_].gameObject.SetActive(false);
+                    UI_BossPart[(int)Boss1_Part.GunR_].gameObject.SetActive(false);
                 }
                 break;
 
@@ -287,25 +287,25 @@ public class Boss : Root_Common
                     // becomes visible.
                     GameObject.FindWithTag("Stage7_BossBridge").GetComponent<Boss_7_bridge>().Order();
 
-                    UI_BossPart[0].gameObject.SetActive(true);
-                    UI_BossPart[1].gameObject.SetActive(true);
-                    UI_BossPart[2].gameObject.SetActive(true);
-                    UI_BossPart[3].gameObject.SetActive(true);
-                    UI_BossPart[4].gameObject.SetActive(false);
-                    UI_BossPart[5].gameObject.SetActive(false);
-                    UI_BossPart[6].gameObject.SetActive(false);
-                    UI_BossPart[7].gameObject.SetActive(false);
+                    UI_BossPart[(int)Boss1_Part.Chain].gameObject.SetActive(true);
+                    UI_BossPart[(int)Boss1_Part.GunL].gameObject.SetActive(true);
+                    UI_BossPart[(int)Boss1_Part.GunR].gameObject.SetActive(true);
+                    UI_BossPart[(int)Boss1_Part.Body].gameObject.SetActive(true);
+                    UI_BossPart[(int)Boss1_Part.Wreck].gameObject.SetActive(false);
+                    UI_BossPart[(int)Boss1_Part.Bomb].gameObject.SetActive(false);
+                    UI_BossPart[(int)Boss1_Part.GunL_].gameObject.SetActive(false);
+                    UI_BossPart[(int)Boss1_Part.GunR_].gameObject.SetActive(false);
                 }
                 else if (i_enemyHPMax == 150)
                 {
-                    UI_BossPart[0].gameObject.SetActive(true);
-                    UI_BossPart[1].gameObject.SetActive(true);
-                    UI_BossPart[2].gameObject.SetActive(true);
-                    UI_BossPart[3].gameObject.SetActive(true);
-                    UI_BossPart[4].gameObject.SetActive(false);
-                    UI_BossPart[5].gameObject.SetActive(false);
-                    UI_BossPart[6].gameObject.SetActive(false);
-                    UI_BossPart[7].gameObject.SetActive(false);
+                    UI_BossPart[(int)Boss1_Part.Chain].gameObject.SetActive(true);
+                    UI_BossPart[(int)Boss1_Part.GunL].gameObject.SetActive(true);
+                    UI_BossPart[(int)Boss1_Part.GunR].gameObject.SetActive(true);
+                    UI_BossPart[(int)Boss1_Part.Body].gameObject.SetActive(true);
+                    UI_BossPart[(int)Boss1_Part.Wreck].gameObject.SetActive(false);
+                    UI_BossPart[(int)Boss1_Part.Bomb].gameObject.SetActive(false);
+                    UI_BossPart[(int)Boss1_Part.GunL_].gameObject.SetActive(false);
+                    UI_BossPart[(int)Boss1_Part.GunR_].gameObject.SetActive(false);
                 }
                 break;
 
@@ -328,24 +328,24 @@ public class Boss : Root_Common
                     Str_name[2] = "boss8_1_gun3";
                 }
 
-                UI_BossPart[0].gameObject.SetActive(false);
-                UI_BossPart[1].gameObject.SetActive(true);
-                UI_BossPart[2].gameObject.SetActive(false);
-                UI_BossPart[3].gameObject.SetActive(true);
-                UI_BossPart[4].gameObject.SetActive(false);
-                UI_BossPart[5].gameObject.SetActive(false);
+                UI_BossPart[(int)Boss1_Part.Chain].gameObject.SetActive(false);
+                UI_BossPart[(int)Boss1_Part.GunL].gameObject.SetActive(true);
+                UI_BossPart[(int)Boss1_Part.GunR].gameObject.SetActive(false);
+                UI_BossPart[(int)Boss1_Part.Body].gameObject.SetActive(true);
+                UI_BossPart[(int)Boss1_Part.Wreck].gameObject.SetActive(false);
+                UI_BossPart[(int)Boss1_Part.Bomb].gameObject.SetActive(false);
                 break;
 
             //stage9
             case 8:
                 i_enemyHP = i_enemyHPMax;
 
-                UI_BossPart[0].gameObject.SetActive(false);
-                UI_BossPart[1].gameObject.SetActive(false);
-                UI_BossPart[2].gameObject.SetActive(false);
-                UI_BossPart[3].gameObject.SetActive(true);
-                UI_BossPart[4].gameObject.SetActive(false);
-                UI_BossPart[5].gameObject.SetActive(false);
+                UI_BossPart[(int)Boss1_Part.Chain].gameObject.SetActive(false);
+                UI_BossPart[(int)Boss1_Part.GunL].gameObject.SetActive(false);
+                UI_BossPart[(int)Boss1_Part.GunR].gameObject.SetActive(false);
+                UI_BossPart[(int)Boss1_Part.Body].gameObject.SetActive(true);
+                UI_BossPart[(int)Boss1_Part.Wreck].gameObject.SetActive(false);
+                UI_BossPart[(int)Boss1_Part.Bomb].gameObject.SetActive(false);
                 break;
 
             //stage10
@@ -359,12 +359,12 @@ public class Boss : Root_Common
 
                 i_enemyHP = i_enemyHPMax;
 
-                UI_BossPart[0].gameObject.SetActive(false);
-                UI_BossPart[1].gameObject.SetActive(true);
-                UI_BossPart[2].gameObject.SetActive(false);
-                UI_BossPart[3].gameObject.SetActive(true);
-                UI_BossPart[4].gameObject.SetActive(false);
-                UI_BossPart[5].gameObject.SetActive(false);
+                UI_BossPart[(int)Boss1_Part.Chain].gameObject.SetActive(false);
+                UI_BossPart[(int)Boss1_Part.GunL].gameObject.SetActive(true);
+                UI_BossPart[(int)Boss1_Part.GunR].gameObject.SetActive(false);
+                UI_BossPart[(int)Boss1_Part.Body].gameObject.SetActive(true);
+                UI_BossPart[(int)Boss1_Part.Wreck].gameObject.SetActive(false);
+                UI_BossPart[(int)Boss1_Part.Bomb].gameObject.SetActive(false);
                 break;
         }
     }
@@ -748,9 +748,9 @@ public class Boss : Root_Common
 
     IEnumerator AI_Attack_2_Animation_1(int i_aniIndex)
     {
-        // Part 1 is paired with part 6 and part 2 with part 7; any other index is used as given.
-        if (i_aniIndex == 1) { i_aniIndex = 6; }
-        else if (i_aniIndex == 2) { i_aniIndex = 7; }
+        // GunL is paired with GunL_ and GunR with GunR_; any other index is used as given.
+        if (i_aniIndex == (int)Boss1_Part.GunL) { i_aniIndex = (int)Boss1_Part.GunL_; }
+        else if (i_aniIndex == (int)Boss1_Part.GunR) { i_aniIndex = (int)Boss1_Part.GunR_; }
 
         int _i_curAniIndex = 0;
         int _i_value = 1;
@@ -1719,13 +1719,13 @@ public class Boss : Root_Common
         // step.
         if(i_bossIndex != 0 && i_bossIndex != 5 && i_bossIndex != 6) { return; }
 
-        if (UI_BossPart[0].gameObject.activeSelf)
+        if (UI_BossPart[(int)Boss1_Part.Chain].gameObject.activeSelf)
         {
-            UI_BossPart[0].gameObject.SetActive(false);
+            UI_BossPart[(int)Boss1_Part.Chain].gameObject.SetActive(false);
         }
         else
         {
-            UI_BossPart[0].gameObject.SetActive(true);
+            UI_BossPart[(int)Boss1_Part.Chain].gameObject.SetActive(true);
         }
     }
     #endregion
@@ -1766,23 +1766,23 @@ public class Boss : Root_Common
         {
             is_play = false;
 
-            UI_BossPart[0].gameObject.SetActive(false);
-            UI_BossPart[1].gameObject.SetActive(false);
-            UI_BossPart[2].gameObject.SetActive(false);
-            UI_BossPart[3].gameObject.SetActive(false);
-            UI_BossPart[4].gameObject.SetActive(true);
-            UI_BossPart[5].gameObject.SetActive(true);
+            UI_BossPart[(int)Boss1_Part.Chain].gameObject.SetActive(false);
+            UI_BossPart[(int)Boss1_Part.GunL].gameObject.SetActive(false);
+            UI_BossPart[(int)Boss1_Part.GunR].gameObject.SetActive(false);
+            UI_BossPart[(int)Boss1_Part.Body].gameObject.SetActive(false);
+            UI_BossPart[(int)Boss1_Part.Wreck].gameObject.SetActive(true);
+            UI_BossPart[(int)Boss1_Part.Bomb].gameObject.SetActive(true);
 
             // Parts 6 and 7 are checked for null because some bosses have only six parts; parts 0
             // to 5 must always exist.
-            if (UI_BossPart[6] != null)
+            if (UI_BossPart[(int)Boss1_Part.GunL_] != null)
             {
-                UI_BossPart[6].gameObject.SetActive(false);
+                UI_BossPart[(int)Boss1_Part.GunL_].gameObject.SetActive(false);
             }
 
-            if (UI_BossPart[7] != null)
+            if (UI_BossPart[(int)Boss1_Part.GunR_] != null)
             {
-                UI_BossPart[7].gameObject.SetActive(false);
+                UI_BossPart[(int)Boss1_Part.GunR_].gameObject.SetActive(false);
             }
 
             CS_spawnMaster.Send_GetScore(CS_spawnMaster.Score_TypeOfEnemy((int)EnemyType.Boss, (int)EnemyType.TypeScore_Die));
@@ -1870,15 +1870,15 @@ public class Boss : Root_Common
     {
         if (is_addColor)
         {
-            UI_BossPart[3].color = Color.green;
-            UI_BossPart[1].color = Color.green;
+            UI_BossPart[(int)Boss1_Part.Body].color = Color.green;
+            UI_BossPart[(int)Boss1_Part.GunL].color = Color.green;
 
             switch (i_bossIndex)
             {
                 //stage1
                 case 0:
-                    UI_BossPart[2].color = Color.green;
-                    UI_BossPart[0].color = Color.green;
+                    UI_BossPart[(int)Boss1_Part.GunR].color = Color.green;
+                    UI_BossPart[(int)Boss1_Part.Chain].color = Color.green;
                     break;
 
                 //stage1.5
@@ -1887,9 +1887,9 @@ public class Boss : Root_Common
 
                 //stage2 boss3
                 case 2:
-                    UI_BossPart[6].color = Color.green;
-                    UI_BossPart[2].color = Color.green;
-                    UI_BossPart[7].color = Color.green;
+                    UI_BossPart[(int)Boss1_Part.GunL_].color = Color.green;
+                    UI_BossPart[(int)Boss1_Part.GunR].color = Color.green;
+                    UI_BossPart[(int)Boss1_Part.GunR_].color = Color.green;
                     break;
                 //stage3
                 case 3:
@@ -1901,14 +1901,14 @@ public class Boss : Root_Common
         }
         else
         {
-            UI_BossPart[3].color = Color.white;
-            UI_BossPart[1].color = Color.white;
+            UI_BossPart[(int)Boss1_Part.Body].color = Color.white;
+            UI_BossPart[(int)Boss1_Part.GunL].color = Color.white;
             switch (i_bossIndex)
             {
                 //stage1
                 case 0:
-                    UI_BossPart[2].color = Color.white;
-                    UI_BossPart[0].color = Color.white;
+                    UI_BossPart[(int)Boss1_Part.GunR].color = Color.white;
+                    UI_BossPart[(int)Boss1_Part.Chain].color = Color.white;
                     break;
 
                 //stage1.5
@@ -1917,9 +1917,9 @@ public class Boss : Root_Common
 
                 //stage2 boss3
                 case 2:
-                    UI_BossPart[6].color = Color.white;
-                    UI_BossPart[2].color = Color.white;
-                    UI_BossPart[7].color = Color.white;
+                    UI_BossPart[(int)Boss1_Part.GunL_].color = Color.white;
+                    UI_BossPart[(int)Boss1_Part.GunR].color = Color.white;
+                    UI_BossPart[(int)Boss1_Part.GunR_].color = Color.white;
                     break;
 
                 //stage3
@@ -1935,15 +1935,15 @@ public class Boss : Root_Common
     IEnumerator DieAnimation()
     {
         CS_soundMaster.SoundCenter((int)AudioState.EnemyDie_Boss);
-        UI_BossPart[5].spriteName = Str_bossBoomName[0];
+        UI_BossPart[(int)Boss1_Part.Bomb].spriteName = Str_bossBoomName[0];
 
         for (int i = 0; i < Str_bossBoomName.Length; i++)
         {
-            UI_BossPart[5].spriteName = Str_bossBoomName[i];
+            UI_BossPart[(int)Boss1_Part.Bomb].spriteName = Str_bossBoomName[i];
             yield return new WaitForSeconds(Time.deltaTime * 10);
         }
 
-        UI_BossPart[5].gameObject.SetActive(false);
+        UI_BossPart[(int)Boss1_Part.Bomb].gameObject.SetActive(false);
 
         if (CS_bossMaster == null) { CS_bossMaster = GameObject.FindWithTag("SpawnCenter").GetComponent<BossManager>(); }
         // The manager is told again here; for bosses that reached their last node this is a second

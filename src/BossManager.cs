@@ -55,7 +55,7 @@ public class BossManager : Root_Common
 	public void Boss_Clear()
 	{
 		CS_mapMaster.EventRoom_MoveState (false, 2);
-		CS_uiMaster.UIBtn_Center (7, true);
+		CS_uiMaster.UIBtn_Center ((int)UIBtnMenu.Menu_BtnCheat, true);
 	}
 	public void Boss_KillCount_Init()
 	{

@@ -85,7 +85,7 @@ public class Boss_7_bridge : Root_Common
 		UI_bridge.gameObject.SetActive (false);
 
 		SpawnCenter CS_spawnMaster = GameObject.FindWithTag ("SpawnCenter").GetComponent<SpawnCenter> ();
-		CS_spawnMaster.EnemyBoomEffect_Local (1, Trans_this.localPosition, Trans_this.parent);
+		CS_spawnMaster.EnemyBoomEffect_Local ((int)BoomType.No2_Tank, Trans_this.localPosition, Trans_this.parent);
 
 		yield return null;
 	}
@@ -108,7 +108,7 @@ public class Boss_7_bridge : Root_Common
 			is_play = false;
 			UI_bridge.gameObject.SetActive (false);
 			SpawnCenter CS_spawnMaster = GameObject.FindWithTag ("SpawnCenter").GetComponent<SpawnCenter> ();
-			CS_spawnMaster.EnemyBoomEffect_Local (1, Trans_this.localPosition, Trans_this.parent);
+			CS_spawnMaster.EnemyBoomEffect_Local ((int)BoomType.No2_Tank, Trans_this.localPosition, Trans_this.parent);
 		}
 		else{
 			f_HPPercentage = (float)i_bridgeHP / (float)i_bridgeHPMax;

@@ -48,10 +48,10 @@ public class Boss_Last_subTank : Root_Common
 		// Stop only takes effect after the current 10-second wait, so one more wave is never
 		// spawned but the coroutine ends late.
 		while (is_play) {
-			CS_spawnMaster.Spawn (3, TankMovePattern.InputDelayOnce_LocalAllAction, Vec3_node_LB, Vec3_startPos [0], transform.parent, 0f, 0f , 3);
-			CS_spawnMaster.Spawn (3, TankMovePattern.InputDelayOnce_LocalAllAction, Vec3_node_LT, Vec3_startPos [1], transform.parent, 0f, 0f , 3);
-			CS_spawnMaster.Spawn (3, TankMovePattern.InputDelayOnce_LocalAllAction, Vec3_node_RB, Vec3_startPos [2], transform.parent, 0f, 0f , 3);
-			CS_spawnMaster.Spawn (3, TankMovePattern.InputDelayOnce_LocalAllAction, Vec3_node_RT, Vec3_startPos [3], transform.parent, 0f, 0f , 3);
+			CS_spawnMaster.Spawn ((int)EnemyType.Tank, TankMovePattern.InputDelayOnce_LocalAllAction, Vec3_node_LB, Vec3_startPos [0], transform.parent, 0f, 0f , 3);
+			CS_spawnMaster.Spawn ((int)EnemyType.Tank, TankMovePattern.InputDelayOnce_LocalAllAction, Vec3_node_LT, Vec3_startPos [1], transform.parent, 0f, 0f , 3);
+			CS_spawnMaster.Spawn ((int)EnemyType.Tank, TankMovePattern.InputDelayOnce_LocalAllAction, Vec3_node_RB, Vec3_startPos [2], transform.parent, 0f, 0f , 3);
+			CS_spawnMaster.Spawn ((int)EnemyType.Tank, TankMovePattern.InputDelayOnce_LocalAllAction, Vec3_node_RT, Vec3_startPos [3], transform.parent, 0f, 0f , 3);
 
 			yield return new WaitForSeconds(_f_delayTime);
 		}

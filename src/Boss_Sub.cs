@@ -309,10 +309,10 @@ public class Boss_Sub : Root_Common
 		if (angle > 180)
 			angle -= 360;
 		
-		CS_soundMaster.SoundCenter (24);
+		CS_soundMaster.SoundCenter ((int)AudioState.EnemyAttack);
 
-		CS_spawnMaster.Spawn (4, Trans_firePoint.position, angle, Trans_this.parent);
-		CS_spawnMaster.Spawn (15, Trans_firePoint.position, 0f, Trans_this.parent);
+		CS_spawnMaster.Spawn ((int)EnemyType.EnemyMissile, Trans_firePoint.position, angle, Trans_this.parent);
+		CS_spawnMaster.Spawn ((int)EnemyType.EnemyMissileTwinkle, Trans_firePoint.position, 0f, Trans_this.parent);
 	}
 	void OnTriggerEnter(Collider other)
 	{
@@ -384,7 +384,7 @@ public class Boss_Sub : Root_Common
 		while (is_play) {
 			i = 0;
 			while (i < Trans_damagePoints.Length) {
-				CS_spawnMaster.EnemyBoomEffect (6, Trans_damagePoints [i].position, Trans_this);
+				CS_spawnMaster.EnemyBoomEffect ((int)BoomType.Damage_Enemy, Trans_damagePoints [i].position, Trans_this);
 				yield return new WaitForSeconds(f_damageEffectDelay);
 				i++;
 			}
@@ -405,7 +405,7 @@ public class Boss_Sub : Root_Common
 
 	private IEnumerator DieAnimation()
 	{
-		CS_soundMaster.SoundCenter (22);
+		CS_soundMaster.SoundCenter ((int)AudioState.EnemyDie_Boss);
 
 		UI_BossPart [(int)Boss1_Part.Bomb].spriteName = Str_bossBoomName [0];
 		for (int i = 0; i < Str_bossBoomName.Length; i++) {

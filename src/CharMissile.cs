@@ -282,11 +282,11 @@ public class CharMissile : Root_Common
 
     // Only Sprite
     public void MissileKind(int i_index, int i_curWeapon, Vector3 Vec3_dir, Vector3 Vec3_charPos) {
-        if (i_index != 4) {
+        if (i_index != (int)CharWeaponType.Twinkle) {
             return;
         }
 
-        i_thisWeaponType = 4;
+        i_thisWeaponType = (int)CharWeaponType.Twinkle;
 
         if (CS_sprite == null) {
             CS_sprite = Trans_this.GetChild(0).GetComponent<UISprite>();

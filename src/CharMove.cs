@@ -395,18 +395,17 @@ public class CharMove : Root_Common
 				
 				// Weapon type 0 fires the whole volley from the position taken before the first
 				// pause; other types follow the ship.
-				if( i_weaponKind != 0 )
+				if( i_weaponKind != (int)CharWeaponType.Red )
 				{
 					_Vec3_charPos	= Trans_this.position;
 				}
 				
 				Setting_WeaponFire( i_weaponKind , pos, _Vec3_charPos );
 			
-				if( i_weaponKind != 0 )
+				if( i_weaponKind != (int)CharWeaponType.Red )
 				{
-					// Non-default weapons also fire a second projectile of kind 4 alongside each
-					// shot.
-					Setting_WeaponFire( 4, i_weaponKind , pos, _Vec3_charPos );
+					// Non-default weapons also show the Twinkle sprite alongside each shot.
+					Setting_WeaponFire( (int)CharWeaponType.Twinkle, i_weaponKind , pos, _Vec3_charPos );
 				}
 			}			
 		}
@@ -418,16 +417,16 @@ public class CharMove : Root_Common
 		switch( i_soundType )
 		{
 			case 0:
-				CS_soundMaster.SoundCenter(13);
+				CS_soundMaster.SoundCenter((int)AudioState.CharWeapon_R);
 				break;
 			case 1:
-				CS_soundMaster.SoundCenter(14);
+				CS_soundMaster.SoundCenter((int)AudioState.CharWeapon_G);
 				break;
 			case 2:
-				CS_soundMaster.SoundCenter(15);
+				CS_soundMaster.SoundCenter((int)AudioState.CharWeapon_B);
 				break;
 			case 3:
-				CS_soundMaster.SoundCenter(16);
+				CS_soundMaster.SoundCenter((int)AudioState.CharWeapon_Y);
 				break;
 		}
 	}
@@ -607,7 +606,7 @@ public class CharMove : Root_Common
 	
 	public void GetItem(int i_type)
 	{
-		CS_soundMaster.SoundCenter(18);
+		CS_soundMaster.SoundCenter((int)AudioState.GetItem);
 		switch( i_type )
 		{
 			case 0:
@@ -668,7 +667,7 @@ public class CharMove : Root_Common
 		// is_bomb true means a bomb is not available.
 		if( is_bomb ) return;
 
-		CS_soundMaster.SoundCenter(17);
+		CS_soundMaster.SoundCenter((int)AudioState.CharBoom);
 
 		is_bomb		= true;
 		

@@ -57,7 +57,7 @@ public class Chinook_Helicopter : Root_Common
 
         Trans_this.eulerAngles = Vector3.zero;
         Trans_this.localScale = Vector3.one * 1f;
-        i_enemyHPMax = CS_spawnMaster.HP_TypeOfEnemy(1);
+        i_enemyHPMax = CS_spawnMaster.HP_TypeOfEnemy((int)EnemyType.ChinookHelicopter);
         i_enemyHP = i_enemyHPMax;
 
         // Only z is forced, to -6, so the sprite draws in front of the map layer. x and y stay
@@ -211,7 +211,7 @@ public class Chinook_Helicopter : Root_Common
                         _f_fireAngle -= 360f;
                     }
 
-                    CS_soundMaster.SoundCenter(24);
+                    CS_soundMaster.SoundCenter((int)AudioState.EnemyAttack);
 
                     CS_spawnMaster.Spawn((int)EnemyType.EnemyMissile, Trans_this.position, _f_fireAngle, Trans_this.parent);
 
@@ -308,15 +308,15 @@ public class Chinook_Helicopter : Root_Common
         if (i_enemyHP <= 0 && !is_dieState)
         {    // 보스가 사망함
             is_dieState = true;
-            CS_soundMaster.SoundCenter(21);
+            CS_soundMaster.SoundCenter((int)AudioState.EnemyDie_Chinook);
 
-            CS_spawnMaster.Send_GetScore(CS_spawnMaster.Score_TypeOfEnemy(1, 0));    // 점수 획득
+            CS_spawnMaster.Send_GetScore(CS_spawnMaster.Score_TypeOfEnemy((int)EnemyType.ChinookHelicopter, 0));    // 점수 획득
 
             Rest(true);
         }
         else
         {
-            CS_spawnMaster.Send_GetScore(CS_spawnMaster.Score_TypeOfEnemy(1, 17));    // 점수 획득
+            CS_spawnMaster.Send_GetScore(CS_spawnMaster.Score_TypeOfEnemy((int)EnemyType.ChinookHelicopter, (int)EnemyType.TypeScore_Hit));    // 점수 획득
 
             // Smoke starts at 40% HP or below. f_effectDelay is set to the HP fraction, so lower
             // HP means faster bursts. At 30% a burst comes every 0.3 s. The delay is not updated

@@ -107,7 +107,7 @@ public class Fighter : Root_Common
 			Debug.Log("not use Fighter Type.");
 			break;
 		}
-		i_enemyHPMax = CS_spawnMaster.HP_TypeOfEnemy(12);
+		i_enemyHPMax = CS_spawnMaster.HP_TypeOfEnemy((int)EnemyType.Fighter);
 		i_enemyHP = i_enemyHPMax;
 		Trans_this.eulerAngles = Vector3.zero;
 		StartCoroutine(AI_Move());
@@ -168,11 +168,11 @@ public class Fighter : Root_Common
 					if(_f_angle > 180f){
 						_f_angle -= 360f;
 					}
-					CS_soundMaster.SoundCenter(24);
-					CS_spawnMaster.Spawn(4,Trans_this.position, _f_angle, Trans_this.parent);
-					CS_spawnMaster.Spawn(4,Trans_this.position, _f_angle - 45f, Trans_this.parent);
-					CS_spawnMaster.Spawn(4,Trans_this.position, _f_angle + 45f, Trans_this.parent);
-					CS_spawnMaster.Spawn(15,Trans_this.position, _f_angle, Trans_this.parent);
+					CS_soundMaster.SoundCenter((int)AudioState.EnemyAttack);
+					CS_spawnMaster.Spawn((int)EnemyType.EnemyMissile,Trans_this.position, _f_angle, Trans_this.parent);
+					CS_spawnMaster.Spawn((int)EnemyType.EnemyMissile,Trans_this.position, _f_angle - 45f, Trans_this.parent);
+					CS_spawnMaster.Spawn((int)EnemyType.EnemyMissile,Trans_this.position, _f_angle + 45f, Trans_this.parent);
+					CS_spawnMaster.Spawn((int)EnemyType.EnemyMissileTwinkle,Trans_this.position, _f_angle, Trans_this.parent);
 					yield return new WaitForSeconds(_f_delay);
 				}
 			}
@@ -199,7 +199,7 @@ public class Fighter : Root_Common
 				_CS_move.Player_Die();
 				// A ship that had powered up drops an air item.
 				if(v.x != 0){
-					CS_spawnMaster.Spawn(2, Trans_this.position);
+					CS_spawnMaster.Spawn((int)EnemyType.ItemsAir, Trans_this.position);
 				}
 				HP_Controller(1);
 			}
@@ -210,12 +210,12 @@ public class Fighter : Root_Common
 	{
 		i_enemyHP -= i_hitDamage;
 		if(i_enemyHP <= 0){
-			CS_soundMaster.SoundCenter(21);
-			CS_spawnMaster.EnemyBoomEffect_Local(4, Trans_this.localPosition, Trans_this.parent);
-			CS_spawnMaster.Send_GetScore(CS_spawnMaster.Score_TypeOfEnemy(12,i_curTypeIndex));
+			CS_soundMaster.SoundCenter((int)AudioState.EnemyDie_Chinook);
+			CS_spawnMaster.EnemyBoomEffect_Local((int)BoomType.No5_Fighter, Trans_this.localPosition, Trans_this.parent);
+			CS_spawnMaster.Send_GetScore(CS_spawnMaster.Score_TypeOfEnemy((int)EnemyType.Fighter,i_curTypeIndex));
 			Rest();
 		}else{
-			CS_spawnMaster.Send_GetScore(CS_spawnMaster.Score_TypeOfEnemy(12,17));
+			CS_spawnMaster.Send_GetScore(CS_spawnMaster.Score_TypeOfEnemy((int)EnemyType.Fighter,(int)EnemyType.TypeScore_Hit));
 			if(!is_hitAnimation){
 				StartCoroutine(Hit_Animation());
 			}
@@ -226,7 +226,7 @@ public class Fighter : Root_Common
 	{
 		is_collider = false;
 		is_play = false;
-		CS_spawnMaster.Rest(12, GObj_this);
+		CS_spawnMaster.Rest((int)EnemyType.Fighter, GObj_this);
 	}
 
 	IEnumerator Hit_Animation()

@@ -360,7 +360,7 @@ public class Items_Air : Root_Common {
 
 			// 캐릭터 플러스 연산
 			CS_charMove.GetItem(i_itemType);
-			CS_spawnMaster.Send_GetScore(CS_spawnMaster.Score_TypeOfEnemy(2, 0));
+			CS_spawnMaster.Send_GetScore(CS_spawnMaster.Score_TypeOfEnemy((int)EnemyType.ItemsAir, 0));
 
 			Rest();
 		}
@@ -373,6 +373,6 @@ public class Items_Air : Root_Common {
 		// 무조건 끄기
 		is_play = false;
 
-		CS_spawnMaster.Rest(2, gameObject);
+		CS_spawnMaster.Rest((int)EnemyType.ItemsAir, gameObject);
 	}
 }

@@ -192,21 +192,21 @@ public class Items_Land : Root_Common {
 				}
 
 				// 폭파 이펙트
-				CS_spawnMaster.EnemyBoomEffect(1, Trans_this.position,
+				CS_spawnMaster.EnemyBoomEffect((int)BoomType.No2_Tank, Trans_this.position,
 											   Trans_this.parent);
 				// 폭파음
-				CS_soundMaster.SoundCenter(20);
+				CS_soundMaster.SoundCenter((int)AudioState.EnemyDie_Tank);
 
-				CS_spawnMaster.Send_GetScore(CS_spawnMaster.Score_TypeOfEnemy(7, 0));
+				CS_spawnMaster.Send_GetScore(CS_spawnMaster.Score_TypeOfEnemy((int)EnemyType.ItemsLand, 0));
 			}
 		}
 		// 상호작용 가능하고, 사용 가능하고, 주인공일 경우
 		else if (is_collider && is_getItem && other.CompareTag("Char")) {
 
 			// 상호작용 음
-			CS_soundMaster.SoundCenter(18);
+			CS_soundMaster.SoundCenter((int)AudioState.GetItem);
 
-			CS_spawnMaster.Send_GetScore(CS_spawnMaster.Score_TypeOfEnemy(7, 1));
+			CS_spawnMaster.Send_GetScore(CS_spawnMaster.Score_TypeOfEnemy((int)EnemyType.ItemsLand, 1));
 			if (i_type == 2) {
 				other.GetComponent<CharMove>().GetItem((int)ItemType.Life);
 			}
@@ -226,7 +226,7 @@ public class Items_Land : Root_Common {
 			is_collider = false;
 		}
 
-		CS_spawnMaster.Rest(7, gameObject);
+		CS_spawnMaster.Rest((int)EnemyType.ItemsLand, gameObject);
 	}
 
 	// 처음 트리거 외 에 드는 통로 (=벽이 아닌 바닥)

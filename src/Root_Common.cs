@@ -145,18 +145,18 @@ public class Root_Common : MonoBehaviour
             StartCoroutine(Init_WeaponPos_Yellow());
         #endregion
 
-        // Type 1 routes to green, 2 to blue and 3 to yellow; 0 and every other value fall through
-        // to red. The order differs from CharWeaponType, where Green is 1 but Red is 0.
-        if (i_type == 1)
+        // Type 1 routes to green, 2 to blue and 3 to yellow, as CharWeaponType numbers them; 0 and
+        // every other value fall through to red.
+        if (i_type == (int)CharWeaponType.Green)
         {
             //무기레벨별 포지션와 각도로 무기를 뿌림
             yield return StartCoroutine( WeaponName_Green(i_lv));
         }
-        else if (i_type == 2)
+        else if (i_type == (int)CharWeaponType.Blue)
         {
             yield return StartCoroutine( WeaponName_Blue(i_lv));
         }
-        else if (i_type == 3)
+        else if (i_type == (int)CharWeaponType.Yellow)
         {
             yield return StartCoroutine( WeaponName_Yellow(i_lv));
         }
@@ -845,8 +845,8 @@ public class Root_Common : MonoBehaviour
 
     #region const value
     /// <summary>
-    /// These values do not match the i_type numbering in SearchWeaponLVBlance, where Red is 0 or
-    /// anything not 1 to 3.
+    /// SearchWeaponLVBlance takes these values as its i_type; any value but Green, Blue and Yellow
+    /// fires Red there.
     /// </summary>
     protected enum CharWeaponType
     {

@@ -145,7 +145,7 @@ public class Ship_itemDrop : Root_Common {
 		i_myShipIndex		= i_ShipTypeIndex;
 		// HP is read before Init_Setting and the coroutines start, so a hit in the first frame
 		// already sees full HP.
-		i_enemyHPMax		= CS_spawnMaster.HP_TypeOfEnemy(9);
+		i_enemyHPMax		= CS_spawnMaster.HP_TypeOfEnemy((int)EnemyType.Ship);
 		i_enemyHP			= i_enemyHPMax;
 
 		Init_Setting(i_ShipTypeIndex);
@@ -168,7 +168,7 @@ public class Ship_itemDrop : Root_Common {
 		} else {
 			// Types 1, 2 and 4 override the base HP set above with triple HP. Types 0 and 3 keep
 			// the base value.
-			i_enemyHPMax	= CS_spawnMaster.HP_TypeOfEnemy(9) * 3;
+			i_enemyHPMax	= CS_spawnMaster.HP_TypeOfEnemy((int)EnemyType.Ship) * 3;
 			i_enemyHP		= i_enemyHPMax;
 
 			if (i_ShipTypeIndex == 1) {
@@ -355,21 +355,21 @@ public class Ship_itemDrop : Root_Common {
 		// Ship 1 fires one bullet from the first gun and a three-way ±45° spread from the second.
 		// Ship 2 fires the spread from either gun.
 		if (i_fireNameMax == 2) {
-			CS_spawnMaster.Spawn(4, UI_shipPart[i_fireIndex].transform.parent.position, f_angle, Trans_this.parent);
+			CS_spawnMaster.Spawn((int)EnemyType.EnemyMissile, UI_shipPart[i_fireIndex].transform.parent.position, f_angle, Trans_this.parent);
 			
 			if (i_fireIndex == (int)Ship_Part.Gun_Second) {
-				CS_spawnMaster.Spawn(4, UI_shipPart[i_fireIndex].transform.parent.position, f_angle-45, Trans_this.parent);
-				CS_spawnMaster.Spawn(4, UI_shipPart[i_fireIndex].transform.parent.position, f_angle+45, Trans_this.parent);
+				CS_spawnMaster.Spawn((int)EnemyType.EnemyMissile, UI_shipPart[i_fireIndex].transform.parent.position, f_angle-45, Trans_this.parent);
+				CS_spawnMaster.Spawn((int)EnemyType.EnemyMissile, UI_shipPart[i_fireIndex].transform.parent.position, f_angle+45, Trans_this.parent);
 			}
 		} else {
-			CS_spawnMaster.Spawn(4, UI_shipPart[i_fireIndex].transform.parent.position, f_angle, Trans_this.parent);
-			CS_spawnMaster.Spawn(4, UI_shipPart[i_fireIndex].transform.parent.position, f_angle-45, Trans_this.parent);
-			CS_spawnMaster.Spawn(4, UI_shipPart[i_fireIndex].transform.parent.position, f_angle+45, Trans_this.parent);
+			CS_spawnMaster.Spawn((int)EnemyType.EnemyMissile, UI_shipPart[i_fireIndex].transform.parent.position, f_angle, Trans_this.parent);
+			CS_spawnMaster.Spawn((int)EnemyType.EnemyMissile, UI_shipPart[i_fireIndex].transform.parent.position, f_angle-45, Trans_this.parent);
+			CS_spawnMaster.Spawn((int)EnemyType.EnemyMissile, UI_shipPart[i_fireIndex].transform.parent.position, f_angle+45, Trans_this.parent);
 		}
 		
 		// Spawn type 15 uses the sprite's own position, while the bullets above use the gun's
 		// parent pivot.
-		CS_spawnMaster.Spawn(15, UI_shipPart[i_fireIndex].transform.position, f_angle, Trans_this.parent);
+		CS_spawnMaster.Spawn((int)EnemyType.EnemyMissileTwinkle, UI_shipPart[i_fireIndex].transform.position, f_angle, Trans_this.parent);
 	}
 	#endregion
 
@@ -604,20 +604,20 @@ public class Ship_itemDrop : Root_Common {
 			is_play				= false;
 
 			CS_soundMaster.SoundCenter((int)AudioState.EnemyDie_Chinook);
-			CS_spawnMaster.Send_GetScore(CS_spawnMaster.Score_TypeOfEnemy(9, i_myShipIndex));
+			CS_spawnMaster.Send_GetScore(CS_spawnMaster.Score_TypeOfEnemy((int)EnemyType.Ship, i_myShipIndex));
 			
 			if (i_myShipIndex == 1) {	// 2번째 배가 죽으면 큰 폭파
-				CS_spawnMaster.EnemyBoomEffect_Local(2, Trans_this.localPosition, Trans_this.parent);
+				CS_spawnMaster.EnemyBoomEffect_Local((int)BoomType.No3_Ship, Trans_this.localPosition, Trans_this.parent);
 			} else {
-				CS_spawnMaster.EnemyBoomEffect_Local(4, Trans_this.localPosition, Trans_this.parent);
+				CS_spawnMaster.EnemyBoomEffect_Local((int)BoomType.No5_Fighter, Trans_this.localPosition, Trans_this.parent);
 			}
 			// Spawn type 2 is the item drop, placed at the ship's world position.
-			CS_spawnMaster.Spawn(2, Trans_this.position);
+			CS_spawnMaster.Spawn((int)EnemyType.ItemsAir, Trans_this.position);
 
 			Rest();
 		} else {
 			// A non-lethal hit also scores, using the fixed index 17 instead of the ship type.
-			CS_spawnMaster.Send_GetScore(CS_spawnMaster.Score_TypeOfEnemy(9, 17));
+			CS_spawnMaster.Send_GetScore(CS_spawnMaster.Score_TypeOfEnemy((int)EnemyType.Ship, (int)EnemyType.TypeScore_Hit));
 
 			// A flash already running is not restarted, so rapid hits don't stack colour
 			// coroutines.
@@ -637,7 +637,7 @@ public class Ship_itemDrop : Root_Common {
 			is_collider			= false;
 			is_play				= false;
 		}
-		CS_spawnMaster.Rest(9, GObj_this);
+		CS_spawnMaster.Rest((int)EnemyType.Ship, GObj_this);
 	}
 	#endregion
 

@@ -444,7 +444,7 @@ public class SpawnCenter : Root_Common {
 		// i_index 17 is a sentinel meaning "damaged but not destroyed". It short-circuits to the
 		// small per-hit score regardless of the type table.
 		int i_score = 0;
-		if(i_index == 17) {
+		if(i_index == (int)EnemyType.TypeScore_Hit) {
 			return Score_TypeOfEnemy_FromHit(i_type);
 		}
 		
@@ -504,7 +504,7 @@ public class SpawnCenter : Root_Common {
 				// For land items with index 1, the UI pickup for item 7 is also granted, besides
 				// the score.
 				if(i_index == 1) {
-					CS_uiMaster.GetItem(7);
+					CS_uiMaster.GetItem((int)ItemType.Star);
 				}
 				break;
 			case 14:

@@ -83,7 +83,7 @@ public class Sub_Turret : Root_Common {
 		UI_wreck.gameObject.SetActive(is_wreck);
 
 		// Takes its hit points from type 5, the turret entry (2), not type 10.
-		i_enemyHPMax = CS_spawnMaster.HP_TypeOfEnemy(5);
+		i_enemyHPMax = CS_spawnMaster.HP_TypeOfEnemy((int)EnemyType.Turret);
 		i_enemyHP = i_enemyHPMax;
 
 		// Both loops exit once is_play turns false on death or return.
@@ -113,8 +113,8 @@ public class Sub_Turret : Root_Common {
 					// angle.
 					_f_angle = _Trans_fireAngle.eulerAngles.z;
 					//Get Attack from master
-					CS_spawnMaster.Spawn(4, Trans_firePoint.position, _f_angle, Trans_this.parent);
-					CS_spawnMaster.Spawn(15, Trans_firePoint.position, _f_angle, Trans_this.parent);
+					CS_spawnMaster.Spawn((int)EnemyType.EnemyMissile, Trans_firePoint.position, _f_angle, Trans_this.parent);
+					CS_spawnMaster.Spawn((int)EnemyType.EnemyMissileTwinkle, Trans_firePoint.position, _f_angle, Trans_this.parent);
 					//발사된 후 쉬고있는 시간
 					yield return new WaitForSeconds(5f);
 				}
@@ -206,7 +206,7 @@ public class Sub_Turret : Root_Common {
 		is_play = false;
 
 		//메모리풀 회수 : type 10
-		CS_spawnMaster.Rest(10, GObj_this);
+		CS_spawnMaster.Rest((int)EnemyType.ESub_Turret, GObj_this);
 	}
 
 	//충돌 시, 에너미 HP 체크
@@ -220,17 +220,17 @@ public class Sub_Turret : Root_Common {
 			is_play = false;
 			is_wreck = true;
 
-			CS_soundMaster.SoundCenter(20);
-			CS_spawnMaster.EnemyBoomEffect_Local(1, Trans_this.localPosition, Trans_this.parent);
+			CS_soundMaster.SoundCenter((int)AudioState.EnemyDie_Tank);
+			CS_spawnMaster.EnemyBoomEffect_Local((int)BoomType.No2_Tank, Trans_this.localPosition, Trans_this.parent);
 			//점수 전송
-			CS_spawnMaster.Send_GetScore(CS_spawnMaster.Score_TypeOfEnemy(10, 0));
+			CS_spawnMaster.Send_GetScore(CS_spawnMaster.Score_TypeOfEnemy((int)EnemyType.ESub_Turret, 0));
 
 			UI_head.gameObject.SetActive(false);
 
 			StartCoroutine(DieWreck_Animation());
 		} else {
 			//점수 전송
-			CS_spawnMaster.Send_GetScore(CS_spawnMaster.Score_TypeOfEnemy(10, 17));
+			CS_spawnMaster.Send_GetScore(CS_spawnMaster.Score_TypeOfEnemy((int)EnemyType.ESub_Turret, (int)EnemyType.TypeScore_Hit));
 
 			// The flag prevents overlapping flash coroutines from restoring color at different
 			// times.

@@ -88,12 +88,12 @@ public class Tank : Root_Common
         Str_wreckName[3] = "wreck1_4";
 		
 		// Index 3 is the shadow, so it has no sprite set here.
-		UI_tankPart[0].spriteName = "tank1_gun";
-        UI_tankPart[1].spriteName = "tank1_body";
-        UI_tankPart[2].spriteName = "tank_chain1";
+		UI_tankPart[(int)Tank_Part.Head].spriteName = "tank1_gun";
+        UI_tankPart[(int)Tank_Part.Body].spriteName = "tank1_body";
+        UI_tankPart[(int)Tank_Part.Chain].spriteName = "tank_chain1";
         // Tank_Part indexes UI_tankPart, so the array must hold the parts in this order: Head,
         // Body, Chain, Shadow, Wreck.
-        UI_tankPart[4].spriteName = Str_wreckName[0];
+        UI_tankPart[(int)Tank_Part.Wreck].spriteName = Str_wreckName[0];
 
 
 		if(Trans_thisRot == null)
@@ -250,7 +250,7 @@ public class Tank : Root_Common
         if(Trans_thisRot.eulerAngles.y == 180f)
             f_x *= -1;
 
-        UI_tankPart[3].transform.localPosition = XYZ(f_x, f_y, 0);
+        UI_tankPart[(int)Tank_Part.Shadow].transform.localPosition = XYZ(f_x, f_y, 0);
     }
 
     float Calc_X(float f_angle)
@@ -321,7 +321,7 @@ public class Tank : Root_Common
     {
         float _f_distance = 0f;
         float f_attackDelay = 5f;      
-        Transform _Trans_attackPoint = UI_tankPart[0].transform.parent;
+        Transform _Trans_attackPoint = UI_tankPart[(int)Tank_Part.Head].transform.parent;
         Transform _Trans_targetPos = GObj_target.transform;
         float _f_fireAngle = 0f;
 
@@ -338,8 +338,8 @@ public class Tank : Root_Common
                 if(_f_distance >= EnemyFireDistanceMin && _f_distance < EnemyFireDistanceMax)
                 {
                     _f_fireAngle = _Trans_attackPoint.eulerAngles.z;
-                    CS_spawnMaster.Spawn(4, Trans_firePoint.position, _f_fireAngle, Trans_this.parent);            
-                    CS_spawnMaster.Spawn(15, Trans_firePoint.position, _f_fireAngle, Trans_this.parent);                                            
+                    CS_spawnMaster.Spawn((int)EnemyType.EnemyMissile, Trans_firePoint.position, _f_fireAngle, Trans_this.parent);            
+                    CS_spawnMaster.Spawn((int)EnemyType.EnemyMissileTwinkle, Trans_firePoint.position, _f_fireAngle, Trans_this.parent);                                            
                     yield return new WaitForSeconds(f_attackDelay);                    
                 }
 
@@ -359,7 +359,7 @@ public class Tank : Root_Common
          Transform _Trans_targetPos = GObj_target.transform;
          Vector3 _Vec3_relative = Vector3.zero;
          float _f_angle = 0f;
-         Transform _Trans_attackPoint = UI_tankPart[0].transform.parent;
+         Transform _Trans_attackPoint = UI_tankPart[(int)Tank_Part.Head].transform.parent;
 
          while(is_play)
          {
@@ -713,7 +713,7 @@ public class Tank : Root_Common
             is_dieState = true;
             is_collider = false;            
             
-            CS_soundMaster.SoundCenter(20);
+            CS_soundMaster.SoundCenter((int)AudioState.EnemyDie_Tank);
             CS_spawnMaster.EnemyBoomEffect_Local((int)BoomType.No2_Tank, Trans_this.localPosition, Trans_this.parent);
 
             CS_spawnMaster.Send_GetScore(CS_spawnMaster.Score_TypeOfEnemy((int)EnemyType.Tank, 0));

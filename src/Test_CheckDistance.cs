@@ -38,45 +38,45 @@ public class Test_CheckDistance : MonoBehaviour {
 
     private void Update()
     {
-        switch ((int)EnemyType)
+        switch (EnemyType)
         {
-            case 0:
+            case CheckEnemyType.Tank:
                 this.transform.position = new Vector3(transform.position.x, transform.position.y, -5.7f);
                 break;
 
-            case 1:
+            case CheckEnemyType.Train_Tank:
                 this.transform.position = new Vector3(transform.position.x, transform.position.y, -5.7f);
                 break;
 
-            case 2:
+            case CheckEnemyType.Turret:
                 this.transform.position = new Vector3(transform.position.x, transform.position.y, -5.7f);
                 break;
 
-            case 3:
+            case CheckEnemyType.Sub_Turret:
                 this.transform.position = new Vector3(transform.position.x, transform.position.y, -5.7f);
                 break;
 
-            case 4:
+            case CheckEnemyType.Boat:
                 this.transform.position = new Vector3(transform.position.x, transform.position.y, -5.7f);
                 break;
 
-            case 5:
+            case CheckEnemyType.Chinook:
                 this.transform.position = new Vector3(transform.position.x, transform.position.y, -6f);
                 break;
 
-            case 6:
+            case CheckEnemyType.Fighter:
                 this.transform.position = new Vector3(transform.position.x, transform.position.y, -6f);
                 break;
 
-            case 7:
+            case CheckEnemyType.Ship:
                 this.transform.position = new Vector3(transform.position.x, transform.position.y, -5.55f);
                 break;
 
-            case 8:
+            case CheckEnemyType.MiniHelicopter:
                 this.transform.position = new Vector3(transform.position.x, transform.position.y, -6.1f);
                 break;
 
-            case 9:
+            case CheckEnemyType.Boss:
                 this.transform.position = new Vector3(transform.position.x, transform.position.y, -5.7f);
                 break;
 

@@ -103,7 +103,7 @@ public class Train_Tank : Root_Common {
 			CS_TrainSub[a].Init(a);
 		}
 		i_aniIndex = 0;
-		i_enemyHPMax = CS_spawnMaster.HP_TypeOfEnemy(13);
+		i_enemyHPMax = CS_spawnMaster.HP_TypeOfEnemy((int)EnemyType.Train_Tank);
 		i_enemyHP = i_enemyHPMax;
 
 		//시작할때 초기 셋팅
@@ -387,8 +387,8 @@ public class Train_Tank : Root_Common {
 					_f_angle = _f_angle - 360;
 				}
 
-				CS_spawnMaster.Spawn(4, UI_trainPart[_i_num].transform.position, _f_angle, Trans_this.parent);
-				CS_spawnMaster.Spawn(15, UI_trainPart[_i_num].transform.position, _f_angle, Trans_this.parent);
+				CS_spawnMaster.Spawn((int)EnemyType.EnemyMissile, UI_trainPart[_i_num].transform.position, _f_angle, Trans_this.parent);
+				CS_spawnMaster.Spawn((int)EnemyType.EnemyMissileTwinkle, UI_trainPart[_i_num].transform.position, _f_angle, Trans_this.parent);
 			}
 		}
 	}
@@ -448,7 +448,7 @@ public class Train_Tank : Root_Common {
 	------------------------------------------------------------------------------*/
 	private void Rest() {
 		is_play = false;
-		CS_spawnMaster.Rest(13, GObj_this);
+		CS_spawnMaster.Rest((int)EnemyType.Train_Tank, GObj_this);
 	}
 
 	/*------------------------------------------------------------------------------
@@ -469,15 +469,15 @@ public class Train_Tank : Root_Common {
 			Send_FromTrainSub_collider(is_collider);
 			is_dieState = true;
 
-			CS_soundMaster.SoundCenter(20);
-			CS_spawnMaster.EnemyBoomEffect_Local(1, Trans_this.localPosition, Trans_this.parent);
-			CS_spawnMaster.Send_GetScore(CS_spawnMaster.Score_TypeOfEnemy(13, 0));
+			CS_soundMaster.SoundCenter((int)AudioState.EnemyDie_Tank);
+			CS_spawnMaster.EnemyBoomEffect_Local((int)BoomType.No2_Tank, Trans_this.localPosition, Trans_this.parent);
+			CS_spawnMaster.Send_GetScore(CS_spawnMaster.Score_TypeOfEnemy((int)EnemyType.Train_Tank, 0));
 			StartCoroutine(TrainTank_DieAnimation());
 		}
 		//아직 살음
 		else {
 			//충돌 ui 입증값 : 플레이어가 적을 때렸다
-			CS_spawnMaster.Send_GetScore(CS_spawnMaster.Score_TypeOfEnemy(13, 17));
+			CS_spawnMaster.Send_GetScore(CS_spawnMaster.Score_TypeOfEnemy((int)EnemyType.Train_Tank, (int)EnemyType.TypeScore_Hit));
 
 			//적 충돌 연출 이펙트
 			if(!is_hitAnimation) {
@@ -496,9 +496,9 @@ public class Train_Tank : Root_Common {
 		is_collider = false;
 		Send_FromTrainSub_collider(is_collider);
 		is_dieState = true;
-		CS_soundMaster.SoundCenter(20);
-		CS_spawnMaster.EnemyBoomEffect_Local(1, Trans_this.localPosition, Trans_this.parent);
-		CS_spawnMaster.Send_GetScore(CS_spawnMaster.Score_TypeOfEnemy(13, 0));
+		CS_soundMaster.SoundCenter((int)AudioState.EnemyDie_Tank);
+		CS_spawnMaster.EnemyBoomEffect_Local((int)BoomType.No2_Tank, Trans_this.localPosition, Trans_this.parent);
+		CS_spawnMaster.Send_GetScore(CS_spawnMaster.Score_TypeOfEnemy((int)EnemyType.Train_Tank, 0));
 		StartCoroutine(TrainTank_DieAnimation());
 	}
 

@@ -120,7 +120,7 @@ public class Turret : Root_Common {
 		is_hitAnimation = false;
 		// HP comes from the spawn table for category 5; types 2 and 4 then override it to a single
 		// hit.
-		i_enemyHPMax = CS_spawnMaster.HP_TypeOfEnemy(5);
+		i_enemyHPMax = CS_spawnMaster.HP_TypeOfEnemy((int)EnemyType.Turret);
 		i_enemyHP = i_enemyHPMax;
 
 		UI_turretPart[(int)Turret_Part.Head].color = Color.white;
@@ -312,10 +312,10 @@ public class Turret : Root_Common {
 					_f_angle -= 360f;
 				}
 
-				CS_soundMaster.SoundCenter(24);
-				CS_spawnMaster.Spawn(4, Trans_this.position, _f_angle,
+				CS_soundMaster.SoundCenter((int)AudioState.EnemyAttack);
+				CS_spawnMaster.Spawn((int)EnemyType.EnemyMissile, Trans_this.position, _f_angle,
 									 Trans_this.parent);
-				CS_spawnMaster.Spawn(15, Trans_this.position, _f_angle,
+				CS_spawnMaster.Spawn((int)EnemyType.EnemyMissileTwinkle, Trans_this.position, _f_angle,
 									 Trans_this.parent);
 			}
 			else if (_i_aniIndex < 0) {
@@ -368,9 +368,9 @@ public class Turret : Root_Common {
 					// y의 절대각으로 하여 이질감 제거
 					f_angle = _Trans_firePoint.eulerAngles.z;
 
-					CS_spawnMaster.Spawn(4, Trans_firePoint.position, f_angle,
+					CS_spawnMaster.Spawn((int)EnemyType.EnemyMissile, Trans_firePoint.position, f_angle,
 										 Trans_this.parent);
-					CS_spawnMaster.Spawn(15, Trans_firePoint.position, f_angle,
+					CS_spawnMaster.Spawn((int)EnemyType.EnemyMissileTwinkle, Trans_firePoint.position, f_angle,
 										 Trans_this.parent);
 
 					// At most one volley every 5 seconds.
@@ -500,12 +500,12 @@ public class Turret : Root_Common {
 			is_play = false;
 
 			// 폭발 및 사운드 명령
-			CS_soundMaster.SoundCenter(20);
-			CS_spawnMaster.EnemyBoomEffect_Local(1, Trans_this.localPosition,
+			CS_soundMaster.SoundCenter((int)AudioState.EnemyDie_Tank);
+			CS_spawnMaster.EnemyBoomEffect_Local((int)BoomType.No2_Tank, Trans_this.localPosition,
 												 Trans_this.parent);
 			// Kill score is looked up by this turret's own type; a non-lethal hit scores with type
 			// 17 instead.
-			CS_spawnMaster.Send_GetScore(CS_spawnMaster.Score_TypeOfEnemy(5, i_myType));
+			CS_spawnMaster.Send_GetScore(CS_spawnMaster.Score_TypeOfEnemy((int)EnemyType.Turret, i_myType));
 
 			// 출력 이미지 없애기
 			if (i_myType == 4) {
@@ -520,7 +520,7 @@ public class Turret : Root_Common {
 		}
 		else {
 			// 점수만 줌
-			CS_spawnMaster.Send_GetScore(CS_spawnMaster.Score_TypeOfEnemy(5, 17));
+			CS_spawnMaster.Send_GetScore(CS_spawnMaster.Score_TypeOfEnemy((int)EnemyType.Turret, (int)EnemyType.TypeScore_Hit));
 
 			// 이펙트 명령
 			if (!is_hitAnimation) {
@@ -558,7 +558,7 @@ public class Turret : Root_Common {
 		}
 
 		// Hands the object back to pool category 5 even when it has already stopped playing.
-		CS_spawnMaster.Rest(5, GObj_this);
+		CS_spawnMaster.Rest((int)EnemyType.Turret, GObj_this);
 	}
 
 

@@ -147,7 +147,7 @@ public class UIManager : Root_Common {
 	}
 
 	public void UIBtn_Center( int i_index, bool is_invincibleState ) {
-		if( i_index == 7 ) {
+		if( i_index == ( int )UIBtnMenu.Menu_BtnCheat ) {
 			CS_char.TheCheat_Invincible ( is_invincibleState );
 		}
 	}
