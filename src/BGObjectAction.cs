@@ -75,9 +75,7 @@ public class BGObjectAction : Root_Common
 			}
 			else // 관제실 타입
 			{
-				int ii = other.GetComponent<CharMissile>().Check_AttackWeaponType();
-				
-				HP_Controller(ii, other.transform.position);
+				HP_Controller(other.GetComponent<CharMissile>().Check_AttackWeaponType(), other.transform.position);
 			}
 		}
 		else if((is_collider == true) && (other.CompareTag("Char_Bomb") == true))

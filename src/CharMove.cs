@@ -143,9 +143,7 @@ public class CharMove : Root_Common
 	{		
 		WeaponPool		= new Memory_Pool();
 		
-		int				i_tempCount		= 100;
-		
-		WeaponPool.Create(Trans_this.parent, Trans_AttackObject.gameObject, i_tempCount);
+		WeaponPool.Create(Trans_this.parent, Trans_AttackObject.gameObject, 100);
 	}
 	
 	void OnApplicationQuit()

@@ -8,7 +8,7 @@ public class Map_SubInit : MonoBehaviour {
 		
 		if( Trans_this == null )	Trans_this = transform;
 		
-		Vector3 zero = Vector3.zero;
+		Vector3 _Vec3_pos = Vector3.zero;
 		int i = 0;
 		// Components are looked up only once; later calls just re-Init. Each Trans_BGObject needs
 		// a child, and entries whose first child lacks the BGObject tag stay null.
@@ -43,9 +43,9 @@ public class Map_SubInit : MonoBehaviour {
 		
 		for( i = 0; i < Trans_BGObject.Length; i++ ){
 			//BG 삭제.
-			zero = Trans_BGObject[ i ].position;
+			_Vec3_pos = Trans_BGObject[ i ].position;
 			// Every init resets world z to -5.8, whatever value earlier play left there.
-			Trans_BGObject[ i ].position = new Vector3( zero.x, zero.y, -5.8f ); 
+			Trans_BGObject[ i ].position = new Vector3( _Vec3_pos.x, _Vec3_pos.y, -5.8f ); 
 		}//for( i = 0; i < Trans_BGObject.Length; i++ ){
 		
 		if( Trans_SubBGPosZ != null ){

@@ -745,17 +745,17 @@ public class Root_Common : MonoBehaviour
         get { return transform.position.x; }
         // The new x is rebuilt from the right axis plus the current y and z. The other two
         // coordinates are left unchanged.
-        set { transform.position = X((float)value) + YZ(); }
+        set { transform.position = X(value) + YZ(); }
     }
     public float y
     {
         get { return transform.position.y; }
-        set { transform.position = Y((float)value) + XZ(); }
+        set { transform.position = Y(value) + XZ(); }
     }
     public float z
     {
         get { return transform.position.z; }
-        set { transform.position = Z((float)value) + XY(); }
+        set { transform.position = Z(value) + XY(); }
     }
     public Vector3 xyz
     {

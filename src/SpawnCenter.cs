@@ -69,15 +69,13 @@ public class SpawnCenter : Root_Common {
 		Enemy_Boat = new Memory_Pool();
 		Enemy_Boat.Create(Trans_this, Trans_EBoat.gameObject, 40);
 		Enemy_Ship = new Memory_Pool();
-		// Ship, battleship and fighter sizes go through an int cast. The value is still a plain
-		// count of 20 or 10.
-		Enemy_Ship.Create(Trans_this, Trans_EShip.gameObject, (int) (20));
+		Enemy_Ship.Create(Trans_this, Trans_EShip.gameObject, 20);
 		Enemy_SubTurret = new Memory_Pool();
 		Enemy_SubTurret.Create(Trans_this, Trans_ESubTurret.gameObject, 20);
 		Enemy_BattleShip = new Memory_Pool();
-		Enemy_BattleShip.Create(Trans_this, Trans_EBattleShip.gameObject, (int) (10));
+		Enemy_BattleShip.Create(Trans_this, Trans_EBattleShip.gameObject, 10);
 		Enemy_Fighter = new Memory_Pool();
-		Enemy_Fighter.Create(Trans_this, Trans_EFighter.gameObject, (int) (10));
+		Enemy_Fighter.Create(Trans_this, Trans_EFighter.gameObject, 10);
 		Enemy_TrainTank = new Memory_Pool();
 		Enemy_TrainTank.Create(Trans_this, Trans_ETrain_Tank.gameObject, 30);
 	}

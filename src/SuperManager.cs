@@ -44,9 +44,7 @@ public class SuperManager : MonoBehaviour {
 	void Init() {
 		HighScore = PlayerPrefs.GetInt ("HighScore");
 
-		int i_tempResult = PlayerPrefs.GetInt ("SoundSystem");
-		
-		if( i_tempResult == 1 ) {
+		if( PlayerPrefs.GetInt ("SoundSystem") == 1 ) {
 			SoundSystem = false;
 		} else {
 			SoundSystem = true;

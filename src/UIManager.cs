@@ -437,7 +437,7 @@ public class UIManager : Root_Common {
 #endregion ScoreAnimation
 
 #region record_Score
-	void record_Score( int i_index, int i_ScoreValue ) 			{ UILabel_Parts[( int )i_index].text 	= i_ScoreValue.ToString(); }
+	void record_Score( int i_index, int i_ScoreValue ) 			{ UILabel_Parts[i_index].text 	= i_ScoreValue.ToString(); }
 #endregion record_Score
 
 #region CharLifeCenter
