@@ -100,7 +100,7 @@ public class BattleShip : Root_Common {
 		if( i_myTypeIndex == 2 ) {
 			i_changeMemberIndex			= 1;
 		}
-		// Up to four turret slots; slot 4 of row 0 is the position of the extra stop object.
+		// Up to four turret slots; slot 4 of row 0 is the position of the extra land item.
 		int i_max					= 4;
 		for( int i = 0; i < i_max; i++  ) {
 			if( Vec3_subSpawnTurretPos[i_changeMemberIndex,i] == Vector3.zero ) {
@@ -111,7 +111,7 @@ public class BattleShip : Root_Common {
 
 		if( i_changeMemberIndex == 0 ) {
 			int _i_motionIndex = 0;
-			// Type 0 gets motion index 1 for the stop object, type 1 gets 0; type 2 spawns none
+			// Type 0 gets motion index 1 for the land item, type 1 gets 0; type 2 spawns none
 			// here.
 			if( i_myTypeIndex == 0 ) {
 				_i_motionIndex = 1;

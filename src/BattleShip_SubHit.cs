@@ -84,7 +84,7 @@ public class BattleShip_SubHit : Root_Common {
 			
 			CS_soundMaster.SoundCenter ( ( int )AudioState.EnemyDie_Chinook );
 
-			// Explosion and stop object are placed in the parent's space, so they follow the
+			// Explosion and land item are placed in the parent's space, so they follow the
 			// moving ship.
 			CS_spawnMaster.EnemyBoomEffect_Local ( ( int )BoomType.No4_Chinook, this.transform.localPosition, this.transform.parent );
 			

@@ -705,8 +705,8 @@ public class Boss : Root_Common
     }
 
     /// <summary>
-    /// Plays frames 0, 1, 2 then back 1, 0, firing when the index drops below zero. Showing the
-    /// part also starts the matching under-part animation.
+    /// Plays frames 0, 1, then 1, 0 (frame 2 is never shown), firing when the index drops below
+    /// zero. Showing the part also starts the matching under-part animation.
     /// </summary>
     IEnumerator AI_Attack_2_Animation(int i_aniIndex, Transform Trans_firePoint)
     {

@@ -237,8 +237,8 @@ public class Boss_Sub : Root_Common
 		int _i_value = 1;
 		while (is_play) {
 
-			// Frames run 0,1,2 and then step back 1,0. When the index goes below 0, the gun hides
-			// and fires, so the Str_name frames must have at least 2 entries.
+			// Frames run 0,1 and then 1,0 (frame 2 is never shown). When the index goes below 0,
+			// the gun hides and fires, so the Str_name frames must have at least 2 entries.
 			if(!UI_BossPart [i_aniIndex].gameObject.activeSelf){
 				UI_BossPart [i_aniIndex].gameObject.SetActive (true);
 				StartCoroutine(AI_Attack_2_Animation_1(i_aniIndex));

@@ -42,8 +42,8 @@ public class CharBomb : Root_Common
 
         CS_sprite.spriteName = "cobra_bomb_0";
 
-        // Indexed by sprite number in i_orderList, so it must keep at least as many entries as the
-        // highest index there (8).
+        // Indexed by sprite number in i_orderList, so it must keep one more entry than the highest
+        // index there (8).
         Vec3_boomSize = new Vector3[9];
         Vec3_boomSize[0] = XYZ(40f, 40f, 500f);
         Vec3_boomSize[1] = XYZ(50f, 50f, 500f);

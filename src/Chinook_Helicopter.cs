@@ -278,7 +278,7 @@ public class Chinook_Helicopter : Root_Common
                 {
                     Vector2 v = _CS_move.SendCurItemIndex();
                     _CS_move.Player_Die();
-                    // A non-zero item index x on the player drops an extra ItemsAir at the boss
+                    // A player with a non-zero attack level (x) drops an extra ItemsAir at the boss
                     // when the player dies.
                     if (v.x != 0)
                     {

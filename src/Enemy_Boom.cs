@@ -38,8 +38,8 @@ public class Enemy_Boom : Root_Common
         Trans_this.localScale = Vector3.one * 1f;
         Vector3 v = Vector3.zero;
         // i_type is both the BoomType value and the row of Str_boomName, so the enum order must match
-        // the rows. An unknown type leaves the scale at zero, which hides the sprite, but the
-        // animation still runs.
+        // the rows. An unknown type leaves the scale at zero, which hides the sprite, and its
+        // animation throws at once, as the table has no such row.
         switch (i_type)
         {
             case (int)BoomType.No1_MiniHeli:

@@ -259,7 +259,7 @@ public class Items_Air : Root_Common {
 
 
 		// 19 legs; each leg is 25 times its index long, so 25, 50, ... up to 475 units, and the
-		// direction cycles left, up, right, down.
+		// direction cycles up, right, down, left.
 		while (_i_moveIndex < 20) {
 
 			// 방향 전환

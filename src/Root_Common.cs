@@ -938,8 +938,8 @@ public class Root_Common : MonoBehaviour
     {
         None = 0,
         /// <summary>
-        /// Numbering starts at 1, not 0, so the value cannot be used directly as a zero-based array
-        /// index without subtracting 1.
+        /// Numbering starts at 1: SoundMaster indexes Audio_list by the value itself, so its entry 0
+        /// goes with None.
         /// </summary>
         Stage_No1 = 1,
         Stage_No2 = 2,

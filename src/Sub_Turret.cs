@@ -2,8 +2,8 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// Gun emplacement. It aims at the player every frame, fires a pair of bullets when the player is
-/// within range while the turret is on screen, and leaves looping wreckage when destroyed.
+/// Gun emplacement. It aims at the player every frame, fires a bullet and its flash when the player
+/// is within range while the turret is on screen, and leaves looping wreckage when destroyed.
 /// </summary>
 public class Sub_Turret : Root_Common {
 	public UISprite UI_head, UI_wreck;	//회전 머리 이미지 //잔해

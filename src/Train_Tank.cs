@@ -355,8 +355,8 @@ public class Train_Tank : Root_Common {
 	private void AI_Attack_Fire() {
 		//1.타킷, 나와의 거리를 구함
 		Transform Trans_target = GObj_target.transform;
-		// Vector2.Distance ignores z, so the two trains' different depths do not change the range
-		// check.
+		// Vector2.Distance ignores z, so the train's and the player's different depths do not change
+		// the range check.
 		float f_distance = Vector2.Distance(Trans_target.position, Trans_this.position);
 		
 		//2.미사일 발사 가능한 거리에 있는지 확인해서 맞으면 발사

@@ -296,7 +296,8 @@ public class UIManager : Root_Common {
 	
 #region GameOverWindowCenter
 	/// <summary>
-	/// Continuing restores 3 bombs and 2 lives and revives the player in place.
+	/// Continuing restores 3 bombs and 2 lives and revives the player, who flies in from below as
+	/// at a respawn.
 	/// </summary>
 	public void GameOverWindowCenter( bool is_revival ) {
 		if( is_revival ) {
